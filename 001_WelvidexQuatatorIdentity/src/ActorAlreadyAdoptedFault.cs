@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault for an actor that has already been adopted.
+    /// </summary>
+    public class ActorAlreadyAdoptedFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the AuthorDocuments right.
+    /// </summary>
+    public class ApplicationDocumentsAuthorRightIdentifier : IRightIdentifier
+    {
+    }
+}

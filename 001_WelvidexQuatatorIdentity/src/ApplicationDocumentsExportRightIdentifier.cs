@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the ExportDocuments right.
+    /// </summary>
+    public class ApplicationDocumentsExportRightIdentifier : IRightIdentifier
+    {
+    }
+}

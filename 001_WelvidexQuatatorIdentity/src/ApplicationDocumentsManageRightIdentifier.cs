@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the ManageDocuments right.
+    /// </summary>
+    public class ApplicationDocumentsManageRightIdentifier : IRightIdentifier
+    {
+    }
+}

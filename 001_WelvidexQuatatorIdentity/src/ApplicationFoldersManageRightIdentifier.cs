@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the ManageFolders right.
+    /// </summary>
+    public class ApplicationFoldersManageRightIdentifier : IRightIdentifier
+    {
+    }
+}

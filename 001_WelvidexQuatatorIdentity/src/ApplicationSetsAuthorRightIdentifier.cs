@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the AuthorSets right.
+    /// </summary>
+    public class ApplicationSetsAuthorRightIdentifier : IRightIdentifier
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a delete targets the root securable.
+    /// </summary>
+    public class CannotDeleteRootSecurableFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// A securable must have no children before it can be deleted.
+    /// </summary>
+    public class CannotDeleteSecurableWithChildrenFault
+    {
+    }
+}

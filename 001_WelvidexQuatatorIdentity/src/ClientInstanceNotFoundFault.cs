@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a client instance lookup finds nothing.
+    /// </summary>
+    public class ClientInstanceNotFoundFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a client lookup finds nothing.
+    /// </summary>
+    public class ClientNotFoundFault
+    {
+    }
+}

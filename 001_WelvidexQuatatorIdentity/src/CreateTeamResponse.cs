@@ -1,0 +1,12 @@
+using System;
+
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Returns the Guid of the created team.
+    /// </summary>
+    public class CreateTeamResponse
+    {
+        public Guid TeamId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Wraps the details for the new user in NewUser.
+    /// </summary>
+    public class CreateUserRequest
+    {
+        public UserDto NewUser { get; set; }
+    }
+}

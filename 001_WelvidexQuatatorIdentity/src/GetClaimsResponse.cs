@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Claims is null until it is assigned.
+    /// </summary>
+    public class GetClaimsResponse
+    {
+        public List<RightDto> Claims { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Domains is null until it is assigned.
+    /// </summary>
+    public class GetNtDomainResponse
+    {
+        public List<NtDomainDto> Domains { get; set; }
+    }
+}

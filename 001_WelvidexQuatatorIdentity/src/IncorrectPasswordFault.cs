@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when the supplied password does not match.
+    /// </summary>
+    public class IncorrectPasswordFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Thrown by ParseWorkflowUri when ValidateWorkflowUri rejects the URI.
+    /// </summary>
+    public class InvalidWorkflowRightUriFault
+    {
+    }
+}

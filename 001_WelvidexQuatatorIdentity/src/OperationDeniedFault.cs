@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Generic refusal of an operation; it carries no detail.
+    /// </summary>
+    public class OperationDeniedFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a change targets the owner's rights.
+    /// </summary>
+    public class OwnerRightsCannotBeChangedFault
+    {
+    }
+}

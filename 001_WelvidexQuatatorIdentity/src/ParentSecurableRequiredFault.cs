@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a securable is created without a parent.
+    /// </summary>
+    public class ParentSecurableRequiredFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when the new password has been used before.
+    /// </summary>
+    public class PreviouslyUsedPasswordFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when an account is created for the second time.
+    /// </summary>
+    public class QuatatorAccountAlreadyExistsFault
+    {
+    }
+}

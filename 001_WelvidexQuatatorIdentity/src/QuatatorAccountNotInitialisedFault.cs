@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when an account is used before it has been initialised.
+    /// </summary>
+    public class QuatatorAccountNotInitialisedFault
+    {
+    }
+}

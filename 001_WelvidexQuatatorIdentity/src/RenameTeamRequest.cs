@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the new name for a team.
+    /// </summary>
+    public class RenameTeamRequest
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a role member is added twice.
+    /// </summary>
+    public class RoleMemberAlreadyExistsFault
+    {
+    }
+}

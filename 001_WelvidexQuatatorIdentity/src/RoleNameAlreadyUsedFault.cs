@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a role name is already taken.
+    /// </summary>
+    public class RoleNameAlreadyUsedFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when the root securable is used before it exists.
+    /// </summary>
+    public class RootSecurableNotInitialisedFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the ManageSecurables right.
+    /// </summary>
+    public class SecuritySecurableManageRightIdentifier : IRightIdentifier
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Marker identifier for the ManageSystem right; it has no members.
+    /// </summary>
+    public class SecuritySystemManageRightIdentifier : IRightIdentifier
+    {
+    }
+}

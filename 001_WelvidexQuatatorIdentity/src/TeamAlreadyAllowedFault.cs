@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when a team that is already allowed is allowed again.
+    /// </summary>
+    public class TeamAlreadyAllowedFault
+    {
+    }
+}

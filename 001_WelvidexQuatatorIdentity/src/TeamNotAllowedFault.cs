@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when removing an allowance the team does not have.
+    /// </summary>
+    public class TeamNotAllowedFault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Fault raised when unblocking a team that is not blocked.
+    /// </summary>
+    public class TeamNotBlockedFault
+    {
+    }
+}

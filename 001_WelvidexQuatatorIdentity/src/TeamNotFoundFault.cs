@@ -1,0 +1,12 @@
+using System;
+
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Unlike most faults here, this one carries the id that was not found.
+    /// </summary>
+    public class TeamNotFoundFault
+    {
+        public Guid TeamId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the replacement first name.
+    /// </summary>
+    public class UpdateFirstNameRequest
+    {
+        public string FirstName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the replacement initials.
+    /// </summary>
+    public class UpdateInitialsRequest
+    {
+        public string NewInitials { get; set; }
+    }
+}

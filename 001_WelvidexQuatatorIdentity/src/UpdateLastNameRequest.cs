@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the replacement last name.
+    /// </summary>
+    public class UpdateLastNameRequest
+    {
+        public string LastName { get; set; }
+    }
+}

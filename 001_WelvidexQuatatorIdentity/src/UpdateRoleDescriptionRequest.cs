@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the replacement description for a role.
+    /// </summary>
+    public class UpdateRoleDescriptionRequest
+    {
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the replacement description for a team.
+    /// </summary>
+    public class UpdateTeamDescriptionRequest
+    {
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Quatator.Identity
+{
+    /// <summary>
+    /// Carries the new time zone as text.
+    /// </summary>
+    public class UpdateTimeZoneRequest
+    {
+        public string NewTimeZone { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// IOC constructor argument.
+    /// </summary>
+    internal class CopyContextMenuIdentifier
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Core.Service.Application;
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Welvidex.Opentree.Desktop
+{
+    public class FileTransferCompleteSummaryViewModelInput
+    {
+    }
+
+    /// <summary>
+    /// View model for a completed transfer; it carries no data, so its view is static.
+    /// </summary>
+    [IocType]
+    [SuppressMessage(
+        "Security",
+        "CA3075:Insecure DTD processing in XML",
+        Justification = "Does not process XML.")]
+    internal class FileTransferCompleteSummaryViewModel : AbstractViewModel, IFileTransferCompleteSummaryViewModel
+    {
+        private readonly FileTransferCompleteSummaryViewModelInput _input;        
+
+        public FileTransferCompleteSummaryViewModel(FileTransferCompleteSummaryViewModelInput input)
+        {
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+        }
+    }
+}

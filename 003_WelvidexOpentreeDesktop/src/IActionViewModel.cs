@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    public interface IActionViewModel : IViewModel, INotifyPropertyChanged
+    {
+        bool SupportsMultiple { get; }
+
+        bool AllowAutoselect { get; }
+
+        ActionInformation ActionInformation { get; }
+
+        IList<ActionTaskItem> Items { get; }
+
+        bool IsFinalAction { get; }
+
+        ICommand Next { get; }
+
+        Task Initialise();
+    }
+}

@@ -1,0 +1,9 @@
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    public interface IAddCommentToTaskActionViewModel : IActionViewModel
+    {
+        string Comment { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Input;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    public interface IAuthenticatedUserHeaderItemViewModel : IViewModel
+    {
+        bool IsOpen { get; set; }
+
+        IClusterIdentityElement ClusterIdentityElement { get; }
+
+        ICommand AccountSettingCommand { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Welvidex.Opentree.Desktop
+{
+    public interface IAvailableTaskManager
+    {
+        Task Initialise();
+        Task<AvailableTaskState> GetTasks(CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    internal interface IBasicUserTaskOverviewViewModel : IViewModel
+    {
+        ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
+
+        Task Initialise();
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop
+{
+   /// <summary>
+   /// Context menu entry that exposes only its command.
+   /// </summary>
+   public interface ICommandContextMenuItem
+   {
+      ICommand Command { get; }
+   }
+}

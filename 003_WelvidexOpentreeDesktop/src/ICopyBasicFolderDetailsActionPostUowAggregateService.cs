@@ -1,0 +1,15 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+   /// <summary>
+   /// Aggregate service whose single member hands the copy-details post unit of work its core
+   /// model.
+   /// </summary>
+   [IocAggregateService]
+   internal interface ICopyBasicFolderDetailsActionPostUowAggregateService
+   {
+	   public ICoreModel CoreModel { get; set; }
+   }
+}

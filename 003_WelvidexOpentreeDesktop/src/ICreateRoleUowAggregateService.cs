@@ -1,0 +1,14 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Aggregate service whose single member hands the create-role unit of work its core model.
+	/// </summary>
+	[IocAggregateService]
+	internal interface ICreateRoleUowAggregateService
+	{
+		public ICoreModel CoreModel { get; set; }
+	}
+}

@@ -1,0 +1,14 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Aggregate service whose single member hands the delete-user unit of work its core model.
+	/// </summary>
+	[IocAggregateService]
+	internal interface IDeleteUserUowAggregateService
+	{
+		public ICoreModel CoreModel { get; set; }
+	}
+}

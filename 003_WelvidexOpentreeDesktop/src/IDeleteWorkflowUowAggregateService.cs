@@ -1,0 +1,14 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Aggregate service whose single member hands the delete-workflow unit of work its core model.
+	/// </summary>
+	[IocAggregateService]
+	internal interface IDeleteWorkflowUowAggregateService
+	{
+		public ICoreModel CoreModel { get; set; }
+	}
+}

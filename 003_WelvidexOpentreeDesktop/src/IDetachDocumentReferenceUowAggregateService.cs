@@ -1,0 +1,15 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Aggregate service whose single member hands the detach-reference unit of work its core
+	/// model.
+	/// </summary>
+	[IocAggregateService]
+	internal interface IDetachDocumentReferenceUowAggregateService
+	{
+		public ICoreModel CoreModel { get; set; }
+	}
+}

@@ -1,0 +1,20 @@
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop
+{
+	public interface IDocumentRibbonGroupViewModel : IRibbonGroupViewModel
+	{
+		/// <summary>
+		/// ForceCheckIn is kept as a command separate from CheckIn.
+		/// </summary>
+		ICommand Checkout { get; }
+
+		ICommand CheckIn { get; }
+
+		ICommand ForceCheckIn { get; }
+
+		ICommand Open { get; }
+
+		ICommand CopyOut { get; }
+	}
+}

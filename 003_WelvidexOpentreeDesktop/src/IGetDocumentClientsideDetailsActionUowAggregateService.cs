@@ -1,0 +1,16 @@
+using Autofac.Extras.Bootstrap;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Dependencies for the client-side details get unit of work.
+    /// </summary>
+    [IocAggregateService]
+    interface IGetDocumentClientsideDetailsActionUowAggregateService
+    {
+        /// <summary>
+        /// The core model to use for the request.
+        /// </summary>
+        ICoreModel CoreModel { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using Autofac.Extras.Bootstrap;
+
+namespace Welvidex.Opentree.Desktop
+{
+    //this service must have unique parameter signature,
+    [IocAggregateService]
+    interface IGetDocumentHistoryUowAggregateService
+    {
+        /// <summary>
+        /// The core model to use for the request.
+        /// </summary>
+        ICoreModel CoreModel { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using Autofac.Extras.Bootstrap;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Dependencies for the copy keyword values get unit of work.
+    /// </summary>
+    [IocAggregateService]
+    interface IGetSelectCopyKeywordValuesUowAggregateService
+    {
+        /// <summary>
+        /// The core model to use for the request.
+        /// </summary>
+        ICoreModel CoreModel { get; set; }
+    }
+}

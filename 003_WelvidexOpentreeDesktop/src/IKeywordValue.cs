@@ -1,0 +1,26 @@
+using Autofac.Extras.Bootstrap;
+
+using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Core;
+using Welvidex.Opentree.Desktop.Core.Utility;
+
+using WelvidexInfo2x64;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// One stored keyword value; Id identifies the value itself, DefinedValueId the definition it
+    /// belongs to.
+    /// </summary>
+    public interface IKeywordValue
+    {
+        /// <summary>
+        /// Returns whether the value is acceptable to save.
+        /// </summary>
+        bool Validate();
+
+        long Id { get; set; }
+
+        long DefinedValueId { get; set; }
+    }
+}

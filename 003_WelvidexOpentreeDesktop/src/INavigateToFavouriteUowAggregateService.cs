@@ -1,0 +1,23 @@
+using Autofac.Extras.Bootstrap;
+
+using Welvidex.Opentree.Desktop.Core;
+using Welvidex.Opentree.Desktop.Core.Utility;
+using Welvidex.Opentree.Desktop.ExplorerControl;
+using Welvidex.Opentree.IService;
+using Welvidex.Opentree.Internal.Application;
+
+using Welvidex.Opentree.Desktop.Common;
+
+
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Gives the favourite navigation unit of work its core model.
+    /// </summary>
+    [IocAggregateService]
+    internal interface INavigateToFavouriteUowAggregateService
+    {
+        ICoreModel CoreModel { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Autofac.Extras.Bootstrap;
+
+using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Core;
+using Welvidex.Opentree.Desktop.Core.Utility;
+using Welvidex.Opentree.Desktop.ExplorerControl;
+using Welvidex.Opentree.IService;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Gives the open document unit of work its core model.
+    /// </summary>
+    [IocAggregateService()]
+    internal interface IOpenDocumentUowAggregateService
+    {
+        ICoreModel CoreModel { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Input;
+
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// PDF illustrations ribbon group whose one command selects the active tool.
+    /// </summary>
+    public interface IPdfIllustrationsRibbonGroupViewModel : IRibbonGroupViewModel, IViewModel, INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Select tool
+        /// </summary>
+        ICommand SelectTool { get; }
+    }
+}

@@ -1,0 +1,16 @@
+using Autofac.Extras.Bootstrap;
+
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Gives the PDF text group the messenger it uses to announce tool choices.
+    /// </summary>
+    [IocAggregateService(InstanceScope = AggregateServiceInstanceScope.Instance)]
+    internal interface IPdfTextRibbonGroupViewModelAggregateService
+    {
+        IApplicationMessenger ApplicationMessenger { get; set; }
+
+    }
+}

@@ -1,0 +1,17 @@
+using Autofac.Extras.Bootstrap;
+
+using Welvidex.Opentree.ApplicationBootstrapping;
+using Welvidex.Opentree.Desktop.Core;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Bundle for the unit of work posting document keyword values; its only dependency is the core
+	/// model.
+	/// </summary>
+	[IocAggregateService]
+	interface IPostSelectDocumentKeywordValuesUowAggregateService
+	{
+		ICoreModel CoreModel { get; set; }
+	}
+}

@@ -1,0 +1,21 @@
+using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Input;
+
+using JetBrains.Annotations;
+
+namespace Welvidex.Opentree.Desktop
+{
+	/// <summary>
+	/// Overview step that lists get-working-copy issues before moving on.
+	/// </summary>
+	public interface IReportGetWorkingCopyIssuesOverviewActionViewModel : IOverviewActionViewModel
+	{
+		/// <summary>
+		/// Items are untyped objects, so the view resolves how to show each one.
+		/// </summary>
+		ObservableCollection<object> Issues { get; }
+
+		ICommand Next { get; }
+	}
+}

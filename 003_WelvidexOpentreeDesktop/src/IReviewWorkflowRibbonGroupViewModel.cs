@@ -1,0 +1,14 @@
+using System.ComponentModel;
+using System.Windows.Input;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Ribbon group shown while reviewing a workflow.
+    /// </summary>
+    public interface IReviewWorkflowRibbonGroupViewModel : IRibbonGroupViewModel, IViewModel, INotifyPropertyChanged
+    {
+        ICommand CloseCommand { get; }
+    }
+}

@@ -1,0 +1,30 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Core;
+using System;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Transient aggregate that builds the workflow category view model.
+    /// </summary>
+    [IocAggregateService(AggregateServiceInstanceScope.Transient)]
+    internal interface IWorkflowCategoryOptionViewModelAggregateService
+    {
+        Func<WorkflowCategoryViewModelInput, IWorkflowCategoryViewModel> CreateWorkflowCategoryViewModel { get; set; }
+    }
+
+    /// <summary>
+    /// Transient aggregate building the settings menu plus the workflows and stages menu items.
+    /// </summary>
+    [IocAggregateService(AggregateServiceInstanceScope.Transient)]
+    internal interface IWorkflowCategoryViewModelAggregateService
+    {
+        IApplicationMessenger ApplicationMessenger { get; set; }
+
+        Func<SettingsMainMenuViewModelInput, ISettingsMainMenuViewModel> CreateSettingsMainMenuViewModel { get; set; }
+
+        Func<WorkflowsMenuItemViewModelInput, IWorkflowsMenuItemViewModel> CreateWorkflowsMenuItemViewModel { get; set; }
+
+        Func<StagesMenuItemViewModelInput, IStagesMenuItemViewModel> CreateStagesMenuItemViewModel { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Empty type; only its name carries meaning.
+    /// </summary>
+    internal class PasteContextMenuIdentifier {
+    }
+}

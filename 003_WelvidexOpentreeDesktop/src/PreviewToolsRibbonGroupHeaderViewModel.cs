@@ -1,0 +1,16 @@
+using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Properties;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Stateless header for the preview tools group; a new instance is created on each read of
+    /// Header.
+    /// </summary>
+    internal class PreviewToolsRibbonGroupHeaderViewModel : AbstractViewModel, IRibbonGroupHeaderViewModel
+    {
+        public PreviewToolsRibbonGroupHeaderViewModel() 
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Header for the select ribbon group; it holds no state of its own.
+    /// </summary>
+    internal class SelectRibbonGroupHeaderViewModel : AbstractViewModel, IRibbonGroupHeaderViewModel
+    {
+    }
+}

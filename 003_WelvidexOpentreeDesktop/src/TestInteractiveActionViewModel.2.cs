@@ -1,0 +1,42 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+using Autofac.Extras.Bootstrap;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.CommandWpf;
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Core;
+using Welvidex.Opentree.Client;
+using Welvidex.Opentree.Security;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Interactive action where the user adds comments to a list.
+    /// </summary>
+    public interface ITestInteractiveActionViewModel : IActionViewModel
+    {
+        string Comment { get; set; }
+
+        ObservableCollection<string> Comments { get;  }
+
+        ICommand AddComment { get; }
+    }
+
+    [IocAggregateService(AggregateServiceInstanceScope.PerDependency)]
+    internal interface ITestInteractiveActionViewModelAggregateService
+    {
+        IApplicationMessenger ApplicationMessenger { get; set; }
+
+        /// <summary>
+        /// Get, post and patch each have their own Owned unit of work, and the caller disposes
+        /// every one.
+        /// </summary>
+        Func<GetTestInteractiveActionUowInput, Owned<IGetTestInteractiveActionUow>> GetTestInteractiveActionUow { get; set; }
+
+        Func<PostTestInteractiveActionUowInput, Owned<IPostTestInteractiveActionUow>> PostTestInteractiveActionUow { get; set; }
+
+        Func<PatchTestInteractiveActionUowInput, Owned<IPatchTestInteractiveActionUow>> PatchTestInteractiveActionUow { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using Autofac.Extras.Bootstrap;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Aggregate service for the delete patch unit of work on document keywords, which needs only
+    /// the core model.
+    /// </summary>
+    [IocAggregateService]
+    internal interface IUpdateDocumentKeywordsActionDeletePatchUowAggregateService
+    {
+        ICoreModel CoreModel { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welvidex.Opentree.WebApi
+{
+	public class IdentityNotFoundFault 
+    {
+	    public IdentityNotFoundFault()
+	    {
+
+	    }
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
+{
+    [IocType(IocTypeScope.SingleInstance, Resolve = IocTypeResolve.AutoResolve)]
+    internal class FolderAliasColumnViewModel : AbstractColumnViewModel, IFolderAliasColumnViewModel
+    {
+        public Application.ColumnDefinition ColumnDefinition => _input.ColumnDefinition;
+
+        /// <summary>
+        /// Empty header text; this column has no translated title.
+        /// </summary>
+        public string DisplayName => string.Empty;
+
+
+        public FolderAliasColumnViewModel(
+            IFolderAliasColumnViewModelAggregateService ioc,
+            FolderAliasColumnViewModelInput input)
+
+        {
+            _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+            Width = _input.ColumnDefinition.Width;
+            DispatcherPriority = System.Windows.Threading.DispatcherPriority.Render;
+        }
+
+        /// <summary>
+        /// Returns this row's text cell for the column, creating and caching it on the row the
+        /// first time.
+        /// </summary>
+        public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var ww = (DataWrapper<IRowItemViewModel>) value;
+            // Matched by reference to this column's definition instance.
+            var cell = ww.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            if (cell == null)
+            {
+                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, ww));
+                ww.Data.CellValue.Add(cell);
+            }
+            return cell;
+        }
+
+        private readonly IFolderAliasColumnViewModelAggregateService _ioc;
+        private readonly FolderAliasColumnViewModelInput _input;
+    }
+}

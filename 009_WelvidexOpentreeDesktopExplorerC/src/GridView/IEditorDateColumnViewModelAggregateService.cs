@@ -1,0 +1,16 @@
+namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
+{
+  using Autofac.Extras.Bootstrap;
+  using Welvidex.Opentree.Desktop.Common;
+  using System;
+  using System.Windows;
+
+  /// <summary>
+  /// Shared single instance; the editor date column builds date cells.
+  /// </summary>
+  [IocAggregateService(AggregateServiceInstanceScope.SingleInstanceNoScope)]
+  internal interface IEditorDateColumnViewModelAggregateService
+  {
+    Func<DateCellValueInput, IDateCellValue> CreateCellValue { get; set; }
+  }
+}

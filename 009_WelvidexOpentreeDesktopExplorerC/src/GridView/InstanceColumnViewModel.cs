@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Autofac.Extras.Bootstrap;
+using Welvidex.Bim.Tools.Managed;
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
+{
+    [IocType(IocTypeScope.SingleInstance, Resolve = IocTypeResolve.AutoResolve)]
+    internal class InstanceColumnViewModel : AbstractColumnViewModel, IInstanceColumnViewModel
+    {
+        public Application.ColumnDefinition ColumnDefinition => _input.ColumnDefinition;
+
+        /// <summary>
+        /// Translated on every read rather than cached, so the header follows the current
+        /// translation.
+        /// </summary>
+        public string DisplayName
+        {
+            get
+            {
+                StringTranslatorCs.StaticTranslateStringFromMdb("Instance", "C274", 9000, out var str);
+                return str;
+            }
+        }
+
+        public InstanceColumnViewModel(IInstanceColumnViewModelAggregateService ioc, InstanceColumnViewModelInput input)
+        {
+            _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+            Width = _input.ColumnDefinition.Width;
+            DispatcherPriority = System.Windows.Threading.DispatcherPriority.Render;
+        }
+
+        /// <summary>
+        /// Returns this row's text cell for the column, creating and caching it on the row the
+        /// first time.
+        /// </summary>
+        public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var ww = (DataWrapper<IRowItemViewModel>) value;
+            // Matched by reference to this column's definition instance.
+            var cell = ww.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            if (cell == null)
+            {
+                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, ww));
+                ww.Data.CellValue.Add(cell);
+            }
+            return cell;
+        }
+
+        private readonly IInstanceColumnViewModelAggregateService _ioc;
+        private readonly InstanceColumnViewModelInput _input;
+    }
+}

@@ -1,0 +1,47 @@
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+using System;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    /// <summary>
+    /// Registered under the CreatedCriteriaDto key so the factory resolves this class when it
+    /// builds created-date criteria by type name.
+    /// </summary>
+    [IocType(Key = nameof(CriteriaType.CreatedCriteriaDto))]
+    internal class CreatedAvailableCriteriaViewModel : AbstractViewModel, ICreatedAvailableCriteriaViewModel
+    {
+        ////Private fields
+        ////Services
+        private readonly ICreatedAvailableCriteriaViewModelAggregateService _ioc;
+
+        ////Data
+        private readonly AvailableCriteriaViewModelInput _input;
+
+        /// <summary>
+        /// Represents specific criteria checkbox with his label
+        /// </summary>
+        public ICriteriaSelectorViewModel Selector { get; }
+
+        /// <summary>
+        /// Each instance starts with its own empty CreatedCriteriaDto; the Criteria from the input
+        /// is ignored.
+        /// </summary>
+        public CriteriaDto Criteria { get; } = new CreatedCriteriaDto();
+
+        public CreatedAvailableCriteriaViewModel(ICreatedAvailableCriteriaViewModelAggregateService ioc,
+                                                 AvailableCriteriaViewModelInput input)
+        {
+            _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+
+            // The selector gets this view model so its add and remove messages refer back to this
+            // criteria for the given ViewId.
+            Selector = _ioc.CreateCritieriaSelectorViewModel(new CriteriaSelectorViewModelInput(this,
+                                                                                                _input.ViewId,
+                                                                                                _input.Connection,
+                                                                                                _input.CancellationToken));
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    using System;
+    using Autofac.Extras.Bootstrap;
+
+    #region Class(es)
+
+    /// <summary>   
+    /// IKeywordAvailableCriteriaViewModelAggregateService
+    /// </summary>
+    [IocAggregateService(AggregateServiceInstanceScope.InstancePerDependency)]
+    internal interface IKeywordAvailableCriteriaViewModelAggregateService
+    {
+        /// <summary>
+        /// Gets or sets the CreateCritieriaSelectorViewModel function.
+        /// </summary>
+        public Func<CriteriaSelectorViewModelInput, ICriteriaSelectorViewModel> CreateCritieriaSelectorViewModel { get; set; }
+    }
+    #endregion
+}

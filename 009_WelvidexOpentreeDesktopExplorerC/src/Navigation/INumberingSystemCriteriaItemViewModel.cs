@@ -1,0 +1,20 @@
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    using System.Windows.Input;
+    using Welvidex.Opentree.Application;
+    using Welvidex.Opentree.Desktop.Common;
+
+    #region Interface(s)
+
+    /// <summary>
+    /// INumberingSystemCriteriaItemViewModel
+    /// </summary>
+    public interface INumberingSystemCriteriaItemViewModel: ICriteriaItemDtoProvider, ICriteriaItemViewModel<CriteriaItemValueDto>
+    {
+        /// <summary>
+        /// Gets the ShowDialogCommand.
+        /// </summary>
+        ICommand ShowDialogCommand { get; }
+    }
+    #endregion
+}

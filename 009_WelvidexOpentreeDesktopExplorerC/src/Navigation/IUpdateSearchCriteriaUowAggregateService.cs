@@ -1,0 +1,16 @@
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.WebApi.ApiService.Client;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    /// <summary>
+    /// Dependencies for updating search criteria.
+    /// </summary>
+    [IocAggregateService]
+    internal interface IUpdateSearchCriteriaUowAggregateService
+    {
+        ICoreModel CoreModel { get; set; }
+
+
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Core.Service.Application;
+using Welvidex.Opentree.WebApi;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    /// <summary>
+    /// Carries what GetLastEditedCriteriaItemsUow needs; the view id and connection are checked
+    /// when built, so the unit of work can use them unchecked.
+    /// </summary>
+    public class GetLastEditedCriteriaItemsUowInput
+    {
+        public Guid ViewId { get; }
+        public IClusterModel Connection { get; }
+        public CancellationToken CancellationToken { get; }
+
+        public GetLastEditedCriteriaItemsUowInput(Guid viewId, IClusterModel connection, CancellationToken cancellationToken)
+        {
+            // An empty view id is refused with ArgumentNullException rather than
+            // ArgumentException.
+            if (viewId == Guid.Empty)
+            {
+                throw new ArgumentNullException(nameof(viewId));
+            }
+
+            ViewId = viewId;
+            Connection = connection ?? throw new ArgumentNullException(nameof(connection));
+            // The token is not checked; CancellationToken.None means the request cannot be
+            // cancelled.
+            CancellationToken = cancellationToken;
+        }
+    }
+
+    /// <summary>
+    /// Fetches the last edited criteria items for the view from the view service.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [IocType(typeof(IGetLastEditedCriteriaItemsUow))]
+    class GetLastEditedCriteriaItemsUow : IGetLastEditedCriteriaItemsUow
+    {
+        private readonly IGetLastEditedCriteriaItemsUowAggregateService _ioc;
+        private readonly GetLastEditedCriteriaItemsUowInput _input;
+
+        public GetLastEditedCriteriaItemsUow(IGetLastEditedCriteriaItemsUowAggregateService ioc, GetLastEditedCriteriaItemsUowInput input)
+        {
+            _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+        }
+
+        public async Task<GetLastEditedCriteriaItemsResponse> Run()
+        {
+            // Both the address lookup and the request honour the same token, so cancelling stops
+            // either step.
+            var address = await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken);
+            using var service = new ViewApi(address, (IUserToken)_input.Connection.Identity(),_ioc.CoreModel.Service().DisableSSLValidation);
+            return await service.GetLastEditedCriteriaItems(_input.ViewId, _input.CancellationToken);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+using System;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    /// <summary>
+    /// Registered under the MajorVersionCriteriaDto key so the factory resolves this class for
+    /// major version criteria.
+    /// </summary>
+    [IocType(Key = nameof(CriteriaType.MajorVersionCriteriaDto))]
+    internal class MajorVersionAvailableCriteriaViewModel : AbstractViewModel, IMajorVersionAvailableCriteriaViewModel
+    {
+        ////Private fields
+        ////Services
+        private readonly IMajorVersionAvailableCriteriaViewModelAggregateService _ioc;
+
+        ////Data
+        private readonly AvailableCriteriaViewModelInput _input;
+
+        /// <summary>
+        /// Represents specific criteria checkbox with his label
+        /// </summary>
+        public ICriteriaSelectorViewModel Selector { get; }
+
+        /// <summary>
+        /// Each instance starts with its own empty MajorVersionCriteriaDto; the Criteria from the
+        /// input is ignored.
+        /// </summary>
+        public CriteriaDto Criteria { get; } = new MajorVersionCriteriaDto();
+
+        public MajorVersionAvailableCriteriaViewModel(IMajorVersionAvailableCriteriaViewModelAggregateService ioc,
+                                                 AvailableCriteriaViewModelInput input)
+        {
+            _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
+            _input = input ?? throw new ArgumentNullException(nameof(input));
+
+            // The selector gets this view model so its messages point back to this criteria for
+            // the given ViewId.
+            Selector = _ioc.CreateCritieriaSelectorViewModel(new CriteriaSelectorViewModelInput(this,
+                                                                                                _input.ViewId,
+                                                                                                _input.Connection,
+                                                                                                _input.CancellationToken));
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Welvidex.Opentree.Application;
+
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
+{
+    /// <summary>
+    /// Signal with no payload.
+    /// </summary>
+    public class SearchFolderModeInMessage
+    {
+    }
+}

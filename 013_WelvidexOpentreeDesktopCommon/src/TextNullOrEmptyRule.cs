@@ -1,0 +1,23 @@
+using System.Globalization;
+using System.Windows.Controls;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// Flags a value whose text is empty or only whitespace, e.g. "   " fails.
+    /// </summary>
+    public class TextNullOrEmptyRule : ValidationRule
+    {
+        public string ErrorMessage { get; set; } = string.Empty;
+
+        public override ValidationResult Validate(object value, CultureInfo cultureInfo)
+        {
+            // A null value throws here, because ToString is called on it.
+            if (string.IsNullOrWhiteSpace(value.ToString()))
+            {
+                return new ValidationResult(false, ErrorMessage);
+            }
+            return ValidationResult.ValidResult;
+        }
+    }
+}

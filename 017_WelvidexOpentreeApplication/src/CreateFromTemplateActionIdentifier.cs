@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a create from template action identifier.
+    /// </summary>
+    public class CreateFromTemplateActionIdentifier : IActionIdentifier
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Welvidex.Opentree.Application
+{
+    public class CreateIntentRequest
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a created criteria
+    /// </summary>
+    public class CreatedCriteriaDto : InstanceCriteriaDto
+    {
+    }
+}

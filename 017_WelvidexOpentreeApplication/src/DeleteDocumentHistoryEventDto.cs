@@ -1,0 +1,30 @@
+using System;
+
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// A document deletion, with only the shared event fields.
+    /// </summary>
+    public class DeleteDocumentHistoryEventDto : IHistoryEvent
+    {
+        /// <summary>
+        /// Gets the document id.
+        /// </summary>
+        public long DocumentId { get; set; }
+
+        /// <summary>
+        /// Gets the date.
+        /// </summary>
+        public DateTime Date { get; set; }
+
+        /// <summary>
+        /// Gets the user identifier.
+        /// </summary>
+        public long UserId { get; set; }
+
+        /// <summary>
+        /// Gets the display name of the user.
+        /// </summary>
+        public string UserDisplayName { get; set; }
+    }
+}

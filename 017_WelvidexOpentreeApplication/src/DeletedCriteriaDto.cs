@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a deleted criteria
+    /// </summary>
+    public class DeletedCriteriaDto : InstanceCriteriaDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Welvidex.Opentree.Application
+{
+    public class FolderIntentTreeNodeNotFoundFault
+    {
+    }
+}

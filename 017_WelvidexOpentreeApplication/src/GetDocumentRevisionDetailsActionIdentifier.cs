@@ -1,0 +1,10 @@
+namespace Welvidex.Opentree.Application
+{
+	/// <summary>
+	/// Represents an action identifier for the <see cref="GetDocumentRevisionDetailsAction"/>.
+	/// </summary>
+	public class GetDocumentRevisionDetailsActionIdentifier : IActionIdentifier
+	{
+
+	}
+}

@@ -1,0 +1,11 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Is/IsNot switch for intent criteria.
+    /// </summary>
+    public enum IntentMode
+    {
+        Is,
+        IsNot
+    }
+}

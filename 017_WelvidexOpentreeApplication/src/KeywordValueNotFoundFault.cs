@@ -1,0 +1,7 @@
+namespace Welvidex.Opentree.Application
+{
+    public class KeywordValueNotFoundFault
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a major version criteria
+    /// </summary>
+    public class MajorVersionCriteriaDto : CriteriaDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a minor version criteria
+    /// </summary>
+    public class MinorVersionCriteriaDto : CriteriaDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents an my checkedout criteria
+    /// </summary>
+    public class MyCheckedOutCriteriaDto : InstanceCriteriaDto
+    {
+    }
+}

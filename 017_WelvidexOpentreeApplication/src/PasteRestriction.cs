@@ -1,0 +1,12 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Levels of restriction on pasting.
+    /// </summary>
+    public enum PasteRestriction
+    {
+        None,
+        Restricted,
+        Suppressed
+    }
+}

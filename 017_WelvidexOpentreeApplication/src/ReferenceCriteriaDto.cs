@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a Reference criteria
+    /// </summary>
+    public class ReferenceCriteriaDto : InstanceCriteriaDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a rejected criteria
+    /// </summary>
+    public class RejectedCriteriaDto : CriteriaDto
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Issues are untyped objects, starting as an empty list.
+    /// </summary>
+    public class ReportCheckoutIssuesActionGetResponse
+    {
+        /// <summary>
+        /// Gets or sets the Windows UI issues being reported.
+        /// </summary>
+        public List<object> Issues { get; set; } = new List<object>();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Fault for when a search name is required
+    /// </summary>
+    public class SavedSearchNameRequiredFault
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a stage criteria item
+    /// </summary>
+    public class StageCriteriaItemDto : AbstractCriteriaItemDto<CriteriaItemValueDto>
+    {
+        /// <inheritdoc/>
+        public override bool HasValidSearchValue()
+        {
+            // An Id of -1 is the "nothing selected" sentinel.
+            return this.Value != null && this.Value.Id != -1;
+        }
+
+        /// <inheritdoc/>
+        public override string GetSearchValue()
+        {
+            // A null value is sent as -1.
+            return Convert.ToString(this.Value?.Id ?? -1, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Is/IsNot switch for stage criteria.
+    /// </summary>
+    public enum StageMode
+    {
+        Is,
+        IsNot
+    }
+}

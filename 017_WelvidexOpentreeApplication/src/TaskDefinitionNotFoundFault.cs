@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    ///     Represents a task definition not found fault.
+    /// </summary>
+    public class TaskDefinitionNotFoundFault
+    {
+    }
+}

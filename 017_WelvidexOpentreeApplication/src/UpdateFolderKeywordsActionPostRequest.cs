@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Carries no fields.
+    /// </summary>
+    public class UpdateFolderKeywordsActionPostRequest
+    {        
+    }
+}

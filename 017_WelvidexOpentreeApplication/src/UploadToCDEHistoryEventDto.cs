@@ -1,0 +1,32 @@
+using System;
+
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// History event for an upload to CDE. Successful records both outcomes, so a failed upload
+    /// still leaves an entry.
+    /// </summary>
+    public class UploadToCDEHistoryEventDto : IHistoryEvent
+    {
+        /// <summary>
+        /// Gets or sets the Id of the document.
+        /// </summary>
+        public long DocumentId { get; set; }
+        /// <summary>
+        /// Gets or sets the date and time that the event occurred. The DateTime should be in Utc.
+        /// </summary>
+        public DateTime Date { get; set; }
+        /// <summary>
+        /// Gets or sets the id of the user that caused this event.
+        /// </summary>
+        public long UserId { get; set; }
+        /// <summary>
+        /// Gets or sets the name of the user that caused this event.
+        /// </summary>
+        public string UserDisplayName { get; set; }
+        /// <summary>
+        /// Gets or sets a value indicating whether or not the upload was successful
+        /// </summary>
+        public bool Successful { get; set; }
+    }
+}

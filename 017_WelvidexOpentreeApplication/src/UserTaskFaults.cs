@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application;
+
+public class TaskNotAvailableFault
+{
+}
+
+public class TaskNotFoundFault
+{
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a validate delete document action identifier.
+    /// </summary>
+    public class ValidateDeleteDocumentActionIdentifier : IActionIdentifier
+    {
+    }
+}

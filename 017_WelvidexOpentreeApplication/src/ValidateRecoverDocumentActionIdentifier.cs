@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Application
+{
+    /// <summary>
+    /// Represents a validate recover document action identifier.
+    /// </summary>
+    public class ValidateRecoverDocumentActionIdentifier : IActionIdentifier
+    {
+    }
+}
