@@ -1,0 +1,43 @@
+// Stand-in for Autofac.Extras.Bootstrap (no registry serves it): ScanAssembly, which registers an
+// assembly's [IocType] classes and [IocAggregateService] interfaces on the real Autofac.
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace Autofac.Extras.Bootstrap
+{
+    public static class ContainerBuilderExtensions
+    {
+        public static ContainerBuilder ScanAssembly(this ContainerBuilder builder, Assembly assembly)
+        {
+            foreach (var type in LoadableTypes(assembly))
+            {
+                var iocType = type.GetCustomAttribute<IocTypeAttribute>(false);
+                if (iocType != null && type.IsClass && !type.IsAbstract && !iocType.IocIgnoreRegistration)
+                {
+                    IocRegistration.RegisterType(builder, type, iocType);
+                }
+
+                var aggregate = type.GetCustomAttribute<IocAggregateServiceAttribute>(false);
+                if (aggregate != null && type.IsInterface)
+                {
+                    AggregateService.Register(builder, type, aggregate.InstanceScope);
+                }
+            }
+
+            return builder;
+        }
+
+        private static Type[] LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null).ToArray();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for Autofac.Extras.Bootstrap (no registry serves it): registers one [IocType] class on
+// Autofac with its scope and keys, wraps it in the Castle interceptors that its interfaces name
+// with [Intercept], and runs its [IocActivationCommand] commands on each new instance.
+using System;
+using System.Linq;
+using System.Reflection;
+using Autofac.Builder;
+using Autofac.Extras.DynamicProxy;
+using Castle.DynamicProxy;
+
+namespace Autofac.Extras.Bootstrap
+{
+    internal static class IocRegistration
+    {
+        internal static readonly ProxyGenerator Generator = new ProxyGenerator();
+
+        private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        internal static void RegisterType(ContainerBuilder builder, Type type, IocTypeAttribute iocType)
+        {
+            var services = iocType.Services ?? type.GetInterfaces().Where(i => i != typeof(IDisposable)).ToArray();
+            var interceptors = services
+                .SelectMany(s => s.GetCustomAttributes<InterceptAttribute>(false))
+                .Select(a => a.InterceptorService)
+                .Distinct()
+                .ToArray();
+
+            var registration = builder.RegisterType(type).FindConstructorsWith(t => t.GetConstructors(AnyInstance));
+            var keys = iocType.Keys ?? (iocType.Key != null ? new[] { iocType.Key } : null);
+            if (keys != null)
+            {
+                foreach (var key in keys)
+                {
+                    registration.Keyed(key, type);
+                    foreach (var service in services)
+                    {
+                        registration.Keyed(key, service);
+                    }
+                }
+            }
+            else
+            {
+                registration.As(services);
+                // A proxy is not the class, so an intercepted class is only its interfaces.
+                if (interceptors.Length == 0)
+                {
+                    registration.AsSelf();
+                }
+            }
+
+            SetScope(registration, iocType.InstanceScope);
+            if (iocType.ExternallyOwned)
+            {
+                registration.ExternallyOwned();
+            }
+
+            if (iocType.Resolve == IocTypeResolve.AutoResolve)
+            {
+                registration.AutoActivate();
+            }
+
+            if (interceptors.Length > 0)
+            {
+                registration.OnActivating(e => e.ReplaceInstance(Generator.CreateInterfaceProxyWithTargetInterface(
+                    services[0],
+                    services.Skip(1).ToArray(),
+                    e.Instance,
+                    interceptors.Select(i => (IInterceptor)e.Context.Resolve(i)).ToArray())));
+            }
+
+            var commands = type.GetCustomAttributes<IocActivationCommandAttribute>(true).Select(a => a.CommandType).ToArray();
+            if (commands.Length > 0)
+            {
+                registration.OnActivated(e =>
+                {
+                    foreach (var commandType in commands)
+                    {
+                        var constructor = commandType.GetConstructors(AnyInstance).First();
+                        var arguments = constructor.GetParameters()
+                            .Select((p, i) => i == 0 ? e.Instance : e.Context.Resolve(p.ParameterType))
+                            .ToArray();
+                        ((AbstractIocInterceptorCommand)constructor.Invoke(arguments)).Execute();
+                    }
+                });
+            }
+        }
+
+        private static void SetScope<TActivatorData, TStyle>(IRegistrationBuilder<object, TActivatorData, TStyle> registration, InstanceScope scope)
+        {
+            switch (scope)
+            {
+                case InstanceScope.SingleInstance:
+                case InstanceScope.InstancePerUi:
+                    registration.SingleInstance();
+                    break;
+                case InstanceScope.InstancePerLifetimeScope:
+                    registration.InstancePerLifetimeScope();
+                    break;
+                default:
+                    registration.InstancePerDependency();
+                    break;
+            }
+        }
+    }
+}
