@@ -59,20 +59,20 @@ namespace Autofac.Extras.Bootstrap
             InstanceScope = scope == IocTypeScope.SingleInstance ? InstanceScope.SingleInstance : InstanceScope.PerDependency;
         }
 
+        /// <summary>A factory registration is built anew on each call, with the arguments handed in.</summary>
         public IocTypeAttribute(InstanceRegistrationType registrationType)
         {
-            RegistrationType = registrationType;
             if (registrationType == InstanceRegistrationType.Singleton) InstanceScope = InstanceScope.SingleInstance;
         }
 
-        public IocTypeAttribute(IocTypes types, IocService service) { AsSelf = service == IocService.AsSelf; }
+        /// <summary>Every class is registered as itself and as its interfaces, new on each resolve unless scoped.</summary>
+        public IocTypeAttribute(IocTypes types, IocService service) { }
 
         public Type[] Services { get; }
         public InstanceScope InstanceScope { get; set; }
-        public InstanceRegistrationType RegistrationType { get; }
-        public bool AsSelf { get; }
         public string Key { get; set; }
         public string[] Keys { get; set; }
+        /// <summary>Named by the column view models; they are built from the input each caller hands in, so nothing is resolved ahead.</summary>
         public IocTypeResolve Resolve { get; set; }
         public bool ExternallyOwned { get; set; }
         public bool IocIgnoreRegistration { get; set; }

@@ -20,8 +20,8 @@ namespace Autofac.Extras.Bootstrap
         {
             var services = iocType.Services ?? type.GetInterfaces().Where(i => i != typeof(IDisposable)).ToArray();
             var interceptors = services
-                .SelectMany(s => s.GetCustomAttributes<InterceptAttribute>(false))
-                .Select(a => a.InterceptorService)
+                .SelectMany(s => s.GetInterfaces().Append(s))
+                .SelectMany(InterceptorServices)
                 .Distinct()
                 .ToArray();
 
@@ -54,17 +54,13 @@ namespace Autofac.Extras.Bootstrap
                 registration.ExternallyOwned();
             }
 
-            if (iocType.Resolve == IocTypeResolve.AutoResolve)
-            {
-                registration.AutoActivate();
-            }
-
             if (interceptors.Length > 0)
             {
                 registration.OnActivating(e => e.ReplaceInstance(Generator.CreateInterfaceProxyWithTargetInterface(
                     services[0],
                     services.Skip(1).ToArray(),
                     e.Instance,
+                    InterceptOnlyMarked,
                     interceptors.Select(i => (IInterceptor)e.Context.Resolve(i)).ToArray())));
             }
 
@@ -82,6 +78,21 @@ namespace Autofac.Extras.Bootstrap
                         ((AbstractIocInterceptorCommand)constructor.Invoke(arguments)).Execute();
                     }
                 });
+            }
+        }
+
+        private static readonly ProxyGenerationOptions InterceptOnlyMarked = new ProxyGenerationOptions { Selector = new MarkedInterfaceSelector() };
+
+        private static Type[] InterceptorServices(Type service) =>
+            service.GetCustomAttributes<InterceptAttribute>(false).Select(a => a.InterceptorService).ToArray();
+
+        /// <summary>A member goes through the interceptors that its own interface names; others reach the target directly.</summary>
+        private sealed class MarkedInterfaceSelector : IInterceptorSelector
+        {
+            public IInterceptor[] SelectInterceptors(Type type, MethodInfo method, IInterceptor[] interceptors)
+            {
+                var named = InterceptorServices(method.DeclaringType);
+                return interceptors.Where(i => named.Any(n => n.IsInstanceOfType(i))).ToArray();
             }
         }
 

@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using Welvidex.Opentree;
+using Xunit;
+
+namespace Program.Tests.WelvidexOpentree
+{
+    public class ProcessSupervisorTests
+    {
+        private static ProcessStartInfo Sleep() => new ProcessStartInfo("sleep", "30") { UseShellExecute = false };
+
+        private static async Task WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
+            {
+                await Task.Delay(50);
+            }
+        }
+
+        [Fact]
+        public async Task StartAndStop_RunAndEndTheProcess()
+        {
+            using var supervisor = new ProcessSupervisor(Sleep(), ProcessSupervisorPolicy.None());
+
+            await supervisor.Start();
+            var process = supervisor.GetProcess();
+            Assert.Equal(ProcessState.Started, supervisor.State);
+            Assert.False(process.HasExited);
+
+            await supervisor.Stop();
+
+            Assert.Equal(ProcessState.Stopped, supervisor.State);
+            Assert.Null(supervisor.GetProcess());
+        }
+
+        [Theory]
+        [InlineData(ProcessUnhealthyPolicy.Restart, ProcessState.Started)]
+        [InlineData(ProcessUnhealthyPolicy.Stop, ProcessState.Stopped)]
+        public async Task UnhealthyProcess_IsHandledByThePolicy(ProcessUnhealthyPolicy policy, ProcessState expected)
+        {
+            var checks = 0;
+            var interval = TimeSpan.FromMilliseconds(50);
+            using var supervisor = new ProcessSupervisor(Sleep(), new ProcessSupervisorPolicy(() => Task.FromResult(++checks > 1), interval, interval, policy));
+
+            await supervisor.Start();
+            var first = supervisor.GetProcess().Id;
+            await WaitFor(() => supervisor.State == expected && supervisor.GetProcess()?.Id != first);
+
+            Assert.Equal(expected, supervisor.State);
+            Assert.NotEqual(first, supervisor.GetProcess()?.Id);
+            await supervisor.Stop();
+        }
+    }
+}
