@@ -63,709 +63,696 @@ internal unsafe partial class Module1
         [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
         public static extern void* EncodePointer(void* _Ptr);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ulong GetStringLength(StdString* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* AssignString(StdString* p0, char* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* ConstructString(StdString* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* ConcatenateStrings(StdString* p0, char* p1, StdString* p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitFormatValue(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitFormatImperialValue(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitFormatScaledValue(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern UnitFormat VisualUnitGetFormat(VisualUnit* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern UnitType VisualUnitGetUnitType(VisualUnit* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitConvertValue(VisualUnit* p0, double* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* ConstructString(StdString* p0, char* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* AssignString(StdString* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitGetScaleName(VisualUnit* p0, StdString* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* ConstructString(StdString* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitGetRemoveTrailingZeros(VisualUnit* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern int VisualUnitGetPrecision(VisualUnit* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern VisualUnit* UnitManagerGetVisualUnit(UnitManager* p0, VisualUnitType p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern UnitManager* GetUnitManagerInstance();
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern UnitManager* CreateUnitManager();
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DestroyString(StdString* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void ReleaseTreeStorage(ee* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IteratorsEqual(ef* p0, ef* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern eg* IteratorIncrement(eg* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordM* IteratorDereference(eg* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IteratorEquals(ei* p0, ei* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IteratorNotEquals(ei* p0, ei* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ej* NodeIteratorIncrement(ej* p0, ej* p1, int p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ej* NodeIteratorIncrement(ej* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordM* NodeIteratorDereference(ej* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ej* MapFind(ek* p0, ej* p1, int* p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void MapClear(ek* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ulong MapSize(ek* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern eg* MapBegin(ek* p0, eg* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern eg* MapEnd(ek* p0, eg* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ej* MapNodeBegin(ek* p0, ej* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ej* MapNodeEnd(ek* p0, ej* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void MapDestruct(ek* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ScaleData** ScaleMapLookup(SixteenByteRecordB* p0, int* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordB* ScaleMapCopy(SixteenByteRecordB* p0, SixteenByteRecordB* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordB* ScaleMapConstruct(SixteenByteRecordB* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* NameMapLookup(SixteenByteRecordC* p0, int* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* AssignStringCopy(StdString* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* ConcatenateStrings(StdString* p0, StdString* p1, StdString* p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* ConcatenateStringsMoved(StdString* p0, StdString* p1, StdString* p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+        [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_terminate", SetLastError = true)]
         internal static extern void __std_terminate();
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern fk* CopyPairRecord(fk* p0, fk* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern double atan(double p0);
-
-        [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [SuppressUnmanagedCodeSecurity]
-        internal static extern double tan(double p0);
-
-        [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [SuppressUnmanagedCodeSecurity]
-        internal static extern double fabs(double p0);
+        internal static double atan(double p0) => System.Math.Atan(p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        internal static double tan(double p0) => System.Math.Tan(p0);
+
+        [SuppressUnmanagedCodeSecurity]
+        internal static double fabs(double p0) => System.Math.Abs(p0);
+
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern char* GetStringChars(StdString* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+        [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_wcsicmp", SetLastError = true)]
         internal static extern int _wcsicmp(char* p0, char* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void* AllocateMemory(ulong p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void delete(void* p0, ulong p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DestroyRecordA(SixteenByteRecordA* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DestroyRecordFt(ft* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern bq* ConstructRecordBq(bq* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern SixteenByteRecordL* GetRecordBqValue(bq* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ulong GetRecordBaSize(ba* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern bq* GetRecordBaFirst(ba* p0, bq* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ft* ConstructRecordFt(ft* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordA* ConstructRecordA(SixteenByteRecordA* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern hk* CopyRecordHk(hk* p0, hk* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern UnitScale VisualUnitGetScale(VisualUnit* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitSetRemoveTrailingZeros(VisualUnit* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitSetScale(VisualUnit* p0, UnitScale p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitSetFormat(VisualUnit* p0, UnitFormat p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitSetPrecision(VisualUnit* p0, int p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void UnitManagerLoad(UnitManager* p0, StdString* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool UnitManagerIsLoaded(UnitManager* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void UnitManagerSetPrecision(UnitManager* p0, VisualUnitType p1, int p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void UnitManagerSetFormat(UnitManager* p0, VisualUnitType p1, UnitFormat p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void UnitManagerSetScale(UnitManager* p0, VisualUnitType p1, UnitScale p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool RecordsEqual(fc* p0, fc* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern em* ListIteratorIncrement(em* p0, em* p1, int p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern LargeRecordC* ListIteratorDereference(em* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern em* ListBegin(ee* p0, em* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern em* ListEnd(ee* p0, em* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void ListDestruct(ee* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordC* ConstructNameMap(SixteenByteRecordC* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitGetScaleNames(VisualUnit* p0, SixteenByteRecordC* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitFormatText(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitFormatTextWithScale(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitFormatDefault(VisualUnit* p0, double* p1, StdString* p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitToString(VisualUnit* p0, double* p1, int p2, StdString* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void VisualUnitToString(VisualUnit* p0, double* p1, StdString* p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitGetScaleName(VisualUnit* p0, UnitScale p1, StdString* p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern VisualUnitType VisualUnitGetType(VisualUnit* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void VisualUnitGetName(VisualUnit* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitTryParse(VisualUnit* p0, StdString* p1, int p2, double* p3, StdString* p4);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitTryParseImperial(VisualUnit* p0, StdString* p1, int p2, double* p3, StdString* p4);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitTryParseFraction(VisualUnit* p0, StdString* p1, int p2, double* p3, StdString* p4);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool VisualUnitTryParseValue(VisualUnit* p0, StdString* p1, double* p2, double* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DestroySharedReader(SixteenByteRecordW* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern SixteenByteRecordW* ConstructSharedReader(SixteenByteRecordW* p0, DatabaseReaderNativeInterface* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DeallocateMemory(void* p0, ulong p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DecrementRefCount(_Ref_count_base* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void FreeMemory(void* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IsNativeInitialized();
 
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern bool IsNativeUninitialized();
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool CheckWideString(char* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* MoveString(StdString* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DestroyExceptionPtr(exception_ptr* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern exception_ptr* CopyExceptionPtr(exception_ptr* p0, exception_ptr* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DestroyRecordIz(iz* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern iz* CopyRecordIz(iz* p0, iz* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern CStringTranslator* ConstructTranslator(CStringTranslator* p0, char* p1, long p2, int p3);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DestroyTranslator(CStringTranslator* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void TranslatorAdd(CStringTranslator* p0, StdString* p1, int p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* TranslatorTranslate(CStringTranslator* p0, StdString* p1, TranslationType p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorIteratorsEqual(of* p0, of* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern SixteenByteRecordJ* TranslatorIteratorDereference(og* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern og* TranslatorMapFind(oi* p0, og* p1, long* p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern og* TranslatorMapEnd(oi* p0, og* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void TranslatorMapDestruct(oi* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern CStringTranslator** TranslatorRegistryLookup(ob* p0, long* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ob* ConstructTranslatorRegistry(ob* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IntIteratorsEqual(no* p0, no* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern no* IntIteratorIncrement(no* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern int* IntIteratorDereference(no* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void IntSetDestruct(nd* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool IntSetIsEmpty(nd* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern no* IntSetBegin(nd* p0, no* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern no* IntSetEnd(nd* p0, no* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern em* ListIteratorIncrement(em* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool ListIsEmpty(ee* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern ulong ListSize(ee* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern double* DoubleVectorAt(MediumRecordA* p0, ulong p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ulong DoubleVectorSize(MediumRecordA* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DoubleVectorClear(MediumRecordA* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void DoubleVectorPushBack(MediumRecordA* p0, double* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern StdString* StringVectorAt(MediumRecordC* p0, ulong p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern ulong StringVectorSize(MediumRecordC* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void StringVectorPushBack(MediumRecordC* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void StringVectorDestruct(MediumRecordC* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern MediumRecordC* ConstructStringVector(MediumRecordC* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern int CompareStrings(StdString* p0, StdString* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void ReserveString(StdString* p0, ulong p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern pp* CopyRecordPp(pp* p0, pp* p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void DoubleVectorDestruct(MediumRecordA* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern MediumRecordA* ConstructDoubleVector(MediumRecordA* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern int* IntVectorAt(MediumRecordB* p0, ulong p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void IntVectorDestruct(MediumRecordB* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern MediumRecordB* ConstructIntVector(MediumRecordB* p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void TranslatorSelect(CStringTranslator* p0, int p1, TranslationType p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorTryGetText(CStringTranslator* p0, TranslationType p1, int p2, StdString* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern int TranslatorGetCount(CStringTranslator* p0, TranslationType p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void TranslatorLoad(CStringTranslator* p0, TranslationType p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorIsLoaded(CStringTranslator* p0, TranslationType p1);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void TranslatorUnload(CStringTranslator* p0, TranslationType p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorTryGetEntry(CStringTranslator* p0, int p1, TranslationType p2, int p3, StdString* p4);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorHasEntry(CStringTranslator* p0, int p1, TranslationType p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void TranslatorGetEntries(CStringTranslator* p0, MediumRecordC* p1, MediumRecordB* p2);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void TranslatorGetText(CStringTranslator* p0, StdString* p1, int p2);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void TranslatorSetFile(CStringTranslator* p0, StdString* p1);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void ReplaceInString(StdString* p0, StdString* p1, long p2, StdString* p3);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool TranslatorSetText(CStringTranslator* p0, int p1, StdString* p2, TranslationType p3);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern StdString* TranslatorGetFileName(CStringTranslator* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern int TranslatorGetLanguage(CStringTranslator* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void SetCurrentLanguage(int p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern int TranslatorGetModuleId(CStringTranslator* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern CStringTranslator* GetTranslator(long p0);
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void* _getFiberPtrId();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", SetLastError = true)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void _cexit();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+        [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "Sleep", SetLastError = true)]
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static extern void Sleep(uint p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "abort", SetLastError = true)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void abort();
 
         [SuppressUnmanagedCodeSecurity]
-        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         internal static extern void __security_init_cookie();
 
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__FrameUnwindFilter", SetLastError = true)]
         internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-        [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+        [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "terminate", SetLastError = true)]
         internal static extern void terminate();
 
         internal static void ReleaseStdEntries(SixteenByteRecordB* r)

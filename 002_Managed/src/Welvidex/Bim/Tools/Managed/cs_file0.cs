@@ -33,6 +33,10 @@ namespace Welvidex.Bim.Tools.Managed
         ePowerPackTranslatorLast = 0x1f3f,
         eAdvanceDocs = 0x2328,
         /// <summary>
+        /// The desktop program's own translator, the one its callers name by 9000.
+        /// </summary>
+        CommandLine = eAdvanceDocs,
+        /// <summary>
         /// Declared last but valued 10, between eBimCoreTranslator and eFootingTranslator.
         /// </summary>
         eDrawingGeneratorTranslator = 10
@@ -71,5 +75,22 @@ namespace Welvidex.Bim.Tools.Managed
         eReports,
         eBarScheduleStrings,
         eSuperTooltips
+    }
+
+    /// <summary>
+    /// Numbered as the native VisualUnitType.
+    /// </summary>
+    public enum VisualUnitTypeCs
+    {
+        kVisualUnitTypeNone,
+        kVisualUnitTypeInt,
+        kVisualUnitTypeChainage,
+        kVisualUnitTypeLength
+    }
+
+    public enum UnitTypeCs
+    {
+        kUnitTypeNone,
+        kUnitTypeDistance
     }
 }
