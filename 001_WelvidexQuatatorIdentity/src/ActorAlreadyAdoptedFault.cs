@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Fault for an actor that has already been adopted.

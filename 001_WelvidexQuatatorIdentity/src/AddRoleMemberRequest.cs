@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Identifies the user to add as a member of a role.

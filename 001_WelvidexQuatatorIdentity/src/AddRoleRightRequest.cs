@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// RightUri is resolved through ProductRights.GetRightByUri; workflow task URIs are accepted

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Marker for every per-task workflow right; a single type is shared by all tasks.

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Fault raised when a delete targets the root securable.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Audit notification with a fixed Action, so consumers can match on the text.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// Raised when a client instance goes online or offline.
     /// </summary>

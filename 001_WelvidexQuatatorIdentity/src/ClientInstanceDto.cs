@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// One connected instance of a client, identified by thumbprint and session.
     /// </summary>

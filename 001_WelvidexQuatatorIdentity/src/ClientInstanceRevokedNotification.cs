@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Revokes a single instance, whereas ClientRevokedNotification revokes the whole client.

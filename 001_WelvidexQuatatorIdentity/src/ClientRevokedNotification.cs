@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Revocation of the whole client. Its Context carries only the name.

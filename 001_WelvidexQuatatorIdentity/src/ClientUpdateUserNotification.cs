@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// Action and Context are settable here, unlike the client notifications, so the sender must
     /// supply them.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Returns the Guid of the created team.

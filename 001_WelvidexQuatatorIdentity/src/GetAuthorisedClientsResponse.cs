@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// Clients is null until it is set; it has no default list.
     /// </summary>

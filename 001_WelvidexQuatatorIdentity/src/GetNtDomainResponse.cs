@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Domains is null until it is assigned.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// The three lists start empty, not null, so callers can add to them without a null check.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// Identifies a product by a fixed Guid and a display name.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Thrown by ParseWorkflowUri when ValidateWorkflowUri rejects the URI.

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
         /// <summary>
         /// Identifies an NT domain by its Id and Name.

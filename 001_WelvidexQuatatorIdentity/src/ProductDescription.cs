@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     public class ProductDescription : IProductDescription
     {

@@ -1,9 +1,9 @@
-using Welvidex.Quatator.WebApi;
+using Welvidex.Opentree.WebApi;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Static catalogue of product rights. Per-task workflow rights are built on demand and are not

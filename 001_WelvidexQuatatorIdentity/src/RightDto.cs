@@ -1,6 +1,6 @@
 using System;
 
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Wire form of a Right, filled by ProductRights.ConvertToDto.

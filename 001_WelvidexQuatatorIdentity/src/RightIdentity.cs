@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity {
+namespace Welvidex.Opentree.Identity {
     /// <summary>
     /// Identity is the Uri alone. Uri must be non-null before hashing or comparing, or a
     /// NullReferenceException follows.

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Thrown by GetRightByUri for a URI that is neither in the catalogue nor a valid workflow task

@@ -1,4 +1,4 @@
-namespace Welvidex.Quatator.Identity
+namespace Welvidex.Opentree.Identity
 {
     /// <summary>
     /// Deleted is never set by GetAvailableMembersResponse.Create, so it stays false there.

@@ -29,7 +29,7 @@ namespace Welvidex.Opentree.Application
             Id = keywordValue.Id;
             DefinedValueId = keywordValue.DefinedValueId;
             // DefinedValueId of -1 marks free text, any other value a predefined value.
-            ValueType = keywordValue.DefinedValueId == -1 ? KeywordValueType.FreeText : KeywordValueType.Predefined;
+            ValueType = keywordValue.DefinedValueId == -1 ? KeywordValueType.FreeEntry : KeywordValueType.Defined;
 
             // Free-text dates are stored as tick counts and formatted as a long date in the
             // current culture. long.Parse throws on a non-numeric or null value; predefined values
