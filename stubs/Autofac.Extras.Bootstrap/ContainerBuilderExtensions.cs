@@ -8,8 +8,16 @@ namespace Autofac.Extras.Bootstrap
 {
     public static class ContainerBuilderExtensions
     {
+        /// <summary>An assembly that the builder has already scanned is not registered twice.</summary>
         public static ContainerBuilder ScanAssembly(this ContainerBuilder builder, Assembly assembly)
         {
+            var scanned = "Autofac.Extras.Bootstrap.Scanned:" + assembly.FullName;
+            if (builder.Properties.ContainsKey(scanned))
+            {
+                return builder;
+            }
+
+            builder.Properties[scanned] = assembly;
             foreach (var type in LoadableTypes(assembly))
             {
                 var iocType = type.GetCustomAttribute<IocTypeAttribute>(false);

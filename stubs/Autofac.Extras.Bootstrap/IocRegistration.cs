@@ -26,13 +26,14 @@ namespace Autofac.Extras.Bootstrap
                 .ToArray();
 
             var registration = builder.RegisterType(type).FindConstructorsWith(t => t.GetConstructors(AnyInstance));
+            // A proxy is not the class, so an intercepted class is only its interfaces.
+            var asServices = interceptors.Length == 0 ? services.Append(type).ToArray() : services;
             var keys = iocType.Keys ?? (iocType.Key != null ? new[] { iocType.Key } : null);
             if (keys != null)
             {
                 foreach (var key in keys)
                 {
-                    registration.Keyed(key, type);
-                    foreach (var service in services)
+                    foreach (var service in asServices)
                     {
                         registration.Keyed(key, service);
                     }
@@ -40,12 +41,7 @@ namespace Autofac.Extras.Bootstrap
             }
             else
             {
-                registration.As(services);
-                // A proxy is not the class, so an intercepted class is only its interfaces.
-                if (interceptors.Length == 0)
-                {
-                    registration.AsSelf();
-                }
+                registration.As(asServices);
             }
 
             SetScope(registration, iocType.InstanceScope);
