@@ -1,14 +1,10 @@
-using System.Collections.Generic;
-
 namespace Welvidex.Opentree.Identity
 {
     /// <summary>
-    /// An authorised client with its connected instances.
+    /// An authorised client as GetAuthorisedClientsResponse lists it; the program reads none of its
+    /// details.
     /// </summary>
     public class ClientDto
     {
-        public string ClientId { get; set; }
-        public string ClientName { get; set; }
-        public List<ClientInstanceDto> Instances { get; set; } = new List<ClientInstanceDto>();
     }
 }

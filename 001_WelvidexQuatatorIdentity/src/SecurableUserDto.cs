@@ -1,11 +1,11 @@
 namespace Welvidex.Opentree.Identity
 {
     /// <summary>
-    /// A user who can be given access to a securable, built from the user's profile.
+    /// A user who can be given access to a securable, built from the user's profile the way
+    /// GetAvailableMembersResponse builds a role member.
     /// </summary>
     public class SecurableUserDto
     {
-        public long UserId { get; set; }
         public string EmailAddress { get; set; }
         public string DisplayName { get; set; }
 
@@ -15,7 +15,6 @@ namespace Welvidex.Opentree.Identity
 
         public SecurableUserDto(ProfileInfo profile)
         {
-            UserId = profile.UserId;
             EmailAddress = profile.Email;
             DisplayName = (profile.FirstName + " " + profile.LastName).Trim(' ');
         }
