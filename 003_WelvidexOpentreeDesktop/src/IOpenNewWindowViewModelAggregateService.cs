@@ -1,0 +1,9 @@
+using Autofac.Extras.Bootstrap;
+
+namespace Welvidex.Opentree.Desktop
+{
+    [IocAggregateService(AggregateServiceInstanceScope.Transient)]
+    internal interface IOpenNewWindowViewModelAggregateService
+    {
+    }
+}
