@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Bim.Tools.Managed;
-using Welvidex.CommunicationManagerCs;
 using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop

@@ -363,11 +363,11 @@ namespace Welvidex.Opentree.Desktop
                     _ioc.ApplicationInfo.CoreCancellationToken));
             var startupView = _ioc.CreateStartupView(new StartupViewInput(startupViewModel));
 
-            // Any cancel exits the application; the dialog is closed first only when p.success is
-            // false.
+            // Any cancel exits the application; the dialog is closed first only when the success
+            // flag (Item2) is false.
             startupViewModel.CancelAction = p =>
             {
-                if (!p.success)
+                if (!p.Item2)
                 {
                     _ioc.ViewMediator.CloseView(startupViewModel);
                 }

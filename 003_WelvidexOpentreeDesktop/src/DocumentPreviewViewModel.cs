@@ -13,7 +13,7 @@ using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
 using Welvidex.Opentree.Desktop.ExplorerControl.SidePanel;
 using Welvidex.Opentree.Desktop.PdfTron;
-using Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
+using static Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
 using pdftron.PDF;
 using pdftron.SDF;
 using Polly;

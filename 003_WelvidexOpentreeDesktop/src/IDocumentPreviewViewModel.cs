@@ -4,7 +4,7 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl;
 using Welvidex.Opentree.Desktop.ExplorerControl.SidePanel;
 using Welvidex.Opentree.Desktop.PdfTron;
-using Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
+using static Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
 
 using ToolType = Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager.ToolType;
 

@@ -26,7 +26,7 @@ namespace Welvidex.Opentree.Desktop
         /// Size and position are settable so window moves can be saved and restored.
         /// </summary>
         Size WindowDimensions { get; set; }
-        ValueTuple<double, double> WindowPosition { get; set; }
+        (double Left, double Top) WindowPosition { get; set; }
         bool IsRibbonPinned { get; set; }
 
         /// <summary>

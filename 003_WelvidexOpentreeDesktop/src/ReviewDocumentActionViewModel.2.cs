@@ -2,7 +2,7 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.PdfTron;
-using Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
+using static Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager;
 using Polly;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Windows;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Properties;
 
 namespace Welvidex.Opentree.Desktop
 {
