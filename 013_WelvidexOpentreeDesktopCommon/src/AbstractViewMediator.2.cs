@@ -11,7 +11,7 @@ namespace Welvidex.Opentree.Desktop.Common
     /// Elements that deal with data and not display, should implement this interface.
     /// It represents the control logic within the MVVM pattern.
     /// </summary>
-    public abstract class AbstractViewMediator : IViewMediator
+    public abstract partial class AbstractViewMediator : IViewMediator
     {
         /// <summary>
         /// Open windows.

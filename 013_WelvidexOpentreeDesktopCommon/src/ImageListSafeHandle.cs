@@ -41,5 +41,11 @@ namespace Welvidex.Opentree.Desktop.Common
         /// Checks to see if the handle is stale or defective.
         /// </summary>
         public override bool IsInvalid => IsClosed || handle == IntPtr.Zero;
+
+        /// <summary>
+        /// The system image list belongs to the shell and must not be destroyed: the handle is
+        /// only given up.
+        /// </summary>
+        protected override bool ReleaseHandle() => true;
     }
 }

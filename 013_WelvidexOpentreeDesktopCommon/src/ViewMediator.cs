@@ -43,6 +43,17 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         public override IReadOnlyDictionary<IViewModel, IView> OpenWindows => new System.Collections.ObjectModel.ReadOnlyDictionary<IViewModel, IView>(_openWindows);
 
+        /// <summary>
+        /// Windows are only touched from a thread that runs a dispatcher.
+        /// </summary>
+        protected override void AssertUiDependency()
+        {
+            if (System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread.CurrentThread) == null)
+            {
+                throw new InvalidOperationException("The view mediator was called from a thread without a UI dispatcher.");
+            }
+        }
+
         protected override bool IsViewOpenImpl<TViewType>()
         {
             return _openWindows.Keys.OfType<TViewType>().Any();

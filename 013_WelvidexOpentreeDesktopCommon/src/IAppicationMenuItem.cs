@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// An entry of the application menu; clicking it runs Command with the entry.
+    /// </summary>
+    public interface IAppicationMenuItem
+    {
+        ICommand Command { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// A command whose execution can be awaited.
+    /// </summary>
+    public interface IAsyncCommand : ICommand
+    {
+        Task ExecuteAsync(object parameter);
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// The value of one cell, for its column.
+    /// </summary>
+    public interface ICellValue : IViewModel
+    {
+        IColumnViewModel Column { get; set; }
+
+        object Value { get; }
+
+        ICommand UnloadCommand { get; }
+
+        void UpdateValue(object value);
+    }
+}

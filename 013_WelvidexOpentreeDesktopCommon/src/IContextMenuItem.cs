@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// An entry of a context menu, with its sub-entries.
+    /// </summary>
+    public interface IContextMenuItem : IViewModel
+    {
+        ICommand Run { get; set; }
+
+        string Name { get; set; }
+
+        IList<IContextMenuItem> Actions { get; }
+    }
+}

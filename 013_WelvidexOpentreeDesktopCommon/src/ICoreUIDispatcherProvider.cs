@@ -1,0 +1,38 @@
+using System;
+using System.Threading;
+using System.Windows.Threading;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// Runs work on the dispatcher of the UI thread.
+    /// </summary>
+    public interface ICoreUIDispatcherProvider
+    {
+        Dispatcher Dispatcher { get; }
+
+        bool InvokeRequired { get; }
+
+        void Invoke(Delegate action, params object[] args);
+
+        void Invoke(Action action);
+
+        void Invoke(Delegate action, DispatcherPriority priority, params object[] args);
+
+        void Invoke(Action action, DispatcherPriority priority);
+
+        TResult Invoke<TResult>(Func<TResult> action);
+
+        DispatcherOperation InvokeAsync(Action action, DispatcherPriority priority, CancellationToken cancellationToken);
+
+        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority, CancellationToken cancellationToken);
+
+        void BeginInvoke(Delegate action, params object[] args);
+
+        void BeginInvoke(Action action);
+
+        void BeginInvoke(Delegate action, DispatcherPriority priority, params object[] args);
+
+        void BeginInvoke(Action action, DispatcherPriority priority);
+    }
+}

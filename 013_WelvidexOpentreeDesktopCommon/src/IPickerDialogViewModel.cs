@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Input;
+
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// The dialog around a picker: it accepts or cancels for it.
+    /// </summary>
+    public interface IPickerDialogViewModel : IWindowViewModel
+    {
+        Predicate<object> CanAccept { get; set; }
+
+        IPickerViewModel PickerViewModel { get; }
+
+        bool DialogAccepted { get; set; }
+
+        ICommand AcceptDialogCommand { get; }
+
+        ICommand CancelDialogCommand { get; }
+    }
+}

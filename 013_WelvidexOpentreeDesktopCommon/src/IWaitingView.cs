@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop.Common
+{
+    /// <summary>
+    /// The waiting window.
+    /// </summary>
+    public interface IWaitingView : IView
+    {
+    }
+}

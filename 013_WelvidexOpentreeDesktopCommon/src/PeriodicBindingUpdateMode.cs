@@ -1,0 +1,8 @@
+namespace Welvidex.Opentree.Desktop.Common
+{
+    public enum PeriodicBindingUpdateMode
+    {
+        UpdateTarget,
+        UpdateSource
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop.Common
+{
+    public enum SortOrder
+    {
+        None,
+        Ascending,
+        Descending
+    }
+}

@@ -1,0 +1,8 @@
+namespace Welvidex.Opentree.Desktop.Common
+{
+    internal enum WaitingState
+    {
+        Closed,
+        Open
+    }
+}
