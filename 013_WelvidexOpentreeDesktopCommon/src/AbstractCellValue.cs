@@ -2,6 +2,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Base cell value for view models; Value is set only by the class or its subclasses through
     /// UpdateValue.

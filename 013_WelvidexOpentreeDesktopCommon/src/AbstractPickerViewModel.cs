@@ -3,6 +3,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Abstract picker view model implementation.
     /// </summary>

@@ -3,6 +3,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public abstract class AbstractValidateText : AbstractViewModel, IValidateText
     {
         #region Local Variables..

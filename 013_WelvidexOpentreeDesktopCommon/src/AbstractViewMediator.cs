@@ -3,6 +3,11 @@ namespace Welvidex.Opentree.Desktop.Common
     /// <inheritdoc />
     public abstract partial class AbstractViewMediator : IViewMediator
     {
+        /// <summary>   Method that shows new view in a dialog. </summary>
+        /// <param name="ownerIntPtr">  The handle of the owning window. </param>
+        /// <param name="newView">      The view of the new dialog. </param>
+        protected abstract bool? ShowDialogImpl(System.IntPtr ownerIntPtr, IView newView);
+
         /// <inheritdoc />
         public void ShowView(IView view)
             => ShowWindowImpl(default(IViewModel), view);

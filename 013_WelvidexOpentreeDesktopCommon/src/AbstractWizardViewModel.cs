@@ -7,6 +7,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Pages are shown in collection order. Every move first asks the page being left through a
     /// CancelEventArgs, and only when that is not cancelled are the navigation flags recomputed for

@@ -97,6 +97,10 @@ namespace Welvidex.Opentree.Desktop.Common
                         concertinaControl = GetConcertinaControlEvent(panelControl);
 
                     }
+                    else
+                    {
+                        concertinaControl = null;
+                    }
                 }
 
                 if (concertinaControl != null)
@@ -158,6 +162,10 @@ namespace Welvidex.Opentree.Desktop.Common
                 {
                     concertinaControl = GetConcertinaControlEvent(panelControl);
 
+                }
+                else
+                {
+                    concertinaControl = null;
                 }
             }
 

@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <inheritdoc cref="IContextMenuItem" />
     public class ContextMenuItem : AbstractViewModel, IContextMenuItem
     {

@@ -14,6 +14,8 @@ using DataGridControl = Xceed.Wpf.DataGrid.DataGridControl;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Wraps an Xceed DataGridControl found in the template as PART_DataGrid, feeding it rows page
     /// by page through a virtualizing view source and reporting selection, double-clicks and column

@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Expander control that toggles itself to display a header and its collapsible content
     /// </summary>

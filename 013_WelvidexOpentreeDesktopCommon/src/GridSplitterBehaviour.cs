@@ -9,6 +9,8 @@ using Microsoft.Xaml.Behaviors;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     //To make it work we need to set the sizes of our columns as a Star size
     //the splitter will then set the ColumnWidth to the maxWidth of the column to allow it to be resized
     //when the column is closed we take note of the maxWidth of the column and set it back to Auto or to the

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -26,21 +25,21 @@ namespace Welvidex.Opentree.Desktop.Common
 
         int CurrentPageIndex { get; }
 
-        ICommand GoToStart { get; }
+        System.Windows.Input.ICommand GoToStart { get; }
 
-        ICommand GoToPage { get; }
+        System.Windows.Input.ICommand GoToPage { get; }
 
-        ICommand NavigateForwards { get; }
+        System.Windows.Input.ICommand NavigateForwards { get; }
 
-        ICommand NavigateBackwards { get; }
+        System.Windows.Input.ICommand NavigateBackwards { get; }
 
         Action<(object, bool)> CancelAction { get; set; }
 
-        ICommand Cancel { get; }
+        System.Windows.Input.ICommand Cancel { get; }
 
         Action<object> FinishAction { get; set; }
 
-        ICommand Finish { get; }
+        System.Windows.Input.ICommand Finish { get; }
 
         Action<ValueTuple<IAbstractWizardPageViewModel, IAbstractWizardPageViewModel>> NavigateAction { get; set; }
 

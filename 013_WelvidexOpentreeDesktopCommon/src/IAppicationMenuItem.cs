@@ -1,4 +1,3 @@
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -7,6 +6,6 @@ namespace Welvidex.Opentree.Desktop.Common
     /// </summary>
     public interface IAppicationMenuItem
     {
-        ICommand Command { get; }
+        System.Windows.Input.ICommand Command { get; }
     }
 }

@@ -1,12 +1,11 @@
 using System.Threading.Tasks;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
     /// <summary>
     /// A command whose execution can be awaited.
     /// </summary>
-    public interface IAsyncCommand : ICommand
+    public interface IAsyncCommand : System.Windows.Input.ICommand
     {
         Task ExecuteAsync(object parameter);
     }

@@ -1,4 +1,3 @@
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -11,7 +10,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
         object Value { get; }
 
-        ICommand UnloadCommand { get; }
+        System.Windows.Input.ICommand UnloadCommand { get; }
 
         void UpdateValue(object value);
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -8,7 +7,7 @@ namespace Welvidex.Opentree.Desktop.Common
     /// </summary>
     public interface IContextMenuItem : IViewModel
     {
-        ICommand Run { get; set; }
+        System.Windows.Input.ICommand Run { get; set; }
 
         string Name { get; set; }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -25,6 +24,6 @@ namespace Welvidex.Opentree.Desktop.Common
 
         IList<AvailableButton> AvailableButtons { get; }
 
-        ICommand Response { get; }
+        System.Windows.Input.ICommand Response { get; }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -14,8 +13,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         bool DialogAccepted { get; set; }
 
-        ICommand AcceptDialogCommand { get; }
+        System.Windows.Input.ICommand AcceptDialogCommand { get; }
 
-        ICommand CancelDialogCommand { get; }
+        System.Windows.Input.ICommand CancelDialogCommand { get; }
     }
 }

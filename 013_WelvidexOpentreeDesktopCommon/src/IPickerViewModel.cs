@@ -1,4 +1,3 @@
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -9,7 +8,7 @@ namespace Welvidex.Opentree.Desktop.Common
     {
         bool ShowAcceptAndCancelButtons { get; set; }
 
-        ICommand CancelDialogCommand { get; }
+        System.Windows.Input.ICommand CancelDialogCommand { get; }
 
         bool IsOpen { get; set; }
 

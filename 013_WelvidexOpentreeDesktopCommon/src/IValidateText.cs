@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
@@ -20,8 +19,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         Action ValueHasChanged { get; }
 
-        ICommand FocusCommand { get; }
+        System.Windows.Input.ICommand FocusCommand { get; }
 
-        ICommand KeyUpCommand { get; }
+        System.Windows.Input.ICommand KeyUpCommand { get; }
     }
 }

@@ -14,6 +14,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop.Common 
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The template must supply an ItemsControl named "NotificationList"; the fade-out animation
     /// looks up item containers in it.

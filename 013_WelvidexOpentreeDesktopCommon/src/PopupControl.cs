@@ -9,6 +9,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Wraps a ControlzEx PopupEx from the template and keeps IsOpen, the inner popup and window
     /// listeners in step.

@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Wraps either a synchronous or an asynchronous delegate as an ICommand. Exactly one of
     /// _execute and _executeAsync is set, depending on the constructor used.

@@ -6,6 +6,8 @@ using Microsoft.Xaml.Behaviors;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Keeps the ribbon's minimized state and IsPinned in step: pinned means not minimized, and a
     /// user change is reported through PinUpdatedCommand after a one second delay.

@@ -9,6 +9,8 @@ using System.Windows.Media;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Signleline: A behaviour that will allow to detect the OnFocus and LostFocus of a textbox
     /// and will then execute GotFocusCommand or LostFocusCommand

@@ -4,6 +4,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Label and Watermark are arbitrary elements for the template to place. ValidateText binds
     /// two-way by default.

@@ -126,6 +126,30 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
+        /// Show the new dialog with a parent window handle.
+        /// </summary>
+        protected override bool? ShowDialogImpl(IntPtr ownerIntPtr, IView newView)
+        {
+            if (newView == null)
+            {
+                throw new ArgumentNullException(nameof(newView));
+            }
+
+            if (!(newView is Window window))
+            {
+                throw new InvalidOperationException("IView must be a Window");
+            }
+
+            // As in ShowWindowImpl(IntPtr, IView): the native owner is set through
+            // WindowInteropHelper, and no WPF Owner is set over it.
+            new WindowInteropHelper(window) { Owner = ownerIntPtr };
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            var newViewModel = SetupViewAndViewModel(null, newView);
+
+            return ShowDialog(newView, newViewModel, null);
+        }
+
+        /// <summary>
         /// Show the new window.
         /// </summary>
         /// <param name="newView"></param>

@@ -84,7 +84,7 @@ namespace Welvidex.Opentree.Desktop.Common
               {
                   // The style is optional; without that resource the TextBlock keeps its default
                   // look.
-                  if (Application.Current.Resources["Welvidex.Opentree.TextBlock.WatermarkService"] is Style style)
+                  if (System.Windows.Application.Current.Resources["Welvidex.Opentree.TextBlock.WatermarkService"] is Style style)
                   {
                       textBlock.Style = style;
                   }

@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Common
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Restores and reports the position and dimensions of a window.
     /// </summary>
