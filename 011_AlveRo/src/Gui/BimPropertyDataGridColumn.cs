@@ -58,7 +58,7 @@ namespace AlveRo.Gui
                 var unitControl = new UnitControl();
                 // Doubles are treated as lengths in SI. int and long use the integer unit type and
                 // bind through IntValueProperty.
-                unitControl.Type = type == typeof(double) ? Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.LENGTH : Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.INTEGER;
+                unitControl.Type = type == typeof(double) ? Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.kVisualUnitTypeLength : Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.kVisualUnitTypeInt;
                 if (type == typeof(double))
                     unitControl.SetBinding(UnitControl.SIValueProperty, Binding);
                 else
@@ -167,7 +167,7 @@ namespace AlveRo.Gui
             switch (unitControl.Type)
             {
                 // Integer controls were bound through IntValueProperty in GenerateElement.
-                case Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.INTEGER:
+                case Welvidex.Bim.Tools.Managed.VisualUnitTypeCs.kVisualUnitTypeInt:
                     if (unitControl.GetBindingExpression(UnitControl.IntValueProperty) != null)
                         unitControl.GetBindingExpression(UnitControl.IntValueProperty).UpdateSource();
                     break;

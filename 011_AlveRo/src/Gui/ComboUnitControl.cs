@@ -78,7 +78,7 @@ namespace AlveRo.Gui
 
         public static readonly DependencyProperty VisualUnitTypeCsProperty = 
             DependencyProperty.Register("Type", typeof(VisualUnitTypeCs), typeof(ComboUnitControl),
-            new FrameworkPropertyMetadata(VisualUnitTypeCs.vutNone, OnComboControlTypeChanged));
+            new FrameworkPropertyMetadata(VisualUnitTypeCs.kVisualUnitTypeNone, OnComboControlTypeChanged));
 
         public static readonly DependencyProperty EditableProperty =
             DependencyProperty.Register("Editable", typeof(bool), typeof(ComboUnitControl),
@@ -387,7 +387,7 @@ namespace AlveRo.Gui
                     unit.GetScaleName(ref scale);
                     comboItem.Content = unitControl.GenerateVarianceText(scale, unit.GetPrecision());
                 }
-                else if (Type == VisualUnitTypeCs.vutInt && newSIValue == int.MinValue)
+                else if (Type == VisualUnitTypeCs.kVisualUnitTypeInt && newSIValue == int.MinValue)
                     comboItem.Content = "*";
                 comboItem.Tag = newSIValue;
                 unitControl.SetSIValue(newSIValue);
@@ -414,7 +414,7 @@ namespace AlveRo.Gui
                     String itemText = null;
                     VisualUnitCs visualUnit = UnitManager.GetVisualUnit(Type);
                     double value = 0;
-                    VisualUnitCs uvar = UnitManager.GetVisualUnit(VisualUnitTypeCs.vutNone);
+                    VisualUnitCs uvar = UnitManager.GetVisualUnit(VisualUnitTypeCs.kVisualUnitTypeNone);
                     if ((obj as ComboBoxItem).Tag == null)
                     {
                         itemText = (obj as ComboBoxItem).Content as string;
@@ -454,7 +454,7 @@ namespace AlveRo.Gui
                                 visualUnit.GetScaleName(ref scale);
                                 (obj as ComboBoxItem).Content = unitControl.GenerateVarianceText(scale, visualUnit.GetPrecision());
                             }
-                            else if (SIValue == int.MinValue && Type == VisualUnitTypeCs.vutInt)
+                            else if (SIValue == int.MinValue && Type == VisualUnitTypeCs.kVisualUnitTypeInt)
                                 (obj as ComboBoxItem).Content = "*";
                             else
                                 (obj as ComboBoxItem).Content = visualUnit.GetStringFromSI(SIValue);
@@ -634,7 +634,7 @@ namespace AlveRo.Gui
                     unit.GetScaleName(ref scale);
                     editable.Content = unitControl.GenerateVarianceText(scale, unit.GetPrecision());
                 }
-                else if (val == int.MinValue && Type == VisualUnitTypeCs.vutInt)
+                else if (val == int.MinValue && Type == VisualUnitTypeCs.kVisualUnitTypeInt)
                     editable.Content = "*";
                 else
                     editable.Content = unitControl.Text;

@@ -357,7 +357,7 @@ namespace AlveRo.Gui
                 string tooltip;
                 // With rich tooltips off for this manager, the plain TOOLTIP entry is set as a
                 // string regardless of length.
-                if (TryGetTranslation(frameworkElement, out tooltip, TranslationTypeCs.TOOLTIP))
+                if (TryGetTranslation(frameworkElement, out tooltip, TranslationTypeCs.eTooltips))
                     frameworkElement.ToolTip = tooltip;
                 return;
             }
@@ -366,7 +366,7 @@ namespace AlveRo.Gui
             string translatedText;
             Object wpfTooltip = null;
             // if we have the Supper Tooltip supported, just try if there is a Supper Tooltip version
-            if ( TryGetTranslation(frameworkElement, out translatedText, TranslationTypeCs.SUPERTOOLTIP ))
+            if ( TryGetTranslation(frameworkElement, out translatedText, TranslationTypeCs.eSuperTooltips ))
             {
                 // The rich tooltip uses the control's own translator when its item type names one,
                 // else this manager's id. The long is narrowed to int for SuperTooltip.
@@ -384,7 +384,7 @@ namespace AlveRo.Gui
             if ( wpfTooltip == null )
             { 
                 // Get the old tooltip version
-                if (TryGetTranslation(frameworkElement, out translatedText, TranslationTypeCs.TOOLTIP))
+                if (TryGetTranslation(frameworkElement, out translatedText, TranslationTypeCs.eTooltips))
                 {
                     // if it is a large tooltip convert it to a Supper Tooltip
                     if (translatedText.Length > 100)
@@ -467,7 +467,7 @@ namespace AlveRo.Gui
         /// <param name="translatedText">The text if method returns true, or empty string if it fails.</param>
         /// <param name="type">The translation type.</param>
         /// <returns></returns>
-        private bool TryGetTranslation(System.Windows.DependencyObject control, out string translatedText, TranslationTypeCs type = TranslationTypeCs.String)
+        private bool TryGetTranslation(System.Windows.DependencyObject control, out string translatedText, TranslationTypeCs type = TranslationTypeCs.eStrings)
         {
             // Default response
             translatedText = string.Empty;

@@ -28,5 +28,13 @@ namespace AlveRo.Gui
 
             return GetParentOfType<T>(parent);
         } 
+
+        /// <summary>
+        /// True when the two values differ by no more than the tolerance.
+        /// </summary>
+        public static bool AlmostEquals(this double value, double other, double tolerance)
+        {
+            return Math.Abs(value - other) <= tolerance;
+        }
     } 
 } 

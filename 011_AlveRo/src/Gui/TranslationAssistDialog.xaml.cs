@@ -129,13 +129,13 @@ namespace AlveRo.Gui
                 {
                     switch (trType)
                     {
-                        case TranslationTypeCs.TranslationString:
+                        case TranslationTypeCs.eStrings:
                             return "S";
-                        case TranslationTypeCs.TranslationTitle:
+                        case TranslationTypeCs.eControls:
                             return "C";
-                        case TranslationTypeCs.TranslationTooltip:
+                        case TranslationTypeCs.eTooltips:
                             return "TT";
-                        case TranslationTypeCs.TranslationSuperTooltip:
+                        case TranslationTypeCs.eSuperTooltips:
                             return "STT";
                         default:
                             return "?";
@@ -148,13 +148,13 @@ namespace AlveRo.Gui
                 {
                     switch (trType)
                     {
-                        case TranslationTypeCs.TranslationString:
+                        case TranslationTypeCs.eStrings:
                             return "S - General string issued from code";
-                        case TranslationTypeCs.TranslationTitle:
+                        case TranslationTypeCs.eControls:
                             return "C - Control string from dialogs";
-                        case TranslationTypeCs.TranslationTooltip:
+                        case TranslationTypeCs.eTooltips:
                             return "TT - Tooltip string from dialogs";
-                        case TranslationTypeCs.TranslationSuperTooltip:
+                        case TranslationTypeCs.eSuperTooltips:
                             return "STT - Super tooltip string from dialogs";
                         default:
                             return "?";
@@ -343,15 +343,15 @@ namespace AlveRo.Gui
             stringCollection = CollectionViewSource.GetDefaultView(gridDataSource);
             stringsGrid.ItemsSource = stringCollection;
 
-            AddStrings(TranslationTypeCs.TranslationString, false);
-            AddStrings(TranslationTypeCs.TranslationTitle, false);
-            AddStrings(TranslationTypeCs.TranslationTooltip, false);
-            AddStrings(TranslationTypeCs.TranslationSuperTooltip, false);
+            AddStrings(TranslationTypeCs.eStrings, false);
+            AddStrings(TranslationTypeCs.eControls, false);
+            AddStrings(TranslationTypeCs.eTooltips, false);
+            AddStrings(TranslationTypeCs.eSuperTooltips, false);
 
-            AddStrings(TranslationTypeCs.TranslationString, true);
-            AddStrings(TranslationTypeCs.TranslationTitle, true);
-            AddStrings(TranslationTypeCs.TranslationTooltip, true);
-            AddStrings(TranslationTypeCs.TranslationSuperTooltip, true);
+            AddStrings(TranslationTypeCs.eStrings, true);
+            AddStrings(TranslationTypeCs.eControls, true);
+            AddStrings(TranslationTypeCs.eTooltips, true);
+            AddStrings(TranslationTypeCs.eSuperTooltips, true);
             
             UpdateCollectionWithCurrentDialog(translatedVisual);
             UpdateCollectionWithTooltipInfo();
@@ -470,14 +470,14 @@ namespace AlveRo.Gui
             // shared scope.
             foreach (TranslationString ts in gridDataSource)
             {
-                if (ts.trType == TranslationTypeCs.TranslationSuperTooltip)
+                if (ts.trType == TranslationTypeCs.eSuperTooltips)
                 {
                     if (ts.Shared)
                         sharedSuperTranslations.Add(ts.AutomationId);
                     else
                         localSuperTranslations.Add(ts.AutomationId);
                 }
-                else if (ts.trType == TranslationTypeCs.TranslationTooltip)
+                else if (ts.trType == TranslationTypeCs.eTooltips)
                 {
                     if (ts.Shared)
                         sharedTranslations.Add(ts.AutomationId);
@@ -488,9 +488,9 @@ namespace AlveRo.Gui
 
             foreach (TranslationString ts in gridDataSource)
             {
-                if (ts.trType != TranslationTypeCs.TranslationTitle && 
-                    ts.trType != TranslationTypeCs.TranslationTooltip &&
-                    ts.trType != TranslationTypeCs.TranslationSuperTooltip)
+                if (ts.trType != TranslationTypeCs.eControls && 
+                    ts.trType != TranslationTypeCs.eTooltips &&
+                    ts.trType != TranslationTypeCs.eSuperTooltips)
                 {
                     ts.ttText = "N/A";
                     continue;
@@ -502,9 +502,9 @@ namespace AlveRo.Gui
                     continue;
                 }
 
-                if (ts.trType == TranslationTypeCs.TranslationTitle ||
-                    ts.trType == TranslationTypeCs.TranslationTooltip ||
-                    ts.trType == TranslationTypeCs.TranslationSuperTooltip)
+                if (ts.trType == TranslationTypeCs.eControls ||
+                    ts.trType == TranslationTypeCs.eTooltips ||
+                    ts.trType == TranslationTypeCs.eSuperTooltips)
                 {
                     int id = ts.AutomationId;
 
@@ -626,13 +626,13 @@ namespace AlveRo.Gui
             // Indexes 1 to 4 follow the item order in the TypeFilter combo: S, C, TT, STT.
             if (TypeFilter.SelectedIndex != 0)
             {
-                if (TypeFilter.SelectedIndex == 1 && tr.trType != TranslationTypeCs.TranslationString)
+                if (TypeFilter.SelectedIndex == 1 && tr.trType != TranslationTypeCs.eStrings)
                     return false;
-                if (TypeFilter.SelectedIndex == 2 && tr.trType != TranslationTypeCs.TranslationTitle)
+                if (TypeFilter.SelectedIndex == 2 && tr.trType != TranslationTypeCs.eControls)
                     return false;
-                if (TypeFilter.SelectedIndex == 3 && tr.trType != TranslationTypeCs.TranslationTooltip)
+                if (TypeFilter.SelectedIndex == 3 && tr.trType != TranslationTypeCs.eTooltips)
                     return false;
-                if (TypeFilter.SelectedIndex == 4 && tr.trType != TranslationTypeCs.TranslationSuperTooltip)
+                if (TypeFilter.SelectedIndex == 4 && tr.trType != TranslationTypeCs.eSuperTooltips)
                     return false;
             }
 
@@ -879,7 +879,7 @@ namespace AlveRo.Gui
                         // the value needs tokens. Its empty original means it counts as modified
                         // at once.
                         TranslationString ttItem = new TranslationString();
-                        ttItem.trType = TranslationTypeCs.TranslationSuperTooltip;
+                        ttItem.trType = TranslationTypeCs.eSuperTooltips;
                         ttItem.AutomationId = input.AutomationId;
                         ttItem.Shared = input.Shared;
                         ttItem.text3 = newValue;
@@ -911,9 +911,9 @@ namespace AlveRo.Gui
                 if (ts.AutomationId != input.AutomationId || ts.Shared != input.Shared)
                     continue;
 
-                if (ts.trType == TranslationTypeCs.TranslationSuperTooltip)
+                if (ts.trType == TranslationTypeCs.eSuperTooltips)
                     stt = ts;
-                else if (ts.trType == TranslationTypeCs.TranslationTooltip)
+                else if (ts.trType == TranslationTypeCs.eTooltips)
                     tt = ts;
                 else
                     continue;

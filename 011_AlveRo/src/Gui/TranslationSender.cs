@@ -348,7 +348,7 @@ namespace AlveRo.Gui
             {
                 return false;
             }
-            if (type != TranslationTypeCs.STRING_TYPE_SUPER_TOOLTIP)
+            if (type != TranslationTypeCs.eSuperTooltips)
             {
                 return true;
             }
@@ -370,7 +370,7 @@ namespace AlveRo.Gui
 
             strTranslation = strTranslation.Replace(strImagePath, Path.GetFileName(strAlternateName));
             StringTranslatorCs translator = StringTranslatorCs.GetInstance(translatorId);
-            translator.UpdateTranslation(TranslationTypeCs.STRING_TYPE_SUPER_TOOLTIP, automationId, strTranslation);
+            translator.UpdateTranslation(TranslationTypeCs.eSuperTooltips, automationId, strTranslation);
 
             // For svc upload.
             FileInfo fileInfo = new FileInfo(strImagePath);

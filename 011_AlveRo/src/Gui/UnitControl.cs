@@ -248,7 +248,7 @@ namespace AlveRo.Gui
             if (visualUnitCs.RealUnitType() == UnitTypeCs.kUnitTypeDistance) {
                 valueVisualisation = 0.0;
                 textImperial = "";
-                UnitFormatCs inputUnitFormat = UnitFormatCs.kUnitFormatDecimal;
+                UnitFormatCs inputUnitFormat = UnitFormatCs.eDecimal;
                 if (!visualUnitCs.ParseWhichEverFormat(Text, precision, ref valueSI, ref valueVisualisation, ref textImperial, ref inputUnitFormat))
                     return lastValidSIValue;//leave things as they are..
                 // if user has imputed svalue out of the min/max threshold use those thresholds
@@ -256,16 +256,16 @@ namespace AlveRo.Gui
                 valueSI = Math.Min(this.Max, valueSI);
                 // we should convert velues to the visualisation format
                 switch (unitFormat) {
-                    case UnitFormatCs.kUnitFormatDecimal:
+                    case UnitFormatCs.eDecimal:
                         visualUnitCs.SI2Decimal(valueSI, precision, ref lastValidTypedText);
                         break;
-                    case UnitFormatCs.kUnitFormatImperialEng:
+                    case UnitFormatCs.eImperialEngineering:
                         visualUnitCs.SI2ImperialEngineering(valueSI, precision, ref lastValidTypedText);
                         break;
-                    case UnitFormatCs.kUnitFormatImperialArch:
+                    case UnitFormatCs.eImperialArchitectural:
                         visualUnitCs.SI2ImperialArchitectural(valueSI, precision, ref lastValidTypedText);
                         break;
-                    case UnitFormatCs.kUnitFormatInches:
+                    case UnitFormatCs.eFractionalInches:
                         visualUnitCs.SI2FractionalInches(valueSI, precision, ref lastValidTypedText);
                         break;
                     // An unknown format keeps the previous value and text untouched.
@@ -361,13 +361,13 @@ namespace AlveRo.Gui
                 if (visualUnitCs.RealUnitType() == UnitTypeCs.kUnitTypeDistance) {
                     //imperial..
                     switch (visualUnitCs.Format()) {
-                        case UnitFormatCs.kUnitFormatImperialEng:
+                        case UnitFormatCs.eImperialEngineering:
                             visualUnitCs.SI2ImperialEngineering(newSIValue, precision, ref lastValidText);
                             break;
-                        case UnitFormatCs.kUnitFormatImperialArch:
+                        case UnitFormatCs.eImperialArchitectural:
                             visualUnitCs.SI2ImperialArchitectural(newSIValue, precision, ref lastValidText);
                             break;
-                        case UnitFormatCs.kUnitFormatInches:
+                        case UnitFormatCs.eFractionalInches:
                             visualUnitCs.SI2FractionalInches(newSIValue, precision, ref lastValidText);
                             break;
                         default:
@@ -394,13 +394,13 @@ namespace AlveRo.Gui
         {
             /*Add the scale name for Imperial variant*/
             switch (this.visualUnitCs.Format()) {
-                case UnitFormatCs.kUnitFormatInches:
+                case UnitFormatCs.eFractionalInches:
                     return precision > 0 ? "* */" + Math.Pow(2, precision).ToString("f0") + "\"" : "*\"";
-                case UnitFormatCs.kUnitFormatImperialArch:
+                case UnitFormatCs.eImperialArchitectural:
                     return "*'" + " " + (precision > 0 ? "* */" + Math.Pow(2, precision).ToString("f0") + "\"" : "*\"");
-                case UnitFormatCs.kUnitFormatImperialEng:
+                case UnitFormatCs.eImperialEngineering:
                     return "*'" + " *" + (precision > 0 ? "." + new string('*', precision) : "") + "\"";
-                case UnitFormatCs.kUnitFormatDecimal:
+                case UnitFormatCs.eDecimal:
                     break;
             }
 
@@ -434,7 +434,7 @@ namespace AlveRo.Gui
             // For architectural and fractional-inch text the whole part and the fraction are
             // compared separately, so "1 1/2" and "11/2" are not taken as equal once spaces are
             // removed.
-            bool isImperial = visualUnitCs.Format() == UnitFormatCs.kUnitFormatImperialArch || visualUnitCs.Format() == UnitFormatCs.kUnitFormatInches;
+            bool isImperial = visualUnitCs.Format() == UnitFormatCs.eImperialArchitectural || visualUnitCs.Format() == UnitFormatCs.eFractionalInches;
             if (visualUnitCs.RealUnitType() == UnitTypeCs.kUnitTypeDistance & isImperial && Text.Contains("/") && lastValidText.Contains("/")) {
                 //1/2mm  >> 0mm  
                 //1 1/2mm etc.

@@ -686,3 +686,474 @@ namespace AlveRo.PolyglotService
         }
     }
 }
+
+namespace AlveRo.PolyglotService
+{
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="UserInfo", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class UserInfo : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [OptionalField]
+        private string CompanyField;
+        [OptionalField]
+        private string EmailField;
+        [OptionalField]
+        private string NameField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        [DataMember]
+        public string Company
+        {
+            get
+            {
+                return this.CompanyField;
+            }
+            set
+            {
+                if ((object.ReferenceEquals(this.CompanyField, value) != true))
+                    {
+                    this.CompanyField = value;
+                    this.RaisePropertyChanged("Company");
+                }
+            }
+        }
+        [DataMember]
+        public string Email
+        {
+            get
+            {
+                return this.EmailField;
+            }
+            set
+            {
+                if ((object.ReferenceEquals(this.EmailField, value) != true))
+                    {
+                    this.EmailField = value;
+                    this.RaisePropertyChanged("Email");
+                }
+            }
+        }
+        [DataMember]
+        public string Name
+        {
+            get
+            {
+                return this.NameField;
+            }
+            set
+            {
+                if ((object.ReferenceEquals(this.NameField, value) != true))
+                    {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null))
+            {
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="Fisier", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class Fisier : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [OptionalField]
+        private byte[] ContentField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        [DataMember]
+        public byte[] Content
+        {
+            get
+            {
+                return this.ContentField;
+            }
+            set
+            {
+                if ((object.ReferenceEquals(this.ContentField, value) != true))
+                    {
+                    this.ContentField = value;
+                    this.RaisePropertyChanged("Content");
+                }
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null))
+            {
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="MDBFile", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class MDBFile : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="Permission", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class Permission : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="UserPref", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class UserPref : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="LastQueryId", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class LastQueryId : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="QueryData", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class QueryData : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TriString", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TriString : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="FindResults", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class FindResults : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="FindResult", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class FindResult : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="Suggestions", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class Suggestions : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="RecentTRQ", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class RecentTRQ : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TranslationInfoShort", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TranslationInfoShort : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TrStats", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TrStats : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TrStats2", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TrStats2 : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TrStats3", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TrStats3 : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="TrStatsUR", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class TrStatsUR : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="DocPack", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class DocPack : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0"), Serializable, DebuggerStepThrough, DataContract(Name="DocInfo", Namespace="http://schemas.datacontract.org/2004/07/WelvidexPolyglot")]
+    public class DocInfo : object, IExtensibleDataObject, INotifyPropertyChanged
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+        [Browsable(false)]
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+}
