@@ -49,7 +49,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
 
             //get translation helper instances
-            _assistDialog = TranslationAssistDialog.GetInstance(9000, 9000, visual: _parentView, appId: AppId);
+            _assistDialog = TranslationAssistDialog.GetInstance(9000, 9000, translatedVisual: _parentView, polyglotAppId: AppId, updateNotification: null);
 
             if (_assistDialog is null)
             {
