@@ -232,7 +232,7 @@ namespace Welvidex.Opentree.WebApi
                 "application/x-protobuf",
                 StringComparison.OrdinalIgnoreCase))
             {
-                return await response.Content.ReadAsAsync<TResultType>(cancellationToken);
+                return ProtoBuf.Serializer.Deserialize<TResultType>(await response.Content.ReadAsStreamAsync(cancellationToken));
             }
 
             if (response.Content.Headers.ContentType.MediaType.Equals(

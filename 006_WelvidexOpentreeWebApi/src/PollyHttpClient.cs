@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Polly;
 using Polly.Extensions.Http;
+using Polly.Http;
 using Serilog;
 
 namespace Welvidex.Opentree.WebApi
@@ -748,7 +749,7 @@ namespace Welvidex.Opentree.WebApi
             if (input.Param == null) { throw new ArgumentNullException("Param"); }
             if (input.Formatter == null) { throw new ArgumentNullException("Formatter"); }
 
-            var response = await PostAsync(input.requestUri, input.Param, input.Formatter, cancellationToken);
+            var response = await this.PostAsync(input.requestUri, input.Param, input.Formatter, cancellationToken);
             await response.VerifyResponse();
             return response;
         }
@@ -1013,7 +1014,7 @@ namespace Welvidex.Opentree.WebApi
             if (input.Param == null) { throw new ArgumentNullException("Param"); }
             if (input.Formatter == null) { throw new ArgumentNullException("Formatter"); }
 
-            var response = await PutAsync(input.requestUri, input.Param, input.Formatter, cancellationToken);
+            var response = await this.PutAsync(input.requestUri, input.Param, input.Formatter, cancellationToken);
             await response.VerifyResponse();
             return response;
         }

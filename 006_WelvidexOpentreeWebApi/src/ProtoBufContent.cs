@@ -33,8 +33,6 @@ namespace Welvidex.Opentree.WebApi
         /// <inheritdoc />
         protected override Task SerializeToStreamAsync(System.IO.Stream stream, TransportContext context)
         {
-            stream.Position = 0;
-
             var task = new TaskCompletionSource<object>();
 
             try

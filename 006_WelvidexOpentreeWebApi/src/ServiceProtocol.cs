@@ -23,6 +23,21 @@ namespace Welvidex.Opentree.WebApi
         /// <summary>
         /// HTTPS protocol
         /// </summary>
-        Https
+        Https,
+
+        /// <summary>
+        /// The default protocol, which the service settings choose
+        /// </summary>
+        ExternalHttp = Default,
+
+        /// <summary>
+        /// HTTP, as localhost is reached
+        /// </summary>
+        LocalhostHttp = Http,
+
+        /// <summary>
+        /// HTTPS
+        /// </summary>
+        SecureHttp = Https
     }
 }

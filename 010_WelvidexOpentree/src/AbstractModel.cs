@@ -31,7 +31,7 @@ namespace Welvidex.Opentree
     {
         private LockWrapper _lockWrapper = new LockWrapper();
 
-        private IInternalModelMessenger _messenger = new ModelMessenger();
+        private ModelMessenger _messenger = new ModelMessenger();
 
         /// <inheritdoc />
         public IModelMessenger Messenger => _messenger;
@@ -70,18 +70,18 @@ namespace Welvidex.Opentree
                 // allow elements to get standard messages
                 if (element is IInternalPropertiesElement internalPropertiesElement)
                 {
-                    internalPropertiesElement.Messenger = Messenger;
+                    internalPropertiesElement.Messenger = _messenger;
                 }
 
                 // allow elements with child elements with notifications to register for child element messages
                 if (element is IParentMessengerElement parentMessengerElement)
                 {
-                    parentMessengerElement.RegisterForNotifications(Messenger);
+                    parentMessengerElement.RegisterForNotifications(_messenger);
                 }
                 else if (element is IStandardMessengerElement child)
                 {
                     // allow certain standard elements to register for standard messages
-                    child.RegisterForNotifications(Messenger);
+                    child.RegisterForNotifications(_messenger);
                 }
             }
         }

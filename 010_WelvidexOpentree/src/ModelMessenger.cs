@@ -19,7 +19,7 @@ namespace Welvidex.Opentree
     /// <summary>
     /// Allows messages to be passed between elements within the same model.
     /// </summary>
-    public sealed class ModelMessenger : IInternalModelMessenger, IParentElementModelMessenger, IStandardElementModelMessenger
+    public sealed class ModelMessenger : IInternalModelMessenger, IModelMessenger, IParentElementModelMessenger, IStandardElementModelMessenger
     {
         /// <summary>
         /// One messenger per model, so tokens isolate traffic only within this model.

@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+
+namespace Welvidex.Opentree
+{
+    /// <summary>
+    /// Gets a new access token and refresh token for the user token of its <see cref="RefreshTokenCommandInput"/>.
+    /// </summary>
+    public interface IRefreshTokenCommand
+    {
+        /// <summary>
+        /// Executes the command; both tokens are null when no token was issued.
+        /// </summary>
+        Task<(string token, string refreshToken)> Execute();
+    }
+}
