@@ -19,8 +19,13 @@ namespace Program.Tests.WebApi
     /// <summary>An API client written as the program's clients are.</summary>
     public class ItemsApi : AbstractApi
     {
-        public ItemsApi(string basePath, IUserToken token = null)
-            : base(basePath, token?.Token ?? "", false)
+        public ItemsApi(string basePath)
+            : base(basePath)
+        {
+        }
+
+        public ItemsApi(string basePath, IUserToken userToken)
+            : base(basePath, userToken, false)
         {
         }
 
