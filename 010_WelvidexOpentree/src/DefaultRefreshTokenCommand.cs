@@ -12,7 +12,7 @@ namespace Welvidex.Opentree
     /// Implementation of the RefreshToken command.
     /// </summary>
     [IocType]
-    internal class DefaultRefreshTokenCommand : IRefreshTokenCommand
+    internal class DefaultRefreshTokenCommand : IRefreshTokenCommand, ICoreRefreshTokenCommand
     {
         private readonly RefreshTokenCommandInput _input;
 
@@ -22,7 +22,7 @@ namespace Welvidex.Opentree
         }
 
         /// <inheritdoc />
-        public async Task<(string token, string refreshToken)> Execute()
+        public async Task<(string AccessToken, string RefreshToken)> Execute()
         {
             if (string.IsNullOrWhiteSpace(_input.UserToken.RefreshToken))
             {

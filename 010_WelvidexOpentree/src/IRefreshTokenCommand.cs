@@ -10,6 +10,6 @@ namespace Welvidex.Opentree
         /// <summary>
         /// Executes the command; both tokens are null when no token was issued.
         /// </summary>
-        Task<(string token, string refreshToken)> Execute();
+        Task<(string AccessToken, string RefreshToken)> Execute();
     }
 }
