@@ -43,6 +43,17 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         public override IReadOnlyDictionary<IViewModel, IView> OpenWindows => new System.Collections.ObjectModel.ReadOnlyDictionary<IViewModel, IView>(_openWindows);
 
+        /// <summary>
+        /// Windows are only touched from a thread that runs a dispatcher.
+        /// </summary>
+        protected override void AssertUiDependency()
+        {
+            if (System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread.CurrentThread) == null)
+            {
+                throw new InvalidOperationException("The view mediator was called from a thread without a UI dispatcher.");
+            }
+        }
+
         protected override bool IsViewOpenImpl<TViewType>()
         {
             return _openWindows.Keys.OfType<TViewType>().Any();
@@ -112,6 +123,30 @@ namespace Welvidex.Opentree.Desktop.Common
             }
 
             ShowWindow(newView, newViewModel, null);
+        }
+
+        /// <summary>
+        /// Show the new dialog with a parent window handle.
+        /// </summary>
+        protected override bool? ShowDialogImpl(IntPtr ownerIntPtr, IView newView)
+        {
+            if (newView == null)
+            {
+                throw new ArgumentNullException(nameof(newView));
+            }
+
+            if (!(newView is Window window))
+            {
+                throw new InvalidOperationException("IView must be a Window");
+            }
+
+            // As in ShowWindowImpl(IntPtr, IView): the native owner is set through
+            // WindowInteropHelper, and no WPF Owner is set over it.
+            new WindowInteropHelper(window) { Owner = ownerIntPtr };
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            var newViewModel = SetupViewAndViewModel(null, newView);
+
+            return ShowDialog(newView, newViewModel, null);
         }
 
         /// <summary>
