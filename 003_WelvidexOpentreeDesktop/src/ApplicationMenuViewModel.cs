@@ -7,11 +7,6 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface IApplicationMenuViewModel : IApplicationMenu
-    {
-
-    }
-
     public class ApplicationMenuViewModelInput
     {
         public IClusterModel Connection { get; }

@@ -1,5 +1,4 @@
 using Autofac.Extras.Bootstrap;
-using WelvidexInfo;
 using Welvidex.Opentree.Desktop.Common;
 using System;
 using System.Threading;

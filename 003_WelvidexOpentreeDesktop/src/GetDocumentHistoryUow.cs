@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
-using WelvidexInfo;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 

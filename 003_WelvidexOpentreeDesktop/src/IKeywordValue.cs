@@ -4,7 +4,6 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Utility;
 
-using WelvidexInfo2x64;
 
 namespace Welvidex.Opentree.Desktop
 {
