@@ -30,6 +30,9 @@ namespace Welvidex.Opentree.Desktop.Core
     [DllImport("advapi32", SetLastError = true, CharSet = CharSet.Unicode)]
     public static extern bool CredEnumerate(string filter, int flag, out int count, out IntPtr pCredentials);
 
+    [DllImport("Advapi32.dll", SetLastError = true, CharSet = CharSet.Unicode, EntryPoint = "CredDeleteW")]
+    public static extern bool CredDelete(string target, CredentialType type, int flags);
+
     [DllImport("Advapi32.dll", SetLastError = true, EntryPoint = "CredFree")]
     public static extern bool CredFree([In] IntPtr cred);
 

@@ -7,6 +7,7 @@ namespace Welvidex.Opentree.Desktop.Core
     {
         Session = 1,
         LocalMachine,
-        Enterprise
+        Enterprise,
+        UntilDeleted = LocalMachine
     }
 }

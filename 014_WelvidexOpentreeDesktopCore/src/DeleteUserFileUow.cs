@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 
-using IocType = Autofac.Extras.Bootstrap.IocTypeAttribute;
+
 
 namespace Welvidex.Opentree.Desktop.Core
 {

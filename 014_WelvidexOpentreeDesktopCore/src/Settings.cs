@@ -12,7 +12,7 @@ using Welvidex.Opentree.ServiceModel;
 
 using Serilog;
 
-using IocType = Autofac.Extras.Bootstrap.IocTypeAttribute;
+
 
 namespace Welvidex.Opentree.Desktop.Core
 {

@@ -6,7 +6,7 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 
-using IocType = Autofac.Extras.Bootstrap.IocTypeAttribute;
+
 
 namespace Welvidex.Opentree.Desktop.Core
 {

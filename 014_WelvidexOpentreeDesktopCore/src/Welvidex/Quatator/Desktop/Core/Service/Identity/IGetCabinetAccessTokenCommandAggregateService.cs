@@ -1,6 +1,6 @@
 using Autofac.Extras.Bootstrap;
 
-namespace Welvidex.Quatator.Desktop.Core.Service.Identity
+namespace Welvidex.Opentree.Desktop.Core.Service.Identity
 {
     /// <summary>
     /// Aggregate service bundling the shared CoreModel dependency for the cabinet access-token

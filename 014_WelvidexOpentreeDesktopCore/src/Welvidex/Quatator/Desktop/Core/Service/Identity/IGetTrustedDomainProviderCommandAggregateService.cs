@@ -1,6 +1,6 @@
 using Autofac.Extras.Bootstrap;
 
-namespace Welvidex.Quatator.Desktop.Core.Service.Identity
+namespace Welvidex.Opentree.Desktop.Core.Service.Identity
 {
     /// <summary>
     /// Aggregate service supplying the shared CoreModel to the trusted domain provider command.

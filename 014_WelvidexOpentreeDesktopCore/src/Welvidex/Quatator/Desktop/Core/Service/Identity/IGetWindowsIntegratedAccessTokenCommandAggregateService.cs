@@ -1,8 +1,8 @@
 using System;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Identity.Common.Services;
+using Welvidex.Opentree.Identity;
 
-namespace Welvidex.Quatator.Desktop.Core.Service.Identity
+namespace Welvidex.Opentree.Desktop.Core.Service.Identity
 {
     [IocAggregateService]
     interface IGetWindowsIntegratedAccessTokenCommandAggregateService

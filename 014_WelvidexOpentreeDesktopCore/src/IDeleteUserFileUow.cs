@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop.Core
+{
+    /// <summary>
+    /// Deletes a user file record.
+    /// </summary>
+    public interface IDeleteUserFileUow : IUnitOfWork
+    {
+    }
+}

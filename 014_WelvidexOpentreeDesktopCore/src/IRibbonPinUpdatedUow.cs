@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop.Core
+{
+    /// <summary>
+    /// Records whether the ribbon is pinned.
+    /// </summary>
+    public interface IRibbonPinUpdatedUow : IUnitOfWork
+    {
+    }
+}
