@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop.Core
 {
@@ -13,6 +14,7 @@ namespace Welvidex.Opentree.Desktop.Core
 	/// This class was created (against design) to allow us to specify specific actions after the refresh token has been obtained.
 	/// This should mean future extensions of the <see cref="RefreshTokenCommand"/> class should be minimised.
 	/// </remarks>
+	[IocType]
 	internal class CustomRefreshTokenCommand : IRefreshTokenCommand
 	{
 		readonly ICustomRefreshTokenCommandAggregateService _ioc;

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Bim.Tools.Managed;
 using Welvidex.Opentree.Configuration;
-using Welvidex.Opentree.ServiceModel;
 
 using Serilog;
 

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.ServiceModel;
 
 using IocType = Autofac.Extras.Bootstrap.IocTypeAttribute;
 

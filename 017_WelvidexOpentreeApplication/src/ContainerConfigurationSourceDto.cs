@@ -5,6 +5,11 @@ namespace Welvidex.Opentree.Application
     /// </summary>
     public enum ContainerConfigurationSourceDto
     {
-        UserObject, UserDefault, SystemObject, SystemDefault
+        UserObject, UserDefault, SystemObject, SystemDefault,
+
+        /// <summary>
+        /// A configuration the user creates from the client is the user's own object.
+        /// </summary>
+        Custom = UserObject
     }
 }

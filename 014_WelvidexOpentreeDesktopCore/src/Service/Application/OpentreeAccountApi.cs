@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Welvidex.Opentree.WebApi;
-using Welvidex.Opentree.Commandline;
+using Welvidex.Opentree.CommandLine;
 using System.Net.Http;
 using Welvidex.Opentree.Identity;
 

@@ -2,10 +2,8 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Welvidex.Opentree.Diagnotics;
 using Welvidex.Opentree.Identity;
-using Welvidex.Opentree.Web;
-using Welvidex.Opentree.Models;
+using Welvidex.Opentree;
 using Welvidex.Opentree.WebApi;
 using Polly;
 
