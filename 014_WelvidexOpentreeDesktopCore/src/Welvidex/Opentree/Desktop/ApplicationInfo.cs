@@ -69,8 +69,9 @@ namespace Welvidex.Opentree.Desktop
 					Log.Verbose($"{this}: Reading settings file from {ApplicationDataPath}");
 					_settings = await ApplicationSettingsStore.Read<ApplicationSettings>(ApplicationDataPath);
 				}
-				catch (FileNotFoundException)
+				catch (Exception ex) when (ex is FileNotFoundException || ex is DirectoryNotFoundException)
 				{
+					// On a first start the application data folder itself is missing too.
 					Log.Verbose($"{this}: Creating a new settings file");
 					_settings = new ApplicationSettings();
 
