@@ -132,5 +132,20 @@ namespace Program.Tests.DesktopCore
                 Assert.Equal("https://opentree.example/", settings.OpentreeServiceUri);
             }
         }
+
+        [Fact]
+        public async Task SingleInstance_TheFirstProcessServes_AndALaterOneHandsItsPathOverTheMessenger()
+        {
+            using var container = OpentreeServices.Container();
+            var messenger = container.Resolve<IApplicationMessenger>();
+            var received = new TaskCompletionSource<RequestNavigationNotification>();
+            messenger.Register<RequestNavigationNotification>(this, n => received.TrySetResult(n));
+            ApplicationInstanceHandler.ApplicationMessenger = messenger;
+
+            Assert.True(await ApplicationInstanceHandler.TryCreateInstance());
+            await ApplicationInstanceHandler.NotifyMainInstance();
+
+            Assert.Equal("", (await received.Task.WaitAsync(TimeSpan.FromSeconds(10))).Path);
+        }
     }
 }
