@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Application;
-using Welvidex.Quatator.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Availability criteria. Choosing anything other than Available adds user and date containers

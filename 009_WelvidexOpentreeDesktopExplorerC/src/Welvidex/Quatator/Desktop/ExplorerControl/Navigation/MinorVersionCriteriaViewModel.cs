@@ -1,8 +1,8 @@
 using System;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Application;
-using Welvidex.Quatator.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Minor version criteria. It shares the version container with major version; only

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Application;
-using Welvidex.Quatator.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Path criteria. It keeps a reference to the last path container it created so the view can

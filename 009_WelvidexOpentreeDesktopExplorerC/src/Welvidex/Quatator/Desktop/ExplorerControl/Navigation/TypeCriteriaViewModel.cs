@@ -1,8 +1,8 @@
 using System;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Application;
-using Welvidex.Quatator.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// File type criteria. It monitors item changes; its DTO is FileTypeCriteriaDto.

@@ -1,10 +1,9 @@
-using Welvidex.Quatator.Application;
+using Welvidex.Opentree.Application;
 using System;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Common;
-using Welvidex.Quatator.Desktop.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Version criteria item. Its value comes from a version picker, and each change asks the
@@ -63,8 +62,8 @@ namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
         public void SetDto(ICriteriaItem item)
         {
             if (item == null) throw new ArgumentNullException(nameof(item));
-            Welvidex.Quatator.Application.VersionCriteriaItemDto dto = item as Welvidex.Quatator.Application.VersionCriteriaItemDto;
-            if (dto == null) throw new InvalidCastException($"{nameof(Welvidex.Quatator.Application.VersionCriteriaItemDto)} not found");
+            Welvidex.Opentree.Application.VersionCriteriaItemDto dto = item as Welvidex.Opentree.Application.VersionCriteriaItemDto;
+            if (dto == null) throw new InvalidCastException($"{nameof(Welvidex.Opentree.Application.VersionCriteriaItemDto)} not found");
             // A DTO without a value resets the display to the placeholder. Value keeps whatever it
             // held before.
             if (dto.Value == null)

@@ -1,5 +1,5 @@
 using Autofac.Extras.Bootstrap;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Adds nothing to AbstractCriteriaItem; the given container is passed straight to the base.
