@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl
 {
+    using ICommand = System.Windows.Input.ICommand;
     [IocType]
     public class ExplorerViewModel : AbstractViewModel, IExplorerViewModel
     {

@@ -9,6 +9,7 @@ namespace Welvidex.Opentree.Application
         String = 0,
         Date = 1,
         Boolean = 2,
-        Exif = 3
+        Exif = 3,
+        Integer = 4
     }
 }

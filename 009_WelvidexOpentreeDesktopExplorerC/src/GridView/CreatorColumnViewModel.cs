@@ -44,8 +44,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                // The text comes back through the out parameter, and that is what is returned.
-                LngControl.StaticTranslateStringFromMdb("Creator", "C268", Constants.CONFIDENTIAL_TRANSLATION, out string text);
+                // The text comes back through the ref parameter, and that is what is returned.
+                string text = null;
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator", "C268", 9000L, ref text);
                 return text;
             }
         }

@@ -1,7 +1,6 @@
 using System.Windows.Threading;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Bim.Tools.Managed;
-using Welvidex.Bim.Ui.Core;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 

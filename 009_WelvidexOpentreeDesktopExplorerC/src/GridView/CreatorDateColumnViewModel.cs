@@ -45,7 +45,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 // The header text is translated on every read, because nothing is cached.
-                LngControl.StaticTranslateStringFromMdb("Creator Date", "C269", Constants.CONFIDENTIAL_TRANSLATION, out string text);
+                string text = null;
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator Date", "C269", 9000L, ref text);
                 return text;
             }
         }

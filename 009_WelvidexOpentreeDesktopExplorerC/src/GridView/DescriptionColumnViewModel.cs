@@ -42,8 +42,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                // Translated on each read. The text is taken from the out parameter.
-                LngControl.StaticTranslateStringFromMdb("Description", "C270", Constants.CONFIDENTIAL_TRANSLATION, out string text);
+                // Translated on each read. The text is taken from the ref parameter.
+                string text = null;
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Description", "C270", 9000L, ref text);
                 return text;
             }
         }

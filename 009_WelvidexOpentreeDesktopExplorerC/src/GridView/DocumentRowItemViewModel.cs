@@ -64,7 +64,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 return _input.Values.Where(i => i.Column is AvailabilityColumnDefinition)
-                                    .Any(i => EnumHelper.Parse(i.Value, true, Application.Availability.Unavailable) == Application.Availability.CheckedOut);
+                                    .Any(i => EnumHelper.Parse(i.Value, true, Application.Availability.Unknown) == Application.Availability.CheckedOut);
             }
         }
 
@@ -101,9 +101,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             var columnStatus = _input.Values.First(i => i.Column.GetType() == typeof(AvailabilityColumnDefinition));
 
-            // Parsing is case-sensitive and an unparsable value falls back to Available, which
-            // shows as checked in.
-            switch (EnumHelper.Parse(columnStatus.Value, false, Application.Availability.Available))
+            // Parsing is case-sensitive and an unparsable value falls back to CheckedIn.
+            switch (EnumHelper.Parse(columnStatus.Value, false, Application.Availability.CheckedIn))
             {
                 case Application.Availability.CheckedOut:
                     // This column is read as the machine name of the checkout, compared with this
@@ -138,7 +137,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                     }                    
 
                     break;
-                case Application.Availability.Available:
+                case Application.Availability.CheckedIn:
                 case Application.Availability.Unknown:
                 default:
                     CheckedStatus = CheckedOutState.CheckedIn;
@@ -160,7 +159,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 return;
             }
 
-            switch (EnumHelper.Parse(columnStatus.Value, false, Application.Availability.Available))
+            switch (EnumHelper.Parse(columnStatus.Value, false, Application.Availability.CheckedIn))
             {
                 case Application.Availability.CheckedOut:
                     // Unlike the constructor, matching here uses "is", so subclasses of these
@@ -192,7 +191,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                     CheckedStatus = CheckedOutState.CheckedOutToMeRemote;    
 
                     break;
-                case Application.Availability.Available:
+                case Application.Availability.CheckedIn:
                 case Application.Availability.Unknown:
                 default:     
                     CheckedStatus = CheckedOutState.CheckedIn;

@@ -11,7 +11,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
     /// creates the row's text cell.
     /// </summary>
     [Autofac.Extras.Bootstrap.IocType]
-	internal class EditorInitialsColumnViewModel : AbstractColumnViewModel
+	internal class EditorInitialsColumnViewModel : AbstractColumnViewModel, IEditorInitialsColumnViewModel
 	{
 		public EditorInitialsColumnViewModel(IEditorInitialsColumnViewModelAggregateService ioc, EditorInitialsColumnViewModelInput input)
 		{

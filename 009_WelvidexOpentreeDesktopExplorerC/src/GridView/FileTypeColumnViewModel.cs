@@ -21,7 +21,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 // The literal is the text to translate, looked up under the given key and group.
-                StringTranslatorCs.StaticTranslateStringFromMdb("File Type", "C271", 9000, out var str);
+                string str = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("File Type", "C271", 9000, ref str);
                 return str;
             }
         }

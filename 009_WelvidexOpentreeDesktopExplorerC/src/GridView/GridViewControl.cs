@@ -12,6 +12,7 @@ using Xceed.Wpf.DataGrid.Views;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Implementation of a UserControl that exposes the data source, columns, commands and selection of a grid view.
     /// </summary>

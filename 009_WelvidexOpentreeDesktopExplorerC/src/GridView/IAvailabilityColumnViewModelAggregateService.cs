@@ -2,7 +2,6 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 {
   using Autofac.Extras.Bootstrap;
   using Welvidex.Opentree.Desktop.Common;
-  using Welvidex.Opentree.Models;
   using System;
   using System.Windows;
 

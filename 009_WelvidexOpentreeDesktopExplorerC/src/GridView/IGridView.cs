@@ -3,7 +3,6 @@ using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using Welvidex.Opentree.Desktop.ExplorerControl.SearchResults;
 using Serilog;
 using System;
 using System.Collections;

@@ -20,7 +20,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                StringTranslatorCs.StaticTranslateStringFromMdb("ID", "C272", 9000, out var str);
+                string str = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("ID", "C272", 9000, ref str);
                 return str;
             }
         }

@@ -20,7 +20,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                StringTranslatorCs.StaticTranslateStringFromMdb("IDL", "C273", 9000, out var str);
+                string str = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("IDL", "C273", 9000, ref str);
                 return str;
             }
         }

@@ -34,8 +34,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 // The English text is passed along with the key; the translated result comes back
-                // through the out parameter.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Instance ID", "C275", 9000, out string translatedString);
+                // through the ref parameter.
+                string translatedString = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("Instance ID", "C275", 9000, ref translatedString);
                 return translatedString;
             }
         }

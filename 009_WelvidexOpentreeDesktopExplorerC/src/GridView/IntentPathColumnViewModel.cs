@@ -45,7 +45,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                StringTranslatorCs.StaticTranslateStringFromMdb("Intent Path", "C277", 9000, out string translatedString);
+                string translatedString = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("Intent Path", "C277", 9000, ref translatedString);
                 return translatedString;
             }
         }

@@ -48,7 +48,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                StringTranslatorCs.StaticTranslateStringFromMdb("File Size", "C279", 9000, out string translatedString);
+                string translatedString = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("File Size", "C279", 9000, ref translatedString);
                 return translatedString;
             }
         }

@@ -44,7 +44,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             get
             {
-                StringTranslatorCs.StaticTranslateStringFromMdb("Numbering System", "C281", 9000, out string translatedString);
+                string translatedString = null;
+                StringTranslatorCs.StaticTranslateStringFromMdb("Numbering System", "C281", 9000, ref translatedString);
                 return translatedString;
             }
         }

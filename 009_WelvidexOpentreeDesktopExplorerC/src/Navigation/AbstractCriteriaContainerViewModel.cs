@@ -9,6 +9,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+	using ICommand = System.Windows.Input.ICommand;
 	/// <summary>
 	/// Contains the criteria field and the comparision mode field.
 	/// Keeps a reference to its IConjunctionViewModel.

@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+	using ICommand = System.Windows.Input.ICommand;
 	/// <summary>
 	/// A component that can be used to add search criterias. It has a list of conjunctions where each one of them 
 	/// has a list of criterias separated with an OR operator. The conjunctions are separated by an AND operator.

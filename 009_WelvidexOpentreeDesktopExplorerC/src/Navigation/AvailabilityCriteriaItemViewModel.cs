@@ -6,6 +6,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class AvailabilityCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

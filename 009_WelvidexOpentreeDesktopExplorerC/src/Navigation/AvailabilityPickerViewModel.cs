@@ -46,8 +46,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         public AvailabilityPickerViewModel()
         {
-            // NotDetermined is left out on purpose so it can never be picked as a criterion.
-            foreach (var criteria in EnumHelper.GetValues<Availability>().Where(v => v != Availability.NotDetermined))
+            // Unknown is left out on purpose so it can never be picked as a criterion.
+            foreach (var criteria in EnumHelper.GetValues<Availability>().Where(v => v != Availability.Unknown))
             {
                 DocumentAvailabilityValues.Add(new AvailabilityViewModel(criteria));
             }

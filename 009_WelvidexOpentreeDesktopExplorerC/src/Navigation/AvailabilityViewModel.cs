@@ -26,7 +26,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 					case Availability.CheckedOut:
 						return new GridView.AvailabilityCheckedOutViewModel();
 
-					case Availability.LocallyCheckedOut:
+					case Availability.LocationCheckedOut:
 						return new GridView.AvailabilityLocationCheckedOutViewModel();
 
 					case Availability.Archived:

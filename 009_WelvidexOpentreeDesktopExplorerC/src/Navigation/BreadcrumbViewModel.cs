@@ -10,6 +10,7 @@ using Welvidex.Opentree.WebApi;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+	using ICommand = System.Windows.Input.ICommand;
 	public class BreadcrumbViewModelInput
 	{
 		public Guid ViewId { get; }

@@ -6,15 +6,24 @@ using Welvidex.Opentree.Application;
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
-    /// The mode tells handlers which navigation mode the columns belong to. The list must not be
+    /// Whether the columns of a ColumnDefinitionMessage are those of a running search.
+    /// </summary>
+    public enum ColumnsRetrievalStatus
+    {
+        None,
+        Searching
+    }
+
+    /// <summary>
+    /// The mode tells handlers whether the columns belong to a search. The list must not be
     /// null.
     /// </summary>
     public class ColumnDefinitionMessage
     {
         public List<ColumnDefinition> Columns { get; set; }
-        public FolderNavigationMode Mode { get; }
+        public ColumnsRetrievalStatus Mode { get; }
 
-        public ColumnDefinitionMessage(FolderNavigationMode mode, List<ColumnDefinition> columns)
+        public ColumnDefinitionMessage(ColumnsRetrievalStatus mode, List<ColumnDefinition> columns)
         {
             this.Mode = mode;
             this.Columns = columns ?? throw new ArgumentNullException(nameof(columns));

@@ -1,3 +1,4 @@
+using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using System;
@@ -8,6 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Ties a criteria container to its parent conjunction and the view it is shown in; both are
     /// required.

@@ -1,5 +1,5 @@
+using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using static Welvidex.Opentree.Desktop.ExplorerControl.Navigation.NavigationMessages;
 using Welvidex.Opentree.Desktop.Common;
 using System;
 using System.Threading;
@@ -7,6 +7,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Links one checkbox selector to the criteria it toggles and the view whose search list
     /// receives its messages.

@@ -7,6 +7,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class IdlGroupCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

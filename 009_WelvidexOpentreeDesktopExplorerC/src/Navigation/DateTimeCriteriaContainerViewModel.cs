@@ -41,10 +41,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
             this._input = input ?? throw new ArgumentNullException(nameof(input));
 
-            // AnyTime needs no input control, so the item starts empty and Initialize caches that
-            // null under AnyTime.
+            // OnAnyDate needs no input control, so the item starts empty and Initialize caches that
+            // null under OnAnyDate.
             CriteriaItem = null;
-            Initialize(DateTimeMode.AnyTime);
+            Initialize(DateTimeMode.OnAnyDate);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         /// <summary>
         /// Switching mode reuses the cached item or builds a new one. A search starts at once for
-        /// AnyTime, or when the item already holds a valid value.
+        /// OnAnyDate, or when the item already holds a valid value.
         /// </summary>
         public override void ValueHasChanged()
         {
@@ -71,7 +71,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _cachedCriteriaItems.ContainsKey(currentMode) ? _cachedCriteriaItems[currentMode] : CreateCriteriaItem(currentMode);
 
-            if (currentMode == DateTimeMode.AnyTime || HasValidSearchValue())
+            if (currentMode == DateTimeMode.OnAnyDate || HasValidSearchValue())
             {
                 _ioc.ApplicationMessenger.Send(new RunSearchMessage(true), _input.ViewId);
             }
@@ -79,7 +79,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         /// <summary>
         /// Restores from the first date/time container found across the conjunctions, searched in
-        /// order. If none has one, the default is AnyTime with an empty item.
+        /// order. If none has one, the default is OnAnyDate with an empty item.
         /// </summary>
         public void SetDto(IEnumerable<Opentree.Application.ConjunctionDto> conjunctionDtos)
         {
@@ -91,7 +91,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             var defaultDateTimeContainer = new Opentree.Application.DateTimeCriteriaContainerDto
             {
                 CriteriaItem = new Opentree.Application.DateTimeCriteriaItemDto(),
-                CurrentMode = Opentree.Application.DateTimeMode.AnyTime
+                CurrentMode = Opentree.Application.DateTimeMode.OnAnyDate
             };
 
             var dateTimeContainer = defaultDateTimeContainer;
@@ -113,7 +113,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         }
 
         /// <summary>
-        /// In AnyTime mode the item is null, so the cast gives null and the ToDto call throws.
+        /// In OnAnyDate mode the item is null, so the cast gives null and the ToDto call throws.
         /// </summary>
         public Opentree.Application.CriteriaContainerDto ToDto()
         {
@@ -128,7 +128,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         }
 
         /// <summary>
-        /// Builds the input control for a mode and caches it under that mode; AnyTime caches null.
+        /// Builds the input control for a mode and caches it under that mode; OnAnyDate caches null.
         /// </summary>
         private ICriteriaItemViewModel CreateCriteriaItem(DateTimeMode currentMode)
         {
@@ -139,29 +139,29 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             switch (currentMode)
             {
-                case DateTimeMode.BeforeDate:
-                case DateTimeMode.AfterDate:
-                case DateTimeMode.OnDate:
+                case DateTimeMode.Before:
+                case DateTimeMode.After:
+                case DateTimeMode.On:
                 {
                     criteriaItem = _ioc.CreateDateTimeCriteriaItemViewModel(new DateTimeCriteriaItemViewModelInput(this, _input.ViewId, now));
                     break;
                 }
 
-                case DateTimeMode.Today:
+                case DateTimeMode.Yesterday:
                 {
                     var dateTimeItem = _ioc.CreateDateTimeCriteriaItemViewModel(new DateTimeCriteriaItemViewModelInput(this, _input.ViewId, now));
-                    // Today still carries a date item so the value can be saved, but the control
+                    // Yesterday still carries a date item so the value can be saved, but the control
                     // is not shown.
                     dateTimeItem.IsVisible = false;
                     criteriaItem = dateTimeItem;
                     break;
                 }
 
-                case DateTimeMode.AnyTime:
+                case DateTimeMode.OnAnyDate:
                     break;
 
                 // The remaining modes are relative ranges that end now, with the time included,
-                // and start one unit earlier. For example, LessThanXinMonths at 15 Mar 10:00 gives
+                // and start one unit earlier. For example, InTheLastMonth at 15 Mar 10:00 gives
                 // 15 Feb 10:00 to 15 Mar 10:00.
                 default:
                 {
@@ -170,19 +170,19 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
                     switch (currentMode)
                     {
-                        case DateTimeMode.LessThanXinWeeks:
+                        case DateTimeMode.InTheLastWeek:
                             date = end.AddDays(-7);
                             break;
 
-                        case DateTimeMode.LessThanXinMonths:
+                        case DateTimeMode.InTheLastMonth:
                             date = end.AddMonths(-1);
                             break;
 
-                        case DateTimeMode.LessThanXinYears:
+                        case DateTimeMode.InTheLastYear:
                             date = end.AddYears(-1);
                             break;
 
-                        // Any other relative mode, LessThanXinMinutes included, starts one day
+                        // Any other relative mode, Between included, starts one day
                         // back.
                         default:
                             date = end.AddDays(-1);
@@ -192,8 +192,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     var dateTimePair = new DateTimePair(_ioc.CreateDateTimeCriteriaItemViewModel(new DateTimeCriteriaItemViewModelInput(this, _input.ViewId, date)),
                                                         _ioc.CreateDateTimeCriteriaItemViewModel(new DateTimeCriteriaItemViewModelInput(this, _input.ViewId, end)));
 
-                    // The last argument is true only for LessThanXinMinutes.
-                    criteriaItem = _ioc.CreateDateTimePairCriteriaItemViewModel(new DateTimePairCriteriaItemViewModelInput(this, _input.ViewId, dateTimePair, currentMode == DateTimeMode.LessThanXinMinutes));
+                    // The last argument is true only for Between.
+                    criteriaItem = _ioc.CreateDateTimePairCriteriaItemViewModel(new DateTimePairCriteriaItemViewModelInput(this, _input.ViewId, dateTimePair, currentMode == DateTimeMode.Between));
                     break;
                 }
             }

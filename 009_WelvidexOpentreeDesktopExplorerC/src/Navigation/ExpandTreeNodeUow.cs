@@ -7,7 +7,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.Models;
 using Welvidex.Opentree.WebApi;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation

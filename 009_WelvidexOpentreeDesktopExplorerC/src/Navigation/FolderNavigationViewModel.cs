@@ -11,18 +11,15 @@ using Autofac.Extras.Bootstrap;
 using GTools;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.ExplorerControl.ColumnChooser;
 using Welvidex.Opentree.Desktop.ExplorerControl.ContextMenu;
-using Welvidex.Opentree.Desktop.ExplorerControl.ExportData;
-using Welvidex.Opentree.Desktop.ExplorerControl.Filters;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
-using Welvidex.Opentree.Desktop.ExplorerControl.UI20;
 using Welvidex.Opentree.WebApi;
 using Serilog;
 using Enumerable = System.Linq.Enumerable;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     [IocType]
     internal class FolderNavigationViewModel : AbstractViewModel, IFolderNavigationViewModel, IFolderNavigationHistoryViewModel, INavigationHistoryViewModel, IDisposable
     {
@@ -605,7 +602,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     return;
                 }
 
-                if (_mode == FolderNavigationMode.DisplayListMode)
+                if (_mode == FolderNavigationMode.FolderNavigation)
                 {
                     Task<NavigateToResponse> navigationResult =
                             _ioc.NavigateTreeNodeUow(new NavigateTreeNodeUowInput(_input.ViewId, selectedNode, _input.Connection, _input.CancellationToken))

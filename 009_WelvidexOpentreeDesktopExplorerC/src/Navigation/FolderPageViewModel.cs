@@ -127,7 +127,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 {
                     // Any page other than this folder page, including the search pages, switches
                     // navigation to search criteria mode.
-                    var mode = Owner.CurrentPage is IFolderPageViewModel ? FolderNavigationMode.ExplorerMode : FolderNavigationMode.SearchCriteriaMode;
+                    var mode = Owner.CurrentPage is IFolderPageViewModel ? FolderNavigationMode.FolderNavigation : FolderNavigationMode.SearchCriteriaMode;
                     FolderNavigation?.SetMode(mode);
                 }
             };

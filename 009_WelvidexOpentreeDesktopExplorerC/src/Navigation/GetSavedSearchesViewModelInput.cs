@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Desktop.Common.Mvvm;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {

@@ -7,6 +7,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Breadcrumb segment for one folder node. TogglePopup controls the child drop-down, and
     /// ChildrenNodes lists its entries.

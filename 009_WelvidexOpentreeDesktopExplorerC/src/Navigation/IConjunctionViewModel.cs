@@ -5,6 +5,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// One AND group in the search; sibling conjunctions under a criteria view model are combined
     /// with OR. ToDto takes a snapshot of the group for the query.

@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Wraps one criteria item together with its comparison mode and its remove action.
     /// HasValidSearchValue decides whether the item counts toward the search.

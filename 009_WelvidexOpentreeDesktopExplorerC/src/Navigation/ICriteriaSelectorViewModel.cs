@@ -6,6 +6,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Tells the folder tree whether it navigates the explorer or picks a folder for a search
     /// criterion.

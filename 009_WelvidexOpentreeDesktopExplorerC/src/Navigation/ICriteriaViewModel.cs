@@ -8,6 +8,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Root of a search. Conjunctions are OR-ed, and each holds AND-ed containers. TypeDto names
     /// the concrete CriteriaDto type this view model reads and writes.

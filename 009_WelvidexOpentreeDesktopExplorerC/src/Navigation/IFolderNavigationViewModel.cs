@@ -9,11 +9,12 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Folder tree view model. Initialise must run before Children holds nodes. SetMode switches
     /// between browsing and picking a search folder.
     /// </summary>
-    public interface IFolderNavigationViewModel
+    public interface IFolderNavigationViewModel : IFolderNavigationHistoryViewModel, IDisposable
     {
         ITreeNodeViewModel SelectedItem { get; set; }
         

@@ -7,7 +7,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
     /// <summary>
     /// This interface exposes the <see cref="SearchFolderNavigationViewModel" />.
     /// </summary>
-    public interface ISearchFolderNavigationViewModel
+    public interface ISearchFolderNavigationViewModel : ISearchNavigationHistoryViewModel, System.IDisposable
     {
         /// <summary>
         /// Gets the children of the root.

@@ -5,6 +5,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// View-model contract for a saved search's properties, with commands the view binds for the
     /// enter key, focus loss and selection.

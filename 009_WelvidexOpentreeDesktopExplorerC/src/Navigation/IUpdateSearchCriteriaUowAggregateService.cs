@@ -1,5 +1,4 @@
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.WebApi.ApiService.Client;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {

@@ -7,6 +7,7 @@ using Welvidex.Opentree.Application;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class IntentCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

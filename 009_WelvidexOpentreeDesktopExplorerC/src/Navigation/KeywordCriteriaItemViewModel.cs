@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Keyword filter item. The picker is scoped to one keyword through the input's KeywordId, so
     /// each keyword in the panel gets its own item.

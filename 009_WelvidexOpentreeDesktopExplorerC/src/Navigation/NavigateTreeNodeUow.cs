@@ -9,7 +9,6 @@ using Welvidex.Opentree.Core;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.Models;
 using Welvidex.Opentree.WebApi;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation

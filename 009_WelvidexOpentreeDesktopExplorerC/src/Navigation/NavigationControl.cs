@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Welvidex.Opentree.Core;
-using Welvidex.Opentree.Desktop.ExplorerControl.Configuration;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {

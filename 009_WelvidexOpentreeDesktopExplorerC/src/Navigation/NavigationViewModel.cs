@@ -7,7 +7,6 @@ using Autofac.Extras.Bootstrap;
 
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.ContextMenu;
-using Welvidex.Opentree.Models;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {

@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class NumberingSystemCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

@@ -73,7 +73,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // search must run after the mode change so it reads the new mode.
             this._ioc.ApplicationMessenger.Register<SearchFolderModeInMessage>(this, this._input.ViewId, true, (n) =>
             {
-                this.CurrentMode.ModeEnum = FolderMode.File;
+                this.CurrentMode.ModeEnum = FolderMode.In;
                 this._ioc.ApplicationMessenger.Send(new RunSearchMessage(true), this._input.ViewId);
             });
 
@@ -81,17 +81,17 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // reason.
             this._ioc.ApplicationMessenger.Register<SearchFolderInSubfoldersMessage>(this, this._input.ViewId, true, (n) =>
             {
-                this.CurrentMode.ModeEnum = FolderMode.Folder;
+                this.CurrentMode.ModeEnum = FolderMode.InSubfolders;
                 this._ioc.ApplicationMessenger.Send(new RunSearchMessage(true), this._input.ViewId);
             });
 
             // Clearing the panel only resets the mode to File; it does not start a search.
             this._ioc.ApplicationMessenger.Register<ClearSearchCriteriaPanelMessage>(this, this._input.ViewId, true, (n) =>
             {
-                this.CurrentMode.ModeEnum = FolderMode.File;
+                this.CurrentMode.ModeEnum = FolderMode.In;
             });
 
-            this.Initialize(FolderMode.File);
+            this.Initialize(FolderMode.In);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

@@ -12,6 +12,7 @@ using Welvidex.Opentree.WebApi;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+	using ICommand = System.Windows.Input.ICommand;
 	public class PathViewModelInput
 	{
 		public Guid ViewId { get; }

@@ -3,10 +3,8 @@ using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Core;
-using Welvidex.Opentree.Core.Models;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.Models;
 using Microsoft.AspNetCore.Mvc;
 using Serilog;
 

@@ -9,6 +9,7 @@ using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     using System.Linq;
     using System.Threading;
 

@@ -7,6 +7,7 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+	using ICommand = System.Windows.Input.ICommand;
 	[IocType]
 	internal class SearchFolderPageViewModel : AbstractWizardPageViewModel, ISearchFolderPageViewModel
 	{

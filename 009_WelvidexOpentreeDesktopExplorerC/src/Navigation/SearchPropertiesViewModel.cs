@@ -6,6 +6,7 @@ using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     using Welvidex.Opentree.Application;
     using Welvidex.Opentree.Desktop.Common;
 

@@ -25,7 +25,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         public SourceCriteriaItemViewModel(SourceCriteriaItemViewModelInput input) : base(input?.Container)
         {
             _input = input ?? throw new ArgumentNullException(nameof(input));
-            this.Value = DocumentSource.Architecture;
+            this.Value = DocumentSource.Template;
         }
 
         public override bool HasValidSearchValue()

@@ -10,6 +10,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class TemplateCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

@@ -63,7 +63,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._input = input ?? throw new ArgumentNullException(nameof(input));
 
             this.CriteriaItem = this._ioc.CreateTextCriteriaItemViewModel(new TextCriteriaItemViewModelInput(this._input.ViewId, this));
-            this.Initialize(TextMode.Begins);
+            this.Initialize(TextMode.StartingWith);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

@@ -8,6 +8,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class TextCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

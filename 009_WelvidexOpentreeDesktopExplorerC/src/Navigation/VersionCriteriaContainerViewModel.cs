@@ -24,7 +24,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _ioc.CreateVersionCriteriaItemViewModel(new VersionCriteriaItemViewModelInput(this, _input.ViewId, _input.Connection, _input.CancellationToken));
 
-            Initialize(VersionMode.Current);
+            Initialize(VersionMode.Is);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

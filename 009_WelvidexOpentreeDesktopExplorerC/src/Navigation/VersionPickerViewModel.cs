@@ -11,6 +11,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class VersionPickerViewModelInput
     {
         public Guid ViewId { get; }

@@ -57,7 +57,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             IAvailabilityCriteriaItemViewModel availabilityCriteriaItem = (IAvailabilityCriteriaItemViewModel)criteriaItem;
             // ToList takes a snapshot first, because removing items while enumerating the live
             // collection would throw.
-            if (availabilityCriteriaItem.Value.Value == Availability.Available)
+            if (availabilityCriteriaItem.Value.Value == Availability.CheckedIn)
             {
                 foreach (var item in conjunction.CriteriaContainers.OfType<IUserCriteriaContainerViewModel>().ToList())
                     conjunction.CriteriaContainers.Remove(item);

@@ -37,17 +37,17 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // below.
             switch (keywordCriteria.Keyword.DataType)
             {
-                case KeywordDataType.Text:
+                case KeywordDataType.String:
                     conjunction.CriteriaContainers.Add(
                         _ioc.CreateTextCriteriaContainerViewModel(
                             new TextCriteriaContainerViewModelInput(conjunction, _input.ViewId, _input.Connection, _input.CancellationToken)
                         )
                     );
                     break;
-                case KeywordDataType.Number:
-                    // System number keywords are edited as text; other number keywords get a
+                case KeywordDataType.Integer:
+                    // Free-text number keywords are edited as text; other number keywords get a
                     // keyword container bound to the keyword itself.
-                    if (keywordCriteria.Keyword.KeywordType == SearchKeywordType.System)
+                    if (keywordCriteria.Keyword.KeywordType == SearchKeywordType.FreeText)
                     {
                         conjunction.CriteriaContainers.Add(
                             _ioc.CreateTextCriteriaContainerViewModel(
@@ -64,7 +64,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                         );
                     }
                     break;
-                case KeywordDataType.DateTime:
+                case KeywordDataType.Date:
                     conjunction.CriteriaContainers.Add(
                         _ioc.CreateDateTimeCriteriaContainerViewModel(
                             new DateTimeCriteriaContainerViewModelInput(conjunction, _input.ViewId)

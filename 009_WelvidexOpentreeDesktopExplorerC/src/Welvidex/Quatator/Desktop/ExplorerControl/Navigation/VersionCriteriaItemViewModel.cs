@@ -5,6 +5,7 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Version criteria item. Its value comes from a version picker, and each change asks the
     /// owning view to run the search again.
