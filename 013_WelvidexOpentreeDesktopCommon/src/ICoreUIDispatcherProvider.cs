@@ -23,9 +23,9 @@ namespace Welvidex.Opentree.Desktop.Common
 
         TResult Invoke<TResult>(Func<TResult> action);
 
-        DispatcherOperation InvokeAsync(Action action, DispatcherPriority priority, CancellationToken cancellationToken);
+        DispatcherOperation InvokeAsync(Action action, DispatcherPriority priority = DispatcherPriority.Normal, CancellationToken cancellationToken = default);
 
-        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority, CancellationToken cancellationToken);
+        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority = DispatcherPriority.Normal, CancellationToken cancellationToken = default);
 
         void BeginInvoke(Delegate action, params object[] args);
 

@@ -42,6 +42,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             // unsubscribes, so it runs only once.
             _dataLoaded = (o, s) =>
             {
+                // The row was not loaded when this cell was made, so it is read now.
+                RowData = _input.RowItemWrapper.Data;
                 string value = RowData.ColumnData.Where(i => i.Column.GetType() == _input.Column.ColumnDefinition.GetType()).Select(i => i.Value).FirstOrDefault() ?? String.Empty;
                 UpdateValue(value);
                 _input.RowItemWrapper.PropertyChanged -= _dataLoaded;

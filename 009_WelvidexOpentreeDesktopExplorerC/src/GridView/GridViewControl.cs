@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Xceed.Wpf.DataGrid;
-using Xceed.Wpf.DataGrid.Views;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 {

@@ -2,7 +2,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using GTools.v3;
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
