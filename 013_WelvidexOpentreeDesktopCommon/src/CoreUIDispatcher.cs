@@ -91,6 +91,12 @@ namespace Welvidex.Opentree.Desktop.Common
             return Dispatcher.InvokeAsync(action, priority, cancellationToken);
         }
 
+        public DispatcherOperation InvokeAsync(Action action, CancellationToken cancellationToken)
+            => InvokeAsync(action, DispatcherPriority.Normal, cancellationToken);
+
+        public DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, CancellationToken cancellationToken)
+            => InvokeAsync(action, DispatcherPriority.Normal, cancellationToken);
+
         /// <summary>Executes the specified delegate asynchronously on the thread the Dispatcher was created on.</summary>
         /// <param name="action">A delegate to a method that takes parameters specified in args.</param>
         /// <param name="args">An array of objects to pass as arguments to the given method. Can be null.</param>

@@ -27,6 +27,13 @@ namespace Welvidex.Opentree.Desktop.Common
 
         DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority, CancellationToken cancellationToken);
 
+        /// <summary>
+        /// At normal priority, as WPF's own Dispatcher.InvokeAsync.
+        /// </summary>
+        DispatcherOperation InvokeAsync(Action action, CancellationToken cancellationToken);
+
+        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, CancellationToken cancellationToken);
+
         void BeginInvoke(Delegate action, params object[] args);
 
         void BeginInvoke(Action action);
