@@ -23,9 +23,9 @@ namespace Welvidex.Opentree.Desktop.Common
 
         TResult Invoke<TResult>(Func<TResult> action);
 
-        DispatcherOperation InvokeAsync(Action action, DispatcherPriority priority = DispatcherPriority.Normal, CancellationToken cancellationToken = default);
+        DispatcherOperation InvokeAsync(Action action, DispatcherPriority priority, CancellationToken cancellationToken);
 
-        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority = DispatcherPriority.Normal, CancellationToken cancellationToken = default);
+        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, DispatcherPriority priority, CancellationToken cancellationToken);
 
         /// <summary>
         /// At normal priority, as WPF's own Dispatcher.InvokeAsync.
