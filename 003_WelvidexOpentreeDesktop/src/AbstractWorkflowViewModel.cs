@@ -8,6 +8,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     internal abstract class AbstractWorkflowViewModel : AbstractViewModel, IWorkFlowItem
     {
         private string _name;

@@ -14,7 +14,7 @@ namespace Welvidex.Opentree.Desktop
         public IViewModel SelectedViewModel { get; }
         public ISettingsContainerViewModel ReturnViewModel { get; }
 
-        public GotoSettingMessage(IViewModel selectedViewModel, ISettingsContainerViewModel returnViewModel)
+        public GotoSettingMessage(IViewModel selectedViewModel, ISettingsContainerViewModel returnViewModel = null)
         {
             SelectedViewModel = selectedViewModel ?? throw new ArgumentNullException(nameof(selectedViewModel));
             ReturnViewModel = returnViewModel;

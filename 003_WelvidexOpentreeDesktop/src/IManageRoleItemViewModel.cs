@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// One role row in team management, with its name, description, rights and members, shown as a
     /// concertina entry.

@@ -6,7 +6,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 
-using WelvidexInfo2x64;
 
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Settings.Workflow;

@@ -7,6 +7,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// One role of a team, with its members, rights and workflow rights.
     /// </summary>

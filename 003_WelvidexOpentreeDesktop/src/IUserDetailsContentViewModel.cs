@@ -8,6 +8,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Transient aggregate giving each user details view model its own unit of work and validator
     /// factories.

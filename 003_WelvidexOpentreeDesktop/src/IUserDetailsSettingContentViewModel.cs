@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Transient aggregate for the password and task settings page; its units of work are Owned and
     /// disposed by the caller.

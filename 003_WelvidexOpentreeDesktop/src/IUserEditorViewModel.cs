@@ -6,6 +6,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Transient aggregate for the user editor, holding delete and details factories; the delete
     /// unit of work is Owned.

@@ -5,6 +5,13 @@ using System;
 namespace Welvidex.Opentree.Desktop
 {
     /// <summary>
+    /// The workflow category: stages and workflows of a context.
+    /// </summary>
+    public interface IWorkflowCategoryViewModel : ICategoryViewModel, ISettingsContainerViewModel
+    {
+    }
+
+    /// <summary>
     /// Transient aggregate that builds the workflow category view model.
     /// </summary>
     [IocAggregateService(AggregateServiceInstanceScope.Transient)]

@@ -7,6 +7,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Transient aggregate for a workflow; the delete workflow unit of work is Owned and disposed
     /// by the caller.

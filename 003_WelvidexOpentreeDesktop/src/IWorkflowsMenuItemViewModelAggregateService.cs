@@ -1,7 +1,6 @@
 using System;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Settings.Workflow.Manage.ViewModel;
 using Welvidex.Opentree.Desktop.Settings.Workflow.Stages.ViewModel;
 
 namespace Welvidex.Opentree.Desktop

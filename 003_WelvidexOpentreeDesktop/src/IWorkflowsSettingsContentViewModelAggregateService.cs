@@ -1,10 +1,7 @@
 using System;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Options;
 using Welvidex.Opentree.Desktop.Settings.Workflow.Stages.ViewModel;
-using Welvidex.Opentree.Desktop.Settings.Workflow.Stages.Uow;
-using Welvidex.Opentree.Desktop.Settings.Workflow.Stages.Service;
 
 namespace Welvidex.Opentree.Desktop
 {

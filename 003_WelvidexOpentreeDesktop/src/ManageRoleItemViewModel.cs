@@ -10,6 +10,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for one role row in the team screen. Edits go to the server through unit-of-work
     /// calls first, and the local role copy is changed only after the call returns.

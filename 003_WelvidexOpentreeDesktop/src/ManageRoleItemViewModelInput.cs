@@ -8,6 +8,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Bundles a role with the command that deletes it; viewId must be non-empty and role, delete
     /// command and connection are required.

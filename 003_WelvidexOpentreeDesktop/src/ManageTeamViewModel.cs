@@ -12,6 +12,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     internal class ManageTeamViewModel : AbstractViewModel, IManageTeamViewModel
     {

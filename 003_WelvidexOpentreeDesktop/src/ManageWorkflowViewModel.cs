@@ -12,6 +12,8 @@ using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Inputs for the workflow edit screen. The workflow model is shared, so edits to Name are made
     /// directly on it.

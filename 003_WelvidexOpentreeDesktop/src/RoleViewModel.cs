@@ -12,6 +12,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	public class RoleViewModelInput
 	{
 		public Guid                    ViewId                { get; }

@@ -11,6 +11,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Same checks as the other settings inputs: a non-empty viewId and a connection are required.
     /// </summary>

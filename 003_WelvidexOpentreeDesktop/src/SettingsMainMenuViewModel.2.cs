@@ -10,6 +10,8 @@ using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Top settings menu listing its category options; SelectOption opens the chosen one.
     /// </summary>

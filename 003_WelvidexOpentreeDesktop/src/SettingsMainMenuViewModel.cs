@@ -9,6 +9,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// An empty viewId is rejected because messages are sent on the channel keyed by that id.
     /// </summary>
@@ -94,8 +96,8 @@ namespace Welvidex.Opentree.Desktop
                 await _dispatcherProvider.InvokeAsync(
                     () =>
                     {
-                        // Clearing first keeps repeated navigation from duplicating the Account
-                        // and Security entries.
+                        // Clearing first keeps repeated navigation from duplicating the Account,
+                        // Security and Workflow entries.
                         Options.Clear();
                         Options.Add(
                             _ioc.CreateAccountCategoryOptionViewModel(
@@ -106,6 +108,12 @@ namespace Welvidex.Opentree.Desktop
                         Options.Add(
                             _ioc.CreateSecurityCategoryOptionViewModel(
                                 new SecurityCategoryOptionViewModelInput(
+                                    _input.ViewId,
+                                    _input.Connection,
+                                    _input.CancellationToken)));
+                        Options.Add(
+                            _ioc.CreateWorkflowCategoryOptionViewModel(
+                                new WorkflowCategoryOptionViewModelInput(
                                     _input.ViewId,
                                     _input.Connection,
                                     _input.CancellationToken)));

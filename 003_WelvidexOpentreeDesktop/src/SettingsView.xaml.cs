@@ -33,7 +33,7 @@ namespace Welvidex.Opentree.Desktop
 
             // Gives the window an owner only when a main window exists, is not this window and has
             // finished initializing; otherwise it stays without an owner.
-            var mainWindow = Application.Current.MainWindow;
+            var mainWindow = System.Windows.Application.Current.MainWindow;
 
             if (mainWindow != null && mainWindow != this && mainWindow.IsInitialized)
             {

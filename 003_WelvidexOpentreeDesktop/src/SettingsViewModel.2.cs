@@ -6,13 +6,14 @@ using Autofac.Extras.Bootstrap;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Core.Service;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Host for settings pages; CurrentView holds the page on display and BackToCommand returns
     /// from it.

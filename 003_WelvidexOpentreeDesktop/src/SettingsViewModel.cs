@@ -9,6 +9,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Hosts one settings window: a main menu page plus a history list of pages the user can step
     /// back through.

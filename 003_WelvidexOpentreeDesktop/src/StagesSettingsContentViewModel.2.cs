@@ -9,6 +9,8 @@ using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Settings page for listing, adding, renaming and deleting workflow stages.
     /// </summary>

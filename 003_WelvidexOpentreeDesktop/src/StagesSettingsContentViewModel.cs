@@ -11,6 +11,8 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public class StagesSettingsContentViewModelInput
     {
         public System.Guid ViewId { get; }

@@ -10,6 +10,8 @@ using Type = System.Type;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Leaf of the tree: one task in one stage. Its tick state stands for a workflow right named by
 	/// a URI made from the workflow, stage and task ids.
@@ -84,7 +86,7 @@ namespace Welvidex.Opentree.Desktop
 		{
 			var right = new RightDto
 			{
-				AppliesTo   = ProductSecurableTypes.OpentreeAccount,
+				AppliesTo   = ProductSecurableTypes.QuatatorAccount,
 				Description = "",
 				Identifier  = new ApplicationWorkflowRightIdentifier(),
 				Name        = "Workflow Right",

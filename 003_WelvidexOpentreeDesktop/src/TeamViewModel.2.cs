@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.CommandWpf;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Client;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Identity;
@@ -10,6 +9,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     using Autofac.Extras.Bootstrap;
 
     /// <summary>
@@ -24,7 +25,7 @@ namespace Welvidex.Opentree.Desktop
         /// <summary>
         /// The team data transfer object this view model was built from.
         /// </summary>
-        TeamDto TeamDto { get; }
+        Identity.TeamDto TeamDto { get; }
 
         ObservableCollection<IRoleViewModel> Roles { get; }
 

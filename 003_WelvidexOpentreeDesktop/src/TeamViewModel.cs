@@ -1,9 +1,6 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Common.Extensions;
 using Welvidex.Opentree.Identity;
-using Welvidex.Opentree.Models;
-using MahApps.Metro.Converters;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -13,6 +10,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Carries everything a TeamViewModel needs. All references are required, and an empty ViewId
     /// is rejected.

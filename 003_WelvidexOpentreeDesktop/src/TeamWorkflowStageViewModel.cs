@@ -8,6 +8,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Middle level of the tree: one workflow stage and its viable tasks. Tick changes are passed
 	/// up to the parent workflow.

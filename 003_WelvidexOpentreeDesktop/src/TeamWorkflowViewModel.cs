@@ -10,6 +10,8 @@ using Welvidex.Opentree.Identity;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Top of the rights tree for one workflow: its children are stage view models, each holding
 	/// the task view models a role may be granted.

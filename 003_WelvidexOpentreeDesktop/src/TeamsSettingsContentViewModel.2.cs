@@ -11,6 +11,8 @@ using Welvidex.Opentree.Desktop.Core.Service;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Settings page that lists teams and lets the user add and delete them.
     /// </summary>

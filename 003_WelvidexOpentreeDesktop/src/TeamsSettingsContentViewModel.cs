@@ -1,8 +1,6 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Identity;
-using Welvidex.Opentree.Models;
-using MahApps.Metro.Converters;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,11 +8,12 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Welvidex.Opentree.Desktop.Common.Extensions;
 using Welvidex.Bim.Tools.Managed;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     internal class TeamsSettingsContentViewModel : AbstractViewModel, ITeamsSettingsContentViewModel
     {

@@ -12,6 +12,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model behind one user's details form, used both to add a new user and to edit an
     /// existing one; UserId below 1 means the user has not been saved yet.
@@ -267,7 +269,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 UserEditor = _ioc.UserEditorViewModel.Invoke(new UserEditorViewModelInput(_input.ViewId, this, _input.UserMenuModel, _input.Connection, _input.CancellationToken));
             }
-        }, CancellationToken: _input.CancellationToken);
+        }, cancellationToken: _input.CancellationToken);
 
         private UserDto GetUserDto()
         {

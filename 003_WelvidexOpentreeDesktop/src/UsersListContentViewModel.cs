@@ -14,6 +14,8 @@ using System.Windows.Input;
 // responsible for the list of usernames on the LHS when clicking on Users option
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Users list in the settings screen; it keeps Items in step with create and delete
     /// notifications.
@@ -39,7 +41,7 @@ namespace Welvidex.Opentree.Desktop
                 {
                     // Builds the view model on the dispatcher, because its properties are bound in
                     // the UI; id -1 marks the entry as a new user.
-                    var newViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateUserDetailsContentViewModel.Invoke(new UserDetailsContentViewModelInput(_input.ViewId, -1, new UserDto { Username = string.Empty, Email = string.Empty }, _ntDomains, _input.RootModel, _input.Connection, _input.CancellationToken)), CancellationToken: _input.CancellationToken);
+                    var newViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateUserDetailsContentViewModel.Invoke(new UserDetailsContentViewModelInput(_input.ViewId, -1, new UserDto { Username = string.Empty, Email = string.Empty }, _ntDomains, _input.RootModel, _input.Connection, _input.CancellationToken)), cancellationToken: _input.CancellationToken);
 
                     _ioc.ApplicationMessenger.Send(new GotoSettingMessage(newViewModel, _input.RootModel), _input.ViewId);
                     // NavigateTo builds the validators and editor; the details model cannot be
@@ -70,7 +72,7 @@ namespace Welvidex.Opentree.Desktop
                          // on the dispatcher.
                          Items.Add(userDetailsContentViewModel);
                          return userDetailsContentViewModel;
-                     }, CancellationToken: _input.CancellationToken);
+                     }, cancellationToken: _input.CancellationToken);
                      await matchingUserDetailsContentItemViewModel.NavigateTo();
                  }
                  SelectedItem = matchingUserDetailsContentItemViewModel;
@@ -83,7 +85,7 @@ namespace Welvidex.Opentree.Desktop
                      var userViewModel = Items.FirstOrDefault(item => item.UserId == n.UserId);
                      if (userViewModel != null)
                      {
-                         await _dispatcherProvider.InvokeAsync(() => Items.Remove(userViewModel), CancellationToken: _input.CancellationToken);
+                         await _dispatcherProvider.InvokeAsync(() => Items.Remove(userViewModel), cancellationToken: _input.CancellationToken);
                      }
                  }
                  finally
@@ -113,7 +115,7 @@ namespace Welvidex.Opentree.Desktop
             OperationStarted();
             try
             {
-                await _dispatcherProvider.InvokeAsync(() => { CollectionViewSource.GetDefaultView(Items).Refresh(); }, CancellationToken: _input.CancellationToken);
+                await _dispatcherProvider.InvokeAsync(() => { CollectionViewSource.GetDefaultView(Items).Refresh(); }, cancellationToken: _input.CancellationToken);
             }
             finally
             {
@@ -136,7 +138,7 @@ namespace Welvidex.Opentree.Desktop
                 {
                     Items.Add(_ioc.CreateUserDetailsContentViewModel.Invoke(new UserDetailsContentViewModelInput(_input.ViewId, kv.Key, kv.Value, _ntDomains, _input.RootModel, _input.Connection, _input.CancellationToken)));
                 }
-            }, CancellationToken: _input.CancellationToken);
+            }, cancellationToken: _input.CancellationToken);
             // Each row starts empty until NavigateTo has run; the rows load at the same time.
             await Task.WhenAll(Items.Select(i => i.NavigateTo()));
         }

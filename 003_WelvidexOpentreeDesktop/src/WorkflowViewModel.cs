@@ -8,6 +8,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [Autofac.Extras.Bootstrap.IocType]
     public class WorkflowViewModel : Common.AbstractViewModel, IWorkflowViewModel
     {

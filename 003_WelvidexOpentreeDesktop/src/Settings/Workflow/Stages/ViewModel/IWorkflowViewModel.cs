@@ -1,10 +1,11 @@
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Models;
 using System.Collections.Generic;
 using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.Settings.Workflow.Stages.ViewModel
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// One workflow row, holding its stages and task definitions.
 	/// </summary>

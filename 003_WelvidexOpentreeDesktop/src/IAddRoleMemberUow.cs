@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Adds a user to a team role.
+    /// </summary>
+    public interface IAddRoleMemberUow : IUnitOfWork
+    {
+    }
+}

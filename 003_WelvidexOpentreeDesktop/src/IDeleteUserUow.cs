@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Deletes a user account.
+    /// </summary>
+    public interface IDeleteUserUow : IUnitOfWork
+    {
+    }
+}

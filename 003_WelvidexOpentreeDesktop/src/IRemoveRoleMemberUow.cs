@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Removes a user from a team role.
+    /// </summary>
+    public interface IRemoveRoleMemberUow : IUnitOfWork
+    {
+    }
+}

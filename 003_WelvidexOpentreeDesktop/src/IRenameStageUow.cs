@@ -1,0 +1,11 @@
+using Microsoft.AspNetCore.Mvc;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Renames a workflow stage.
+    /// </summary>
+    public interface IRenameStageUow : IUnitOfWork<ActionResult>
+    {
+    }
+}
