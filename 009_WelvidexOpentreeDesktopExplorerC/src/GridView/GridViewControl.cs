@@ -8,10 +8,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Xceed.Wpf.DataGrid;
-using Xceed.Wpf.DataGrid.Views;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Implementation of a UserControl that exposes the data source, columns, commands and selection of a grid view.
     /// </summary>

@@ -2,13 +2,13 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using GTools.v3;
 using System;
 using System.Threading;
 using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     /// <summary>
     /// Keyword filter item. The picker is scoped to one keyword through the input's KeywordId, so
     /// each keyword in the panel gets its own item.

@@ -2,13 +2,13 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using GTools.v3;
 using System;
 using System.Threading;
 using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class NumberingSystemCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }

@@ -1,13 +1,13 @@
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using GTools.v3;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
+    using ICommand = System.Windows.Input.ICommand;
     public class TextCriteriaItemViewModelInput
     {
         public ICriteriaContainerViewModel Container { get; }
