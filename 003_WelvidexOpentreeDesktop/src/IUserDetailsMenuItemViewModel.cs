@@ -1,7 +1,7 @@
 namespace Welvidex.Opentree.Desktop
 {
     /// <summary>
-    /// The account category's entry for the signed-in user's details page.
+    /// The account category's entry for the signed-in user's own details.
     /// </summary>
     public interface IUserDetailsMenuItemViewModel : IMenuItemViewModel
     {
