@@ -7,6 +7,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public class ActiveTaskContextMenuItemViewModelInput
     {
         public List<(UserTaskDto, List<ChildTaskDto>)> SelectedTasks { get; }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.CoreModelServiceExtension;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using JetBrains.Annotations;
@@ -14,6 +13,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Key = "AddCommentToDocumentActionIdentifier"), UsedImplicitly]
     internal class AddCommentToDocumentActionViewModel : AbstractViewModel, IAddCommentToDocumentActionViewModel
     {

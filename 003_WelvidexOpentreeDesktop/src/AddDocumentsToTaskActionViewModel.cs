@@ -9,6 +9,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under a string key so the action can be resolved by identifier.
     /// </summary>

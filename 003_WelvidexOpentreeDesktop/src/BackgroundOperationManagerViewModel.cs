@@ -9,6 +9,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType((InstanceScope) 2)]
     internal class BackgroundOperationManagerViewModel : AbstractViewModel, IBackgroundOperationManagerViewModel, IViewModel, System.ComponentModel.INotifyPropertyChanged, System.IDisposable
     {

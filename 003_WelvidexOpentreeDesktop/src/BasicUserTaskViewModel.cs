@@ -15,6 +15,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for a generic multi-step user task. It follows the task's child tasks through
     /// messenger notifications and exposes Cancel, Next and Done commands that match the current

@@ -16,6 +16,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Resolved under either key, so both check-out flows share this view model.
     /// </summary>

@@ -14,6 +14,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under the document check-in task key, so it is chosen for those tasks in place of
     /// the basic view.

@@ -15,6 +15,8 @@ using ObjectType = Welvidex.Opentree.Application.ObjectType;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Represents ribbon view.
 	/// </summary>

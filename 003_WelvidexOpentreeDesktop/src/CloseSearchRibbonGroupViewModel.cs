@@ -6,6 +6,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     class CloseSearchRibbonGroupViewModel : AbstractViewModel, ICloseSearchRibbonGroupViewModel
     {

@@ -12,6 +12,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for the final copy step, where the new folder's name, description, prefixes,
     /// folder type, numbering system and inheritance flags are edited and posted; IsFinalAction is

@@ -8,7 +8,7 @@ namespace Welvidex.Opentree.Desktop
     /// Overview step for the basic folder details action. It holds no state and does nothing on
     /// initialise or next.
     /// </summary>
-    [IocType(Key = nameof(ActionIdentifier.CopyBasicFolderDetailsActionIdentifier))]
+    [IocType(Key = "CopyBasicFolderDetailsActionIdentifier")]
     class CopyBasicFolderDetailsOverviewActionViewModel : Common.AbstractViewModel, ICopyBasicFolderDetailsOverviewActionViewModel
     {
         readonly OverviewActionViewModelInput _input;

@@ -11,10 +11,6 @@ using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface ICreateDocumentUserTaskOverviewViewModel : IViewModel, IDisposable
-    {
-    }
-
     /// <summary>
     /// Keeps the child tasks of one user task in ChildTasks and updates them from child-added,
     /// progressed and completed notifications. Every change to ChildTasks happens under the writer

@@ -10,6 +10,8 @@ using Nito.AsyncEx;
 
 namespace Welvidex.Opentree.Desktop
 {
+  using ICommand = System.Windows.Input.ICommand;
+
   /// <summary>
   /// One view model serves both task keys, so each path below has to cope with either kind of task.
   /// </summary>

@@ -1,6 +1,5 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Commandline;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
@@ -16,6 +15,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Ribbon view model for choosing, saving, renaming and deleting the column layouts of one
     /// view. It also keeps the column tree the user edits, and flags column order and width changes

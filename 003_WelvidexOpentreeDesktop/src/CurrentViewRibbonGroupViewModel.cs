@@ -5,7 +5,6 @@ using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 using Welvidex.Opentree.Desktop.ExplorerControl;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using Welvidex.Opentree.Models;
 
 using Welvidex.Opentree.Application;
 using System.Threading;

@@ -2,11 +2,8 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.ClusterModelDirectoryExtensions;
-using Welvidex.Opentree.CoreModelServiceExtension;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.IClusterIdentityElementExtensions;
 using Serilog;
 
 namespace Welvidex.Opentree.Desktop

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.AutofacFactory;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using Welvidex.Opentree.Application;
 

@@ -2,12 +2,7 @@ using System;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.Attributes;
-using Welvidex.Opentree.ClusterModelDirectoryExtensions;
-using Welvidex.Opentree.CoreModelServiceExtension;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.GUIDExtensions;
-using Welvidex.Opentree.IClusterIdentityElementExtensions;
 using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop

@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.ApplicationMessaging;
-using Welvidex.Opentree.AutofacFactory;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
@@ -21,6 +19,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Previews the single selected document as a PDF opened from a temporary file. Each document
     /// that is replaced or cleared has its temporary file deleted.

@@ -12,7 +12,7 @@ namespace Welvidex.Opentree.Desktop
     /// Overview step for background download. It makes no server calls and only exposes the action
     /// and the task item.
     /// </summary>
-    [IocType(Key = ApplicationActions.DownloadDocumentToBackgroundActionIdentifier)]
+    [IocType(Key = "DownloadDocumentToBackgroundActionIdentifier")]
     internal class DownloadDocumentToBackgroundOverviewActionViewModel
         : AbstractViewModel
         , IDownloadDocumentToBackgroundOverviewActionViewModel

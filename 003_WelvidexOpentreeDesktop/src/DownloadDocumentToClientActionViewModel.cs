@@ -10,7 +10,7 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop;
 
-[IocType(Key = RegistrationKeys.Names.DownloadDocumentToClientActionIdentifier)]
+[IocType(Key = "DownloadDocumentToClientActionIdentifier")]
 internal class DownloadDocumentToClientActionViewModel :
     AbstractViewModel,
     IDownloadDocumentToClientActionViewModel {

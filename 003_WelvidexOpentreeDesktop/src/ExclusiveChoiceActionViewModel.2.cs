@@ -8,6 +8,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     //this service must have unique parameter signature,
     [IocAggregateService(InstanceScope = AggregateServiceInstanceScope.NewInstancePerAggregate)]
     interface IExclusiveChoiceActionViewModelAggregateService

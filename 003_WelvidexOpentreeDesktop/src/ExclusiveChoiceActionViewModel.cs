@@ -11,6 +11,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Key = "ExclusiveChoiceActionIdentifier"), UsedImplicitly]
     internal class ExclusiveChoiceActionViewModel : AbstractViewModel, IExclusiveChoiceActionViewModel
     {

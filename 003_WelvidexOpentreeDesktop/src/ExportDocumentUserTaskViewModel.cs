@@ -15,6 +15,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Resolved by this key, so the view model is chosen for tasks identified as document exports.
     /// </summary>

@@ -6,6 +6,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Dependencies for the favourite ribbon group, created fresh per aggregate.
     /// </summary>

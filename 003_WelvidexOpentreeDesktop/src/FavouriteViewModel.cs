@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.AutofacFactory;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
 using Welvidex.Opentree.Application;
@@ -10,6 +9,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The view id must not be empty, because the navigation result is sent to that view's
     /// recipients. An empty id throws ArgumentNullException.

@@ -11,7 +11,7 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop;
 
-[IocType(Key = RegistrationKeys.Names.GetDocumentCheckoutClientsideDetailsActionIdentifier)]
+[IocType(Key = "GetDocumentCheckoutClientsideDetailsActionIdentifier")]
 internal class GetDocumentCheckoutClientsideDetailsOverviewActionViewModel :
     AbstractViewModel,
     IGetDocumentCheckoutClientsideDetailsOverviewActionViewModel {

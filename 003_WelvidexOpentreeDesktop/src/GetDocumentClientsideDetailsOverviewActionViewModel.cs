@@ -1,8 +1,8 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Core;
+using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Welvidex.Opentree.Desktop.ExplorerControl.WpfHost;
 using Newtonsoft.Json;
 using Serilog;
 using System;

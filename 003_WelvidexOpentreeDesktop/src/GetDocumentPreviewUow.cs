@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.AutofacFactory;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using Serilog;
 

@@ -1,6 +1,5 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.Identity.Common;
 
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Ext;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;

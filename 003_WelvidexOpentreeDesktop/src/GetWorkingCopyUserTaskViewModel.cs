@@ -12,6 +12,8 @@ using Nito.AsyncEx;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Keys = new string[] {"DocumentGetWorkingCopyTaskIdentifier", "DocumentGetWorkingCopyAndOpenTaskIdentifier"})]
     internal class GetWorkingCopyUserTaskViewModel : AbstractViewModel, IGetWorkingCopyUserTaskViewModel
     {

@@ -11,7 +11,6 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.ContextMenu;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
-using Welvidex.Opentree.Models;
 using Welvidex.Opentree.WebApi;
 using Nito.AsyncEx;
 using Serilog;

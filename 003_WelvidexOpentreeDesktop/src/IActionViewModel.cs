@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public interface IActionViewModel : IViewModel, INotifyPropertyChanged
     {
         bool SupportsMultiple { get; }

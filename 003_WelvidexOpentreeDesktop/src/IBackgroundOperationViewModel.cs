@@ -5,6 +5,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public interface IBackgroundOperationViewModel : ITreeNodeViewModel
     {
         Guid TaskId { get; }

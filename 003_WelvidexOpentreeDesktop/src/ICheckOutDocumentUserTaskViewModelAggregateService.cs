@@ -2,7 +2,6 @@ using System;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Core;
-using Stage = Welvidex.Opentree.Desktop.Common.Stage;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -2,6 +2,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Ribbon group exposing link copy, copy and paste commands.
 	/// </summary>

@@ -3,6 +3,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Ribbon group offering a single command that closes a search tab.
 	/// </summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 
@@ -5,7 +6,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-	public interface ICreateDocumentUserTaskOverviewViewModel : IViewModel
+	public interface ICreateDocumentUserTaskOverviewViewModel : IViewModel, IDisposable
 	{
 		ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

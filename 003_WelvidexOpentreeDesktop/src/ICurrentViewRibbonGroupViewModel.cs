@@ -5,6 +5,8 @@ using Welvidex.Opentree.Application;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Ribbon group for choosing, saving, renaming and deleting column configurations in the
 	/// current view.

@@ -5,6 +5,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Editor for a nullable date keyword; null means no date set.
 	/// </summary>

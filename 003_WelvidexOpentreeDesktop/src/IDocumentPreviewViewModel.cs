@@ -10,6 +10,8 @@ using ToolType = Welvidex.Opentree.Desktop.PdfTron.Tools.ToolManager.ToolType;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// The same preview can be shown in the side panel or fullscreen.
 	/// </summary>

@@ -2,6 +2,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	public interface IDocumentRibbonGroupViewModel : IRibbonGroupViewModel
 	{
 		/// <summary>

@@ -2,7 +2,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core;
 using System;
 using Serilog;
-using Welvidex.Opentree.Models;
 using Welvidex.Opentree.Desktop.Common;
 using Polly;
 

@@ -2,7 +2,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using System;
-using static Welvidex.Opentree.Common.WelvidexCompareStrings;
 
 namespace Welvidex.Opentree.Desktop
 {

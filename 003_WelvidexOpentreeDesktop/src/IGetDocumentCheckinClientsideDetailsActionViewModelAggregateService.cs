@@ -3,7 +3,6 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Serilog;
 using System;
-using Welvidex.Communication.Common;
 using Polly;
 
 namespace Welvidex.Opentree.Desktop

@@ -2,7 +2,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core;
 using Serilog;
 using System;
-using Welvidex.Communication.Common;
 using Polly;
 
 namespace Welvidex.Opentree.Desktop

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Core.Utility;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Core.Utility;
 
 namespace Welvidex.Opentree.Desktop
 {

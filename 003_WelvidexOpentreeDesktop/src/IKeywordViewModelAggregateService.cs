@@ -1,11 +1,8 @@
 using System;
 using Autofac.Extras.Bootstrap;
 
-using Welvidex.Opentree.CommonServices;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Core.Utility;
-using Welvidex.Opentree.Desktop.Messages;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -7,6 +7,8 @@ using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Folder security action with commands to block or unblock inherited teams and to add or
     /// remove teams.

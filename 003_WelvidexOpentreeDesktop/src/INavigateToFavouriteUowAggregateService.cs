@@ -1,10 +1,7 @@
 using Autofac.Extras.Bootstrap;
 
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Core.Utility;
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Welvidex.Opentree.IService;
-using Welvidex.Opentree.Internal.Application;
 
 using Welvidex.Opentree.Desktop.Common;
 

@@ -2,9 +2,7 @@ using Autofac.Extras.Bootstrap;
 
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Core.Utility;
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Welvidex.Opentree.IService;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Ribbon group that toggles the detail, preview and task panes.
     /// </summary>

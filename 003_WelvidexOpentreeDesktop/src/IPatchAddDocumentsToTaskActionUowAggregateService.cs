@@ -1,7 +1,5 @@
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Core.Utility;
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Welvidex.Opentree.IService;
 
 using Autofac.Extras.Bootstrap;
 

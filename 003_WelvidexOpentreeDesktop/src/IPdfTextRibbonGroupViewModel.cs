@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// PDF text ribbon group whose one command selects the active tool.
     /// </summary>

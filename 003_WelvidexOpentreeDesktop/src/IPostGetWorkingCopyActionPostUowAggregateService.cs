@@ -1,6 +1,5 @@
 using Autofac.Extras.Bootstrap;
 
-using Welvidex.Opentree.ApplicationBootstrapping;
 using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop

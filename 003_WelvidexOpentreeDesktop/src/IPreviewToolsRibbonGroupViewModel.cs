@@ -4,6 +4,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// The type is named for preview tools while its file is named for document tools.
 	/// </summary>

@@ -7,6 +7,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// View model that prompts for the reference checkout policy and shows counts of the references
 	/// affected.

@@ -2,9 +2,7 @@ using System;
 
 using Autofac.Extras.Bootstrap;
 
-using Welvidex.Opentree.ApplicationBootstrapping;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Desktop.Document;
 
 namespace Welvidex.Opentree.Desktop
 {

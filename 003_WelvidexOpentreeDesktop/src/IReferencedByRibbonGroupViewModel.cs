@@ -7,6 +7,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Ribbon group listing the documents that reference the current one.
 	/// </summary>

@@ -6,6 +6,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Overview step that lists checkout issues before moving on.
 	/// </summary>

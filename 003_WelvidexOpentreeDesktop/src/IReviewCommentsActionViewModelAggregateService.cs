@@ -2,7 +2,6 @@ using System;
 
 using Autofac.Extras.Bootstrap;
 
-using Welvidex.Opentree.ApplicationBootstrapping;
 using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Desktop.Document;
 using Welvidex.Opentree.Desktop.PdfTron;
 using Welvidex.Opentree.Desktop.PdfTron.Tools;
 
@@ -11,6 +10,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Review view model where the user enters their own response on a PDF preview.
 	/// </summary>

@@ -5,6 +5,8 @@ using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Overview step for a document review; Next moves the workflow on.
 	/// </summary>

@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Ribbon group offering property and keyword search criteria, each list behind its own open
     /// flag.

@@ -4,6 +4,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Ribbon group choosing whether a search covers the current folder only or all subfolders.
     /// </summary>

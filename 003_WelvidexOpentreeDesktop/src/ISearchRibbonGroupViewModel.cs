@@ -4,6 +4,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public interface ISearchRibbonGroupViewModel : IRibbonGroupViewModel, IViewModel, INotifyPropertyChanged
     {
         ICommand ShowCriteriaCommand { get; }

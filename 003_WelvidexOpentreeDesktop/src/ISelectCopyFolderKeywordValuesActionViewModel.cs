@@ -4,6 +4,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Copy-folder keyword values step; Refresh reloads the values.
     /// </summary>

@@ -5,6 +5,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Copy-intent step presenting intents as a tree; SelectedItem may be any node in it.
     /// </summary>

@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Import files step; it is IDisposable, so the owner must dispose it.
     /// </summary>

@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.CommandWpf;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Client;
 
 namespace Welvidex.Opentree.Desktop
 {

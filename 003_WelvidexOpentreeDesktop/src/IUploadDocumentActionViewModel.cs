@@ -6,6 +6,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Aggregate the upload unit of work resolves, with the default instance scope since no scope
     /// is given.

@@ -7,6 +7,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Lists the failures of a user task that did not succeed.
     /// </summary>

@@ -4,6 +4,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Version picker; Increment and Decrement step through the available versions.
     /// </summary>

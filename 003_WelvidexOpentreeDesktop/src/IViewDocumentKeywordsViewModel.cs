@@ -7,6 +7,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Transient aggregate for the side panel keyword viewer; the get keywords unit of work is
     /// Owned.

@@ -12,6 +12,8 @@ using Welvidex.Opentree.Application;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Resolved by this key from the container; the key string has to match the one the action
     /// workflow uses to look up this step.

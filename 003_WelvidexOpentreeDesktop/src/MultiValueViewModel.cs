@@ -10,6 +10,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Everything a multi-value editor needs. The value-added callback returns the stored id and
     /// the value-deleted callback receives that id.

@@ -9,24 +9,6 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface INumberingViewModel : IViewModel
-    {
-        string FilenameFormat { get; }
-        string NameFormat { get; }
-
-        bool UseSourceFilenames { get; set; }
-        string Filename { get; set; }
-        string Name { get; set; }
-        bool IsValid { get; set; }
-
-        ObservableCollection<IFreetypeViewModel> Freetypes { get; }
-        ObservableCollection<ISequencesViewModel> Sequences { get; }
-        ObservableCollection<IVersionsViewModel> Versions { get; }
-
-        void UpdateFormat();
-        void UpdateAvailableSequences(ISequencesViewModel sequencesViewModel);
-    }
-
     /// <summary>
     /// Builds a document name and file name by substituting free text, sequence and version values
     /// into the name and filename templates, and reports whether the result is complete.

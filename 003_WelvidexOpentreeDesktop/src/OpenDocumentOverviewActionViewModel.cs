@@ -8,6 +8,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The open action resolves to this view model through this key.
     /// </summary>

@@ -12,6 +12,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for the organise ribbon group; its delete command is enabled only when a delete
     /// task is offered and no selected document is checked out.

@@ -9,11 +9,12 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Welvidex.Opentree.Desktop.Properties;
 using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Carries what the pane group needs for one explorer view: the pane to reopen, the view it
     /// belongs to, the connection and the token that cancels its work.

@@ -3,10 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.ClusterModelDirectoryExtensions;
-using Welvidex.Opentree.CoreModelServiceExtension;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.IClusterIdentityElementExtensions;
 using JetBrains.Annotations;
 
 namespace Welvidex.Opentree.Desktop

@@ -8,7 +8,7 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop;
 
-[IocType(Key = RegistrationKeys.Names.PostCheckoutActionIdentifier)]
+[IocType(Key = "PostCheckoutActionIdentifier")]
 internal class PostCheckoutActionViewModel :
     AbstractViewModel,
     IPostCheckoutActionViewModel {

@@ -8,11 +8,13 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Overview step registered under the post-copyout action key; it fetches the action and then
     /// posts it during initialisation.
     /// </summary>
-    [IocType(Key = ApplicationActions.PostCopyoutActionIdentifier)]
+    [IocType(Key = "PostCopyoutActionIdentifier")]
     class PostCopyoutActionViewModel
         : AbstractViewModel
         , IPostCopyoutActionViewModel

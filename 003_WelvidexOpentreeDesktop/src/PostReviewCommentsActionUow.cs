@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Desktop.Common.ExceptionManagement;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using Autofac.Extras.Bootstrap;
 

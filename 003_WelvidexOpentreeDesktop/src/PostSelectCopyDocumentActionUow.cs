@@ -1,22 +1,11 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.ClusterModelExtensions;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.WebApiExtensions;
 using System;
 using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop
 {
-    /// <summary>
-    /// Aggregate of the services the unit of work resolves from the container; only the core model
-    /// is needed, for the SSL validation setting.
-    /// </summary>
-    internal interface IPostSelectCopyDocumentActionUowAggregateService
-    {
-        ICoreModel CoreModel { get; }
-    }
-
     /// <summary>
     /// Encapsulates the IOC input to the <see cref="PostSelectCopyDocumentActionUow"/>.
     /// </summary>

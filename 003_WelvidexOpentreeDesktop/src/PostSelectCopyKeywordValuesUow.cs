@@ -1,23 +1,12 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.ClusterModelExtensions;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
-using Welvidex.Opentree.WebApiExtensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop
 {
-    /// <summary>
-    /// Only the core model is needed, for the SSL validation setting used when building the API
-    /// client.
-    /// </summary>
-    internal interface IPostSelectCopyKeywordValuesUowAggregateService
-    {
-        ICoreModel CoreModel { get; }
-    }
-
     /// <summary>
     /// Encapsulates the IOC input to the <see cref="PostSelectCopyKeywordValuesUow"/>.
     /// </summary>

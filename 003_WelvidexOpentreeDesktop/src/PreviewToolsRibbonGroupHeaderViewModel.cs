@@ -1,5 +1,4 @@
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Properties;
 
 namespace Welvidex.Opentree.Desktop
 {

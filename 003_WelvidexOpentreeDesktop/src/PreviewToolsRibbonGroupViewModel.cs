@@ -8,10 +8,11 @@ using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 using Welvidex.Opentree.Desktop.ExplorerControl.SidePanel;
 
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Welvidex.Opentree.Desktop.Properties;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Inputs for the preview tools group of one view; the connection may be null.
     /// </summary>

@@ -11,11 +11,13 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Step that asks how referenced documents follow a checkout and shows the counts the server
     /// reports.
     /// </summary>
-    [IocType(Key = ApplicationActions.PromptForReferencePolicyActionIdentifier)]
+    [IocType(Key = "PromptForReferencePolicyActionIdentifier")]
     class PromptForReferencePolicyActionViewModel
         : AbstractViewModel
         , IPromptForReferencePolicyActionViewModel

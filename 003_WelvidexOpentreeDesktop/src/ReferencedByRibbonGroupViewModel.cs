@@ -13,6 +13,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Lists the documents that reference the first selected document and detaches a chosen
     /// reference from it.

@@ -9,6 +9,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     class ReferencesRibbonGroupViewModel : AbstractViewModel, IReferencesRibbonGroupViewModel
     {

@@ -11,6 +11,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Resolved by this key, so the key string must match the identifier of the action it serves.
 	/// </summary>

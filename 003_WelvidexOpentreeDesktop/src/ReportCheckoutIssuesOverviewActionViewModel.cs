@@ -9,10 +9,12 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Overview step that lists checkout issues and acknowledges them on Next.
     /// </summary>
-    [IocType(Key = ApplicationActions.ReportCheckoutIssuesActionIdentifier)]
+    [IocType(Key = "ReportCheckoutIssuesActionIdentifier")]
     internal class ReportCheckoutIssuesOverviewActionViewModel
         : AbstractViewModel
         , IReportCheckoutIssuesOverviewActionViewModel

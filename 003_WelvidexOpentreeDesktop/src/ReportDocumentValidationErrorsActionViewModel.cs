@@ -8,6 +8,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Built from ActionViewModelInput, which carries a list of items, unlike the overview view
     /// models.

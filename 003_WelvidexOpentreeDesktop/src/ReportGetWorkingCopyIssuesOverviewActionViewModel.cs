@@ -7,6 +7,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under this key, so the action with this identifier resolves to this view model.
     /// </summary>

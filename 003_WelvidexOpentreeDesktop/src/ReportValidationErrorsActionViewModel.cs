@@ -11,6 +11,8 @@ using Welvidex.Opentree.WebApi;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Key = "ReportFolderValidationErrorsActionIdentifier")]
     internal sealed class ReportValidationErrorsActionViewModel
         : AbstractViewModel, IReportValidationErrorsActionViewModel

@@ -18,6 +18,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The view model that handles user review comments actions.
     /// </summary>

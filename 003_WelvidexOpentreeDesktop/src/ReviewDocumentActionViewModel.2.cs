@@ -15,6 +15,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// One comment line in the review panel: author, time, XFDF markup and text. Selected marks the
     /// comment whose markup is currently shown in the preview.

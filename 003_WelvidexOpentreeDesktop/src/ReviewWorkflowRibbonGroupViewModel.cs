@@ -3,6 +3,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     internal class ReviewWorkflowRibbonGroupViewModel : AbstractViewModel, IReviewWorkflowRibbonGroupViewModel
     {

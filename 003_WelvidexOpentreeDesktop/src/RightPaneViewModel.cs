@@ -12,11 +12,6 @@ using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop
 {
-    public interface IRightPaneViewModel : IRightPaneItem
-    {
-        IList<IFavouriteViewModel> FavouriteItems { get; }
-    }
-
     internal class RightPaneViewModelInput
     {
         public IClusterModel Connection { get; }

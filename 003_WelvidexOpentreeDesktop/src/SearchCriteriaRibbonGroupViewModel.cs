@@ -13,6 +13,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     class SearchCriteriaRibbonGroupViewModel : AbstractViewModel, ISearchCriteriaRibbonGroupViewModel
     {

@@ -11,6 +11,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for the search-location ribbon group; keeps the current-folder and all-subfolder
     /// toggles in step with messages scoped to one view.

@@ -8,6 +8,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for the search ribbon group; toggles the search criteria panel by messages scoped
     /// to its view.

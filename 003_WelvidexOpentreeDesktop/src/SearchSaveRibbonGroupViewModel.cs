@@ -7,6 +7,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Input for the saved-search group; needs a non-empty view id and a connection.
     /// </summary>

@@ -9,15 +9,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
-    /// <summary>
-    /// Clipboard to take the pasted document from, and a factory for an owned unit of work that
-    /// posts it.
-    /// </summary>
-    internal interface ISelectCopyDocumentActionViewModelAggregateService
-    {
-        IClipboard Clipboard { get; }
-        Func<IOwned<IPostSelectCopyDocumentActionUow>> PostSelectCopyDocumentActionUow { get; }
-    }
+    using ICommand = System.Windows.Input.ICommand;
 
     [IocType(Key = "SelectCopyDocumentActionIdentifier")]
     internal class SelectCopyDocumentActionViewModel : AbstractViewModel, ISelectCopyDocumentActionViewModel

@@ -10,6 +10,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// First copy step: it takes the source folder from the clipboard and posts it. IsFinalAction
     /// is false, so the keyword and details steps follow.

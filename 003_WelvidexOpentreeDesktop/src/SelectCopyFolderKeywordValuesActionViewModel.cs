@@ -10,6 +10,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Middle copy step, where the user fills in the keyword values the server asks for before the
     /// details step.

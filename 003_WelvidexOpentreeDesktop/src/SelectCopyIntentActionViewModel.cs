@@ -11,14 +11,7 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
-    /// <summary>
-    /// Factories for owned units of work that fetch the intent tree and post the selection.
-    /// </summary>
-    internal interface ISelectCopyIntentActionViewModelAggregateService
-    {
-        Func<IOwned<IGetSelectCopyIntentsUow>> GetSelectCopyIntentsUow { get; }
-        Func<IOwned<IPostSelectCopyIntentUow>> PostSelectCopyIntentUow { get; }
-    }
+    using ICommand = System.Windows.Input.ICommand;
 
     [IocType(Key = "SelectCopyIntentActionIdentifier")]
     internal class SelectCopyIntentActionViewModel : AbstractViewModel, ISelectCopyIntentActionViewModel

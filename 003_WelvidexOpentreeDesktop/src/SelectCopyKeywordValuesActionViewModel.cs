@@ -9,11 +9,13 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under the action identifier name, so the workflow resolves this step by that key
     /// rather than by type.
     /// </summary>
-    [IocType(Key = nameof(ActionIdentifier.SelectCopyKeywordValuesActionIdentifier))]
+    [IocType(Key = "SelectCopyKeywordValuesActionIdentifier")]
     class SelectCopyKeywordValuesActionViewModel : AbstractViewModel, ISelectCopyKeywordValuesActionViewModel
     {
         readonly ISelectCopyKeywordValuesActionViewModelAggregateService _ioc;

@@ -9,7 +9,9 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    [IocType(Key = nameof(ActionIdentifier.SelectCopyNumberingActionIdentifier))]
+    using ICommand = System.Windows.Input.ICommand;
+
+    [IocType(Key = "SelectCopyNumberingActionIdentifier")]
     class SelectCopyNumberingActionViewModel : AbstractViewModel, ISelectCopyNumberingActionViewModel
     {
         readonly ISelectCopyNumberingActionViewModelAggregateService _ioc;

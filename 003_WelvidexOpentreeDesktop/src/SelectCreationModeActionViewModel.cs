@@ -9,6 +9,8 @@ using Autofac.Extras.Bootstrap;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     internal interface ISelectCreationModeActionViewModel : IActionViewModel
     {
 

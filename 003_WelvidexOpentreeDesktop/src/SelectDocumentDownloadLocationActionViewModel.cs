@@ -13,11 +13,12 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
-using Welvidex.Opentree.Desktop.Utilities;
 using Welvidex.Opentree.Logging;
 
 namespace Welvidex.Opentree.Desktop
 {
+   using ICommand = System.Windows.Input.ICommand;
+
    /// <summary>
    /// Resolved by this key, so the key must match the one the export workflow uses to look up this
    /// step.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Desktop.Utilities;
 
 namespace Welvidex.Opentree.Desktop
 {

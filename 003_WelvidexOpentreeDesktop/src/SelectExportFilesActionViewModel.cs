@@ -9,11 +9,12 @@ using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
-using Welvidex.Opentree.Desktop.Utilities;
 using Welvidex.Opentree.Logging;
 
 namespace Welvidex.Opentree.Desktop
 {    
+   using ICommand = System.Windows.Input.ICommand;
+
    [IocType(Key = "SelectExportFilesActionIdentifier")]
    internal class SelectExportFilesActionViewModel : AbstractViewModel, ISelectExportFilesActionViewModel
    {

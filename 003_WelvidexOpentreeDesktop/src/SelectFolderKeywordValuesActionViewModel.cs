@@ -8,6 +8,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The key ties this view model to the action identifier the server reports for this step.
     /// </summary>

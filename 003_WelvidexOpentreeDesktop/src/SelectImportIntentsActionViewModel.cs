@@ -11,6 +11,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Key = "SelectImportIntentsActionIdentifier")]
     internal class SelectImportIntentsActionViewModel : AbstractViewModel, ISelectImportIntentsActionViewModel
     {

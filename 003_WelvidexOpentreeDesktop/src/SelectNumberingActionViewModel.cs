@@ -13,6 +13,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Arguments for fetching the numbering choices of one action item; all references are
     /// required, the token may be default.

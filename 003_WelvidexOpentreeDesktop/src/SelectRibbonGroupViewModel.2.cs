@@ -8,6 +8,8 @@ using Welvidex.Opentree.Desktop.Core.Service;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Ribbon group with select, select none and invert selection commands, plus one that raises a
     /// toast.

@@ -6,6 +6,8 @@ using Welvidex.Opentree.Desktop.ExplorerControl.GridView;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// View model for the select ribbon group; each command only sends a grid selection message to
     /// its view and does no selection itself.

@@ -1,5 +1,6 @@
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

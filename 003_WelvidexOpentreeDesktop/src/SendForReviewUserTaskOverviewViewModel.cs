@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Common.ExceptionManagement;
 using Nito.AsyncEx;
 using Serilog;
 using Autofac.Extras.Bootstrap;

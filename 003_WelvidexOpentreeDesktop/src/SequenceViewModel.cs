@@ -2,12 +2,6 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface ISequenceViewModel : IViewModel
-    {
-        string Text { get; set; }
-        int Value { get; set; }
-    }
-
     /// <summary>
     /// One selectable value of a sequence: the number used in the issued-sequence checks and the
     /// text put into the name.

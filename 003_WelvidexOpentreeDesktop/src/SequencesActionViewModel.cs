@@ -11,6 +11,8 @@ using Welvidex.Opentree.Application;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// One entry in a sequence's list of values: display text paired with its integer value.
     /// </summary>

@@ -10,26 +10,7 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface ISequencesViewModel : IViewModel
-    {
-        INumberingViewModel NumberingViewModel { get; }
-
-        ISequenceViewModel CurrentValue { get; set; }
-        string FormatTag { get; set; }
-        int Index { get; set; }
-        int RangeStart { get; set; }
-        int RangeEnd { get; set; }
-
-        ICommand Increment { get; }
-        ICommand Decrement { get; }
-
-        // Computed
-        ObservableCollection<ISequenceViewModel> AvailableValues { get; }
-        // From Use Case
-        int Padding { get; set; }
-        SequenceDataType SequenceType { get; set; }
-        TextStyle TextStyle { get; set; }
-    }
+    using ICommand = System.Windows.Input.ICommand;
 
     /// <summary>
     /// One sequence slot in the name: its range, its format tag and the values it can still take.

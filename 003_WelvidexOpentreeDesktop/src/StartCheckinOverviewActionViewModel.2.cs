@@ -10,6 +10,8 @@ using Welvidex.Opentree.Desktop.Core.Service;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Overview action that begins a check-in; Next moves the flow to its following step.
     /// </summary>

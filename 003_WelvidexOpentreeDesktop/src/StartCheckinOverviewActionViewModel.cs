@@ -8,6 +8,8 @@ using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Resolved by this key. The view model has no state to load, so Next is its only action.
 	/// </summary>

@@ -7,11 +7,11 @@ using GalaSoft.MvvmLight.CommandWpf;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
-using Welvidex.Opentree.Client;
-using Welvidex.Opentree.Security;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Interactive action where the user adds comments to a list.
     /// </summary>

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
-using Welvidex.Opentree.CoreModelServiceExtension;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 using JetBrains.Annotations;
@@ -15,6 +14,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType(Key = "TestInteractiveActionIdentifier"), UsedImplicitly]
     internal class TestInteractiveActionViewModel : AbstractViewModel, ITestInteractiveActionViewModel
     {

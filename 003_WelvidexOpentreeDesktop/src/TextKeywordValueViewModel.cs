@@ -9,6 +9,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     [IocType]
     internal class TextKeywordValueViewModel : AbstractViewModel, ITextKeywordValueViewModel
     {

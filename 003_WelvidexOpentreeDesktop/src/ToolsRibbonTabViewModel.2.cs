@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Autofac.Extras.Bootstrap;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using Welvidex.Opentree.Application.Models.Views;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl;

@@ -8,6 +8,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under a key, so the action view is resolved by this identifier rather than by
     /// type alone.

@@ -12,7 +12,7 @@ namespace Welvidex.Opentree.Desktop
     /// Overview step for updating linked text. It makes no server calls and only exposes the action
     /// and the task item.
     /// </summary>
-    [IocType(Key = ApplicationActions.UpdateDocumentLinkedTextActionIdentifier)]
+    [IocType(Key = "UpdateDocumentLinkedTextActionIdentifier")]
     internal class UpdateDocumentLinkedTextOverviewActionViewModel
         : AbstractViewModel
         , IUpdateDocumentLinkedTextOverviewActionViewModel

@@ -12,7 +12,7 @@ namespace Welvidex.Opentree.Desktop
     /// Overview step for updating previews. It makes no server calls and only exposes the action
     /// and the task item.
     /// </summary>
-    [IocType(Key = ApplicationActions.UpdateDocumentPreviewActionIdentifier)]
+    [IocType(Key = "UpdateDocumentPreviewActionIdentifier")]
     internal class UpdateDocumentPreviewOverviewActionViewModel
         : AbstractViewModel
         , IUpdateDocumentPreviewOverviewActionViewModel

@@ -12,7 +12,7 @@ namespace Welvidex.Opentree.Desktop
     /// Overview step for updating references. It makes no server calls and only exposes the action
     /// and the task item.
     /// </summary>
-    [IocType(Key = ApplicationActions.UpdateDocumentReferencesActionIdentifier)]
+    [IocType(Key = "UpdateDocumentReferencesActionIdentifier")]
     internal class UpdateDocumentReferencesOverviewActionViewModel
         : AbstractViewModel
         , IUpdateDocumentReferencesOverviewActionViewModel

@@ -12,6 +12,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Registered under a string key so the action can be resolved by identifier rather than by
     /// type.

@@ -13,6 +13,8 @@ using System.Windows.Threading;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Drives one upload for one task. It shows pending, progress, complete, error or cancelled
 	/// summaries and reports the outcome to the server.

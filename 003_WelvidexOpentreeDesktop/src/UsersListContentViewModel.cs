@@ -14,6 +14,8 @@ using System.Windows.Input;
 // responsible for the list of usernames on the LHS when clicking on Users option
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Users list in the settings screen; it keeps Items in step with create and delete
     /// notifications.

@@ -4,19 +4,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface IVersionsViewModel : IViewModel
-    {
-        INumberingViewModel NumberingViewModel { get; }
-
-        string VersionTypeAlias { get; set; }
-        string FormatTag { get; set; }
-
-        ICommand Increment { get; }
-        ICommand Decrement { get; }
-        string CurrentValue { get; set; }
-
-        ObservableCollection<string> AvailableVersions { get; }
-    }
+    using ICommand = System.Windows.Input.ICommand;
 
     /// <summary>
     /// One version slot: a label, its format tag and the ordered list of versions it can take.

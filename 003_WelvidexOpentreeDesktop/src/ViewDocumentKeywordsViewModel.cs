@@ -13,6 +13,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public class ViewDocumentKeywordsViewModelInput
     {
         public Guid ViewId { get; }

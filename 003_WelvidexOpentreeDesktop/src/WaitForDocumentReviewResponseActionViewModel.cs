@@ -11,6 +11,8 @@ using Serilog;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// The view model that waits for someone to respond to a user review comments action.
     /// </summary>

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the discard changes action.
+    /// </summary>
+    public interface IDiscardChangesActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the edit folder action.
+    /// </summary>
+    public interface IEditFolderActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

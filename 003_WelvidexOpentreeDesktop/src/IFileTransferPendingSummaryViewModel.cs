@@ -1,0 +1,11 @@
+using Welvidex.Opentree.Desktop.Common;
+
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Summary of a file transfer that is pending.
+    /// </summary>
+    public interface IFileTransferPendingSummaryViewModel : IViewModel
+    {
+    }
+}

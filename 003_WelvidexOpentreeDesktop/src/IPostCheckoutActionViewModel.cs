@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the post checkout action.
+    /// </summary>
+    public interface IPostCheckoutActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

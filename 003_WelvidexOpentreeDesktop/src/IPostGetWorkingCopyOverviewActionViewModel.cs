@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Overview step of the post get working copy action.
+    /// </summary>
+    public interface IPostGetWorkingCopyOverviewActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the purge folder action.
+    /// </summary>
+    public interface IPurgeFolderActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

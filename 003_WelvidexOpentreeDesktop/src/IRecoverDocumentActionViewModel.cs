@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the recover document action.
+    /// </summary>
+    public interface IRecoverDocumentActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the report document validation errors action.
+    /// </summary>
+    public interface IReportDocumentValidationErrorsActionViewModel : IActionViewModel
+    {
+    }
+}

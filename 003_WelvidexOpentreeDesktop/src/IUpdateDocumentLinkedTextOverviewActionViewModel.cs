@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Overview step of the update document linked text action.
+    /// </summary>
+    public interface IUpdateDocumentLinkedTextOverviewActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

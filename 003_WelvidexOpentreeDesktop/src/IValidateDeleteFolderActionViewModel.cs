@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the validate delete folder action.
+    /// </summary>
+    public interface IValidateDeleteFolderActionViewModel : IOverviewActionViewModel
+    {
+    }
+}

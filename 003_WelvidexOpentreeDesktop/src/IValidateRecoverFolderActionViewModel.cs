@@ -1,0 +1,9 @@
+namespace Welvidex.Opentree.Desktop
+{
+    /// <summary>
+    /// Step of the validate recover folder action.
+    /// </summary>
+    public interface IValidateRecoverFolderActionViewModel : IOverviewActionViewModel
+    {
+    }
+}
