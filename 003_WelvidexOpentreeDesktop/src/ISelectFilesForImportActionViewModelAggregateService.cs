@@ -1,5 +1,6 @@
 using System;
 using Autofac.Extras.Bootstrap;
+using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 
 namespace Welvidex.Opentree.Desktop

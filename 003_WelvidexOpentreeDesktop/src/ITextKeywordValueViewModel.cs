@@ -6,7 +6,6 @@ namespace Welvidex.Opentree.Desktop
     using Autofac.Extras.Bootstrap;
     using GalaSoft.MvvmLight.CommandWpf;
     using Application;
-    using Client;
     using Common;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
-using MahApps.Metro.Converters;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Welvidex.Opentree.Desktop.PdfTron.Tools;
 
 namespace Welvidex.Opentree.Desktop
 {
