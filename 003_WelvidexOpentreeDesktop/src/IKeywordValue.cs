@@ -3,7 +3,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 
-using WelvidexInfo2x64;
 
 namespace Welvidex.Opentree.Desktop
 {

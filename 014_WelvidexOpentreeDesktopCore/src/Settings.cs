@@ -8,11 +8,10 @@ using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Bim.Tools.Managed;
 using Welvidex.Opentree.Configuration;
-using Welvidex.Opentree.ServiceModel;
 
 using Serilog;
 
-using IocType = Autofac.Extras.Bootstrap.IocTypeAttribute;
+
 
 namespace Welvidex.Opentree.Desktop.Core
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Quatator.Application;
-using Welvidex.Quatator.Common;
-namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
+using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.Common;
+namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 {
     /// <summary>
     /// Availability criteria. Choosing anything other than Available adds user and date containers
@@ -57,7 +57,7 @@ namespace Welvidex.Quatator.Desktop.ExplorerControl.Navigation
             IAvailabilityCriteriaItemViewModel availabilityCriteriaItem = (IAvailabilityCriteriaItemViewModel)criteriaItem;
             // ToList takes a snapshot first, because removing items while enumerating the live
             // collection would throw.
-            if (availabilityCriteriaItem.Value.Value == Availability.Available)
+            if (availabilityCriteriaItem.Value.Value == Availability.CheckedIn)
             {
                 foreach (var item in conjunction.CriteriaContainers.OfType<IUserCriteriaContainerViewModel>().ToList())
                     conjunction.CriteriaContainers.Remove(item);
