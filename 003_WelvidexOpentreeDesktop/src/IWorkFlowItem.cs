@@ -5,8 +5,6 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
-    using ICommand = System.Windows.Input.ICommand;
-
     /// <summary>
     /// Tree node in workflow management; IsChecked is nullable so a parent can show a mixed state.
     /// </summary>
