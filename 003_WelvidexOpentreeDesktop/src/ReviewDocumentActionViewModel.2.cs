@@ -12,9 +12,12 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Welvidex.Opentree.Desktop.PdfTron.Tools;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// One comment line in the review panel: author, time, XFDF markup and text. Selected marks the
     /// comment whose markup is currently shown in the preview.
