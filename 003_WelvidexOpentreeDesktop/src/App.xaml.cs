@@ -236,7 +236,7 @@ namespace Welvidex.Opentree.Desktop
                     PdfTronInstance.Initialize();
                     
                     Log.Information("Apply theme..");
-                    GTools.Wpf.Util.ThemeManager.ApplyTo(this);
+                    ThemeManager.ApplyTo(this);
 
                     // On failure this calls Shutdown, but StartApplicationLifetime below still
                     // runs in the same call.
