@@ -13,8 +13,15 @@ using Xunit;
 
 namespace Program.Tests.DesktopCore
 {
+    // Alone, as the desktop core's tests write the same application settings file.
+    [CollectionDefinition(nameof(SecuritySettingsTests), DisableParallelization = true)]
+    public class SecuritySettingsCollection
+    {
+    }
+
     // The settings and security pages end at these clients: teams, roles and rights on the identity
     // service, stages and workflows on the application service, the password on the user accounts.
+    [Collection(nameof(SecuritySettingsTests))]
     public class SecuritySettingsTests
     {
         [Fact]
