@@ -22,8 +22,6 @@ using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
 using Welvidex.Opentree.Desktop.PdfTron;
 using Welvidex.Opentree.Licensing;
-using GTools.Diagnostics;
-using GTools.Runtime;
 using Microsoft.Win32;
 using Serilog;
 using Serilog.Core;
@@ -252,7 +250,7 @@ namespace Welvidex.Opentree.Desktop
 
         /// <summary>
         /// Precedence, lowest to highest: settings value, then HKLM 64-bit registry "LogLevel",
-        /// then command-line switches. Unparsable values fall back to Warning.
+        /// then command-line switches. A value that is no level name throws.
         /// </summary>
         private void ApplyConfiguredLogLevel(LoggingLevelSwitch levelSwitch, ApplicationSettings settings)
         {

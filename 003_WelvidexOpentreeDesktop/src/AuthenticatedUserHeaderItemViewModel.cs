@@ -6,6 +6,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Carries what the header item needs: the owning view's id, the signed-in connection and the
     /// token passed on to any settings view it opens.

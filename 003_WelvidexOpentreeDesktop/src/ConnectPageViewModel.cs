@@ -16,6 +16,8 @@ using System.Windows.Input;
 
 namespace Welvidex.Opentree.Desktop
 {
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// View model for the connect step, which connects either automatically from the stored address
 	/// or on request with the address the user typed.

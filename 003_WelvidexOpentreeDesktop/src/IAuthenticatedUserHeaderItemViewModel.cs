@@ -3,6 +3,8 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     public interface IAuthenticatedUserHeaderItemViewModel : IViewModel
     {
         bool IsOpen { get; set; }

@@ -43,8 +43,8 @@ namespace Welvidex.Opentree.Desktop
             _notifyIcon.MouseDoubleClick += _openWindowMouseDoubleClick;
             _notifyIcon.MouseDown += _openWindowMouseDownEvent;
 
-            _ioc.ApplicationMessenger.Register<ExitApplicationMessage>(this, checkReferences: true,
-                handler:
+            _ioc.ApplicationMessenger.Register<ExitApplicationMessage>(this, receiveDerivedMessagesToo: true,
+                action:
                 (ExitApplicationMessage n) =>
                 {
                     ExitApplication();
@@ -69,7 +69,7 @@ namespace Welvidex.Opentree.Desktop
         {
             if (e.Button != MouseButtons.Left) return;
 
-            _ioc.ApplicationMessenger.Send(new OpenNewWindowMessage(reset: false));
+            _ioc.ApplicationMessenger.Send(new OpenNewWindowMessage(alwaysInNewWindow: false));
         }
         /// <summary>
         /// On right-click the menu entry is added or removed before the context menu opens, so
@@ -95,7 +95,7 @@ namespace Welvidex.Opentree.Desktop
                 image: null,
                 onClick: (object o, EventArgs s) =>
                 {
-                    _ioc.ApplicationMessenger.Send(new OpenNewWindowMessage(reset: false));
+                    _ioc.ApplicationMessenger.Send(new OpenNewWindowMessage(alwaysInNewWindow: false));
                 });
             }
         }
