@@ -159,11 +159,11 @@ namespace Welvidex.Opentree.Desktop
             // The header title comes from the first child task. It falls back to "Unknown" when
             // there are no child tasks, so construction does not throw on an empty list.
             Header = new UserTaskHeaderViewModel(
-                title: (_input.UserTask.ChildTasks.FirstOrDefault()?.ChildName) ?? "Unknown",
-                content: null,
-                creator: _input.UserTask.Creator,
-                createdDate: _input.UserTask.CreatorDate,
-                user: _input.Connection.Identity());
+                (_input.UserTask.ChildTasks.FirstOrDefault()?.ChildName) ?? "Unknown",
+                null,
+                _input.UserTask.Creator,
+                _input.UserTask.CreatorDate,
+                _input.Connection.Identity());
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace Welvidex.Opentree.Desktop
             try
             {
                 // If user interactive, set as content.
-                if (currentTask.Action.ActionInformation.ActionType == ActionTypeDto.ClientSideInteractive)
+                if (currentTask.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive)
                 {
                     Log.Debug($"{this}:  {nameof(Orchestration)} - Client interactive, set as content {currentTask.Action.ActionInformation.ActionIdentifier}");
                     // If no view model is registered for the action, the first child task's action
@@ -276,7 +276,7 @@ namespace Welvidex.Opentree.Desktop
                     }
                     return;
                 }
-                else if (currentTask.Action.ActionInformation.ActionType == ActionTypeDto.Empty)
+                else if (currentTask.Action.ActionInformation.ActionType == ActionTypeDto.ClientAutomated)
                 {
                     Log.Debug($"{this}: {nameof(Orchestration)} - Client interactive, set as content {currentTask.Action.ActionInformation.ActionIdentifier}");
                     var action = await CreateAction(currentTask.Action.ActionInformation, currentTask.Action.ActionTaskItem) ?? _overview.ChildTasks.First().Action;

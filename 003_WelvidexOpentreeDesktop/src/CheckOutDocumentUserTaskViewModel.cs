@@ -228,11 +228,11 @@ namespace Welvidex.Opentree.Desktop
                 }
 
 
-                var reportIssue = _overview.ChildTasks.FirstOrDefault(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Interactive);
+                var reportIssue = _overview.ChildTasks.FirstOrDefault(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive);
                 // The single interactive step is shown only when exactly one child task is left,
                 // it is interactive, none is an approval and none reports check-out issues; in
                 // every other case the overview is shown.
-                if (reportIssue == null || _overview.ChildTasks.Count == 0 || _overview.ChildTasks.Count > 1 || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Approval) || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportCheckoutIssuesActionIdentifier))
+                if (reportIssue == null || _overview.ChildTasks.Count == 0 || _overview.ChildTasks.Count > 1 || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated) || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportCheckoutIssuesActionIdentifier))
                 {
                     Content = _overview;
                     Header.Subtitle = Content;
@@ -257,7 +257,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 Log.Debug($"{this}:  {nameof(Orchestration)} - Processing {currentChildTaskViewModel?.Action?.ActionInformation?.UserTaskId} {currentChildTaskViewModel.Action.ActionInformation.ActionIdentifier}");
 
-                if (_overview.ChildTasks.Count == 0 || _overview.ChildTasks.Count > 1 || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Approval) || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportCheckoutIssuesActionIdentifier))
+                if (_overview.ChildTasks.Count == 0 || _overview.ChildTasks.Count > 1 || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated) || _overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportCheckoutIssuesActionIdentifier))
                 {
                     Header.Subtitle = _overview;
                     Content = _overview;
@@ -265,7 +265,7 @@ namespace Welvidex.Opentree.Desktop
                     return;
                 }
 
-                if (currentChildTaskViewModel.Action.ActionInformation.ActionType == ActionTypeDto.Interactive)
+                if (currentChildTaskViewModel.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive)
                 {
                     Log.Debug($"{this}:  {nameof(Orchestration)} - Client interactive, set as content {currentChildTaskViewModel.Action.ActionInformation.ActionIdentifier}");
 

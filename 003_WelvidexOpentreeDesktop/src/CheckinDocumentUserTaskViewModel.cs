@@ -130,11 +130,11 @@ namespace Welvidex.Opentree.Desktop
 
             // Unlike the basic view, First throws if the task has no child tasks.
             Header = new UserTaskHeaderViewModel(
-                title: _input.UserTask.ChildTasks.First().ChildName,
-                content: null,
-                creator: _input.UserTask.Creator,
-                createdDate: _input.UserTask.CreatorDate,
-                user: _input.Connection.Identity());
+                _input.UserTask.ChildTasks.First().ChildName,
+                null,
+                _input.UserTask.Creator,
+                _input.UserTask.CreatorDate,
+                _input.Connection.Identity());
 
             // Close goes back to the task overview. Setting Content disposes the action that was
             // shown.
@@ -250,14 +250,14 @@ namespace Welvidex.Opentree.Desktop
 
             // When no interactive child task remains, the view returns to the overview. Otherwise
             // the first interactive child task becomes the content again.
-            if (!_overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientSideInteractive))
+            if (!_overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive))
             {
                 Content = _overview;
             }
             else
             {
                 // When we remove an action that was interactive, there may be more interactive actions in the Task List, select an re-raise that interactive action.
-                var nextInteractive = _overview.ChildTasks.First(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientSideInteractive);
+                var nextInteractive = _overview.ChildTasks.First(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive);
 
                 Content = await CreateAction(nextInteractive.Action.ActionInformation, nextInteractive.Action.ActionTaskItem);
             }

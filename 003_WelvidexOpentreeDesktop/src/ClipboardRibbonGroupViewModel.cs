@@ -66,7 +66,7 @@ namespace Welvidex.Opentree.Desktop
 				{
 					// Links are joined by "\n", so three selected rows give three lines on the
 					// system clipboard.
-					Clipboard.SetDataObject(string.Join("\n", _currentFullPath));
+					System.Windows.Clipboard.SetDataObject(string.Join("\n", _currentFullPath));
 					_currentFullPath.Clear();
 				},
 				o => !IsBusy

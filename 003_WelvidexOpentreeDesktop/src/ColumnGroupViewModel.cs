@@ -86,7 +86,7 @@ namespace Welvidex.Opentree.Desktop
                     case ColumnDefinitionGroupType.Properties:
                         NameViewModel = new PropertiesColumnGroupTypeViewModel();
                         break;
-                    case ColumnDefinitionGroupType.Keyword:
+                    case ColumnDefinitionGroupType.Keywords:
                         NameViewModel = new KeywordColumnGroupTypeViewModel();
                         break;
                     case ColumnDefinitionGroupType.Workflow:

@@ -176,7 +176,7 @@ namespace Welvidex.Opentree.Desktop
 
           // With any inline child task the overview itself is shown; otherwise the first child's
           // action is opened directly.
-          if (_input.UserTask.ChildTasks.Any(i => i.ChildType == ChildType.UserInterfaceInline))
+          if (_input.UserTask.ChildTasks.Any(i => i.ChildType == ChildType.Document))
           {
             Content = _overview;
           }
@@ -231,7 +231,7 @@ namespace Welvidex.Opentree.Desktop
       {
         // Drawing items either go back to the overview or open the next action that the message
         // carries.
-        if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Drawing)
+        if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Document)
         {
           //Manage created Drawing from Import Document Task
           if (message.ChildTask.Action.ActionInformation.ActionIdentifier is CreateDocumentTasksActionIdentifier)
@@ -260,10 +260,10 @@ namespace Welvidex.Opentree.Desktop
           Header.Subtitle = _overview;
           Content = _overview;
         }
-        else if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.ProjectFolder)
+        else if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Folder)
         {
           // SingleOrDefault throws if more than one inline child task exists.
-          var exportDocumentTask = _overview.ChildTasks.SingleOrDefault(task => task.TaskType == ChildType.UserInterfaceInline);
+          var exportDocumentTask = _overview.ChildTasks.SingleOrDefault(task => task.TaskType == ChildType.Document);
           if (exportDocumentTask != null)
           {
             Header.Subtitle = exportDocumentTask.Action;

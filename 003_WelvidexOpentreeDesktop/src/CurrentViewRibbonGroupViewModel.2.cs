@@ -29,7 +29,7 @@ namespace Welvidex.Opentree.Desktop
         private readonly ICurrentViewRibbonGroupViewModelAggregateService _ioc;
         private readonly CurrentViewRibbonGroupViewModelInput _input;
         private string _selectedNavigationColumns;
-        private FolderNavigationMode _folderNavigationMode;
+        private ColumnsRetrievalStatus _folderNavigationMode;
         private bool _isAvailableValuesOpen;
         private bool _hasAvailableValues;
 
@@ -195,7 +195,7 @@ namespace Welvidex.Opentree.Desktop
                            .Run();
 
                        await _dispatcherProvider.InvokeAsync(
-                           () => AvailableColumnConfigurations.Remove(Current), token: _input.CancellationToken);
+                           () => AvailableColumnConfigurations.Remove(Current), cancellationToken: _input.CancellationToken);
 
                        // After a delete the first remaining layout is selected. First throws if
                        // the list is empty, so at least one layout must remain.
@@ -206,7 +206,7 @@ namespace Welvidex.Opentree.Desktop
                        OperationEnded();
                    }
                },
-               o => !IsBusy && Enabled && Current?.Source != ContainerConfigurationSourceDto.Template);
+               o => !IsBusy && Enabled && Current?.Source != ContainerConfigurationSourceDto.SystemDefault);
 
             RenameColumnConfigurationCommand = new RelayCommand(
                 o =>
@@ -219,7 +219,7 @@ namespace Welvidex.Opentree.Desktop
                         Renaming = true;
                     }
                 },
-                o => !IsBusy && Enabled && Current?.Source != ContainerConfigurationSourceDto.Template);
+                o => !IsBusy && Enabled && Current?.Source != ContainerConfigurationSourceDto.SystemDefault);
 
             EnterKeyCommand = new RelayCommand(
                 async o => await SetName(o as string),
@@ -291,7 +291,7 @@ namespace Welvidex.Opentree.Desktop
                                 {
                                     AvailableColumnConfigurations.Add(column);
                                 }
-                            }, token: _input.CancellationToken);
+                            }, cancellationToken: _input.CancellationToken);
 
                             // If the selected id is not in the list, FirstOrDefault gives null and
                             // the current configuration stays as loaded above.
@@ -321,7 +321,7 @@ namespace Welvidex.Opentree.Desktop
                         if (configuration is { })
                         {
                             await _dispatcherProvider.InvokeAsync(
-                               () => AvailableColumnConfigurations.Remove(configuration), token: _input.CancellationToken);
+                               () => AvailableColumnConfigurations.Remove(configuration), cancellationToken: _input.CancellationToken);
                         }
                         // The fallback selection happens only when the removed layout is the
                         // current one.
@@ -357,7 +357,7 @@ namespace Welvidex.Opentree.Desktop
                                Source = n.Configuration.Source
                            };
                            await _dispatcherProvider.InvokeAsync(
-                               () => AvailableColumnConfigurations.Add(configuration), token: _input.CancellationToken);
+                               () => AvailableColumnConfigurations.Add(configuration), cancellationToken: _input.CancellationToken);
                        }
                    }
                    finally
@@ -386,7 +386,7 @@ namespace Welvidex.Opentree.Desktop
                                 Source = n.ColumnConfiguration.Source
                             };
                             await _dispatcherProvider.InvokeAsync(
-                                () => AvailableColumnConfigurations.Add(configuration), token: _input.CancellationToken);
+                                () => AvailableColumnConfigurations.Add(configuration), cancellationToken: _input.CancellationToken);
                         }
                         // A newly created layout becomes the selected one, whether it was already
                         // listed or not.
@@ -408,7 +408,7 @@ namespace Welvidex.Opentree.Desktop
                     OperationStarted();                    
                     try
                     {
-                        _folderNavigationMode = FolderNavigationMode.Hidden;
+                        _folderNavigationMode = ColumnsRetrievalStatus.None;
                         // This restores the layout stored when the search panel was shown. It
                         // relies on that snapshot having been taken first.
                         var selectedColumns = JsonConvert.DeserializeObject<(ColumnConfigurationSummaryDto, List<ColumnDefinition>)>(_selectedNavigationColumns, JsonSerializerConstants.State.WithObjectName);
@@ -431,7 +431,7 @@ namespace Welvidex.Opentree.Desktop
                   // This snapshots the current layout and selected columns as JSON before
                   // searching starts, so hiding the search panel can restore them.
                   _selectedNavigationColumns = ToColumnsString();
-                  _folderNavigationMode = FolderNavigationMode.Searching;
+                  _folderNavigationMode = ColumnsRetrievalStatus.Searching;
               },
               true);
 
@@ -507,7 +507,7 @@ namespace Welvidex.Opentree.Desktop
 
                 // Explicit column definitions are sent only while searching. Otherwise the refresh
                 // alone reloads the view.
-                if (_folderNavigationMode == FolderNavigationMode.Searching)
+                if (_folderNavigationMode == ColumnsRetrievalStatus.Searching)
                 {
                     _ioc.ApplicationMessenger.Send(new ColumnDefinitionMessage(_folderNavigationMode, GetSelectedColumnDefinitions()), _input.ViewId);
                 }
@@ -529,7 +529,7 @@ namespace Welvidex.Opentree.Desktop
             // Default and Template layouts are never overwritten. The first save proposes a
             // numbered name and switches to renaming, then returns false. A later save made while
             // renaming, with a unique name, asks for a new layout instead.
-            if (Current.Source == ContainerConfigurationSourceDto.Template || Current.Source == ContainerConfigurationSourceDto.Default)
+            if (Current.Source == ContainerConfigurationSourceDto.SystemDefault || Current.Source == ContainerConfigurationSourceDto.UserDefault)
             {
                 if ((Renaming) && nameIsUnique)
                 {
@@ -569,7 +569,7 @@ namespace Welvidex.Opentree.Desktop
                         {
                             AvailableColumnConfigurations.Add(column);
                         }
-                    }, token: _input.CancellationToken);
+                    }, cancellationToken: _input.CancellationToken);
                     _ioc.ApplicationMessenger.Send(new UpdateColumnConfigurationMessage(Current), _input.ViewId); 
                     UnsavedChanges = false;
                     return true;
@@ -655,7 +655,7 @@ namespace Welvidex.Opentree.Desktop
                             stack.Push((columnGroup, dtoChild));
                         }
                     }
-                }, token: _input.CancellationToken);
+                }, cancellationToken: _input.CancellationToken);
             }
             finally
             {
@@ -699,12 +699,12 @@ namespace Welvidex.Opentree.Desktop
             // saved as a new layout, so the save button gets different text.
             switch (Current.Source)
             {
-                case ContainerConfigurationSourceDto.User:
-                case ContainerConfigurationSourceDto.Shared:
+                case ContainerConfigurationSourceDto.UserObject:
+                case ContainerConfigurationSourceDto.SystemObject:
                     CurrentSaveText = new CurrentViewSaveViewModel();
                     break;
-                case ContainerConfigurationSourceDto.Default:
-                case ContainerConfigurationSourceDto.Template:
+                case ContainerConfigurationSourceDto.UserDefault:
+                case ContainerConfigurationSourceDto.SystemDefault:
                     CurrentSaveText = new CurrentViewSaveNewViewModel();
                     break;
             }

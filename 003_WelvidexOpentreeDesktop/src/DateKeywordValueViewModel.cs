@@ -117,7 +117,7 @@ namespace Welvidex.Opentree.Desktop
         /// <summary>
         /// Throws when Value is null, so callers should check Validate first.
         /// </summary>
-        public ValueTuple<long, string> GetValue() => new ValueTuple<long, string>(DefinedValueId, Value!.Value.Ticks.ToString());
+        public (long Id, string Value) GetValue() => new ValueTuple<long, string>(DefinedValueId, Value!.Value.Ticks.ToString());
 
         #endregion
     }

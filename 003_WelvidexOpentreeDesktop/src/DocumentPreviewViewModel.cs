@@ -40,7 +40,7 @@ namespace Welvidex.Opentree.Desktop
         #endregion
 
         #region Properties
-        public SidePanelOwnership Ownership => SidePanelOwnership.Preview;
+        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
 
         public ISidePanelIdentifier PanelIdentifier => new PreviewSidePanelIdentifier();
 

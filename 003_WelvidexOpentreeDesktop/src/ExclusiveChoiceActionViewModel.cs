@@ -28,11 +28,11 @@ namespace Welvidex.Opentree.Desktop
                 } finally {
                     OperationEnded();
                 }
-            }, predicate: o => !IsBusy && o is ViableTaskDto);
+            }, o => !IsBusy && o is ViableTaskDto);
 
             // Disabled while busy so a second refresh cannot start during the first.
             Refresh = new RelayCommand(async o => await RefreshImpl(),
-                predicate: o => !IsBusy);
+                o => !IsBusy);
         }
 
         public async Task Initialise() {

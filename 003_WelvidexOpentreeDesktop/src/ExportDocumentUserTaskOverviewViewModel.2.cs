@@ -44,7 +44,7 @@ namespace Welvidex.Opentree.Desktop
     /// <summary>
     /// Overview listing the child tasks of an export document user task.
     /// </summary>
-    interface IExportDocumentUserTaskOverviewViewModel : IViewModel
+    interface IExportDocumentUserTaskOverviewViewModel : IViewModel, System.IDisposable
     {
         ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

@@ -116,30 +116,26 @@ namespace Welvidex.Opentree.Desktop
             _ioc.ApplicationMessenger.Register<UserTaskUpdatedMessage>(
                 this,
                 (_input.ViewId, _input.UserTask.UserTaskId),
-                allowStaticTarget: true,
-                n => UpdateUnprocessedMessages(),
-                isBroadcastable: false);
+                receiveDerivedMessagesToo: true,
+                n => UpdateUnprocessedMessages());
 
             _ioc.ApplicationMessenger.Register<TaskProgressedNotification>(
                 this,
                 _localId,
-                allowStaticTarget: true,
-                n => TaskProgressed(n),
-                isBroadcastable: false);
+                receiveDerivedMessagesToo: true,
+                n => TaskProgressed(n));
 
             _ioc.ApplicationMessenger.Register<UserTaskChildAddedNotification>(
                 this,
                 _localId,
-                allowStaticTarget: true,
-                n => UserTaskChildAdded(n),
-                isBroadcastable: false);
+                receiveDerivedMessagesToo: true,
+                n => UserTaskChildAdded(n));
 
             _ioc.ApplicationMessenger.Register<TaskCompletedNotification>(
                 this,
                 _localId,
-                allowStaticTarget: true,
-                n => TaskCompleted(n),
-                isBroadcastable: false);
+                receiveDerivedMessagesToo: true,
+                n => TaskCompleted(n));
         }
 
         /// <summary>

@@ -223,7 +223,7 @@ namespace Welvidex.Opentree.Desktop
                 if (actionTask == null || 
                     _overview.ChildTasks.Count == 0  || 
                     _overview.ChildTasks.Count > 1 || 
-                    _overview.ChildTasks.Any(i=>i.Action.ActionInformation.ActionType == ActionTypeDto.ServerSide))
+                    _overview.ChildTasks.Any(i=>i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated))
                 {
                     Content = _overview;
                     Header.Subtitle = Content;
@@ -252,7 +252,7 @@ namespace Welvidex.Opentree.Desktop
                 // Ask overview for header display if more than 1 child task.
                 if (_overview.ChildTasks.Count == 0 || 
                     _overview.ChildTasks.Count > 1 || 
-                    _overview.ChildTasks.Any(i=>i.Action.ActionInformation.ActionType == ActionTypeDto.ServerSide))
+                    _overview.ChildTasks.Any(i=>i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated))
                 {
                     if (!_overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is SelectDocumentDownloadLocationActionIdentifier))
                     {

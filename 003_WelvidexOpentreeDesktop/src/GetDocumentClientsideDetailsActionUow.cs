@@ -47,7 +47,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // The documents service address is resolved from the cluster directory on every run,
             // and the client is disposed when the run ends.
-            using var documentApi = new DocumentsApi(new Uri(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken)), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var documentApi = new DocumentsApi(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             return await documentApi.GetDocumentClientsideDetailsAction(_input.Item.InstanceId, _input.Item.ChildId, _input.Item.ChildTaskId, _input.CancellationToken);
         }
     }

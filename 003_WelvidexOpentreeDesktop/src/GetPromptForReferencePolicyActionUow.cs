@@ -66,7 +66,7 @@ namespace Welvidex.Opentree.Desktop
         {
             using (var documentApi = new DocumentsApi(
                 await this._input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, this._input.CancellationToken),
-                this._input.Connection.Identity<IUserToken>(),
+                this._input.Connection.Identity(),
                 this._ioc.CoreModel.Service().DisableSSLValidation))
                 return (await documentApi.GetPromptForReferencePolicyAction(
                     this._input.Item.InstanceId,

@@ -44,7 +44,7 @@ namespace Welvidex.Opentree.Desktop
     /// <summary>
     /// Overview listing the child tasks of a working copy user task.
     /// </summary>
-    interface IGetWorkingCopyUserTaskOverviewViewModel : IViewModel
+    interface IGetWorkingCopyUserTaskOverviewViewModel : IViewModel, System.IDisposable
     {
         ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

@@ -183,11 +183,11 @@ namespace Welvidex.Opentree.Desktop
                     await this._dispatcherProvider.InvokeAsync(() => this._overview.ChildTasks.Remove(task), DispatcherPriority.Normal, this._input.CancellationToken);
                 }
 
-                var currentTask = this._overview.ChildTasks.FirstOrDefault(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Client);
+                var currentTask = this._overview.ChildTasks.FirstOrDefault(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive);
                 if (currentTask == null || 
                     this._overview.ChildTasks.Count == 0 || 
                     this._overview.ChildTasks.Count > 1 || 
-                    this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Report))
+                    this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated))
                 {
                     this.Content = this._overview;
                     this.Header.Subtitle = this.Content;
@@ -206,7 +206,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 Serilog.Log.Debug($"{this}:  { nameof(Orchestration)} - Processing {currentChildTaskViewModel?.Action?.ActionInformation?.UserTaskId} {currentChildTaskViewModel.Action.ActionInformation.ActionIdentifier}");
 
-                if (this._overview.ChildTasks.Count == 0 || this._overview.ChildTasks.Count > 1 || this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.Report))
+                if (this._overview.ChildTasks.Count == 0 || this._overview.ChildTasks.Count > 1 || this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated))
                 {
                     if (!this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportGetWorkingCopyIssuesOverviewActionViewModel))
                     {
@@ -217,7 +217,7 @@ namespace Welvidex.Opentree.Desktop
                     }
                 }
 
-                if (currentChildTaskViewModel.Action.ActionInformation.ActionType == ActionTypeDto.Client)
+                if (currentChildTaskViewModel.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive)
                 {
                     Serilog.Log.Debug($"{this}:  { nameof(Orchestration)} - Client interactive, set as content {currentChildTaskViewModel.Action.ActionInformation.ActionIdentifier}");
 

@@ -14,7 +14,6 @@ using Welvidex.Opentree.Desktop.ExplorerControl.Navigation;
 using Welvidex.Opentree.WebApi;
 using Nito.AsyncEx;
 using Serilog;
-using static Welvidex.Opentree.Desktop.ExplorerControl.GridView.RowExtensions;
 
 namespace Welvidex.Opentree.Desktop
 {
@@ -51,7 +50,7 @@ namespace Welvidex.Opentree.Desktop
                 CommandManager.InvalidateRequerySuggested();
             });
 
-            _ioc.ApplicationMessenger.Register<RowSelectionChangedMessage>(this, input.ViewId, isHighPriority: true, n =>
+            _ioc.ApplicationMessenger.Register<RowSelectionChangedMessage>(this, input.ViewId, receiveDerivedMessagesToo: true, n =>
             {
                 Log.Debug($"{this}: {nameof(RowSelectionChangedMessage)}: {n.RowItems.Count} selected items");
 
@@ -233,11 +232,11 @@ namespace Welvidex.Opentree.Desktop
                                 i.Owner.UserId == _input.Connection.Identity().Identity.UserId &&
                                 i.TaskIdentity.TaskIdentifier is DocumentCheckinTaskIdentifier &&
                                 i.ChildTasks.Any(i2 => _selectedItems.Any(i3 =>
-                                    i3.ObjectType == ObjectType.SetInstance &&
+                                    i3.ObjectType == ObjectType.Instance &&
                                     i2.InstanceId == i3.InstanceId &&
                                     i2.ChildId == i3.ChildId)))
                             .Select(i => (User: i, Children: i.ChildTasks.Where(i2 => _selectedItems.Any(i3 =>
-                                i3.ObjectType == ObjectType.SetInstance &&
+                                i3.ObjectType == ObjectType.Instance &&
                                 i2.InstanceId == i3.InstanceId &&
                                 i2.ChildId == i3.ChildId)).ToList()))
                             .ToList();
@@ -286,7 +285,7 @@ namespace Welvidex.Opentree.Desktop
                 // CreateTaskContextMenuItems also accepts a null task list.
                 Log.Debug($"{this}: Got {(taskState.SelectedInstancesTasks?.Count() ?? 0)} tasks for any selected instances");
                 var selectedInstancesTasksUnsorted =
-                    _dispatcherProvider.InvokeAsync(() => CreateSelectedTaskContextMenuItems(ObjectType.SetInstance, selectedItems,
+                    _dispatcherProvider.InvokeAsync(() => CreateSelectedTaskContextMenuItems(ObjectType.Instance, selectedItems,
                         taskState.SelectedInstancesTasks.Where(i => !pasteIdentifiers.Union(copyIdentifiers).Any(i2 => i.TaskIdentity.TaskIdentifier.GetType().Equals(i2))).ToList(),
                         closeContextMenu)).Task;
 
@@ -339,7 +338,7 @@ namespace Welvidex.Opentree.Desktop
                                     // Only set instances and folders reach the clipboard; selected
                                     // documents or sets of other types are left out.
                                     var items = selectedItems
-                                        .Where(t => t.ObjectType.Equals(ObjectType.SetInstance))
+                                        .Where(t => t.ObjectType.Equals(ObjectType.Instance))
                                         .Select(t => new ClipboardItem
                                         {
                                             TaskItem = t,

@@ -27,7 +27,7 @@ namespace Welvidex.Opentree.Desktop
         Func<GetDocumentHistoryUowInput, Owned<IGetDocumentHistoryUow>> GetDocumentHistoryUow { get; set; }
     }
 
-    public interface IHistoryViewModel : IDisplayInSidePanelViewModel, IViewModel
+    public interface IHistoryViewModel : IDisplayInSidePanelViewModel, IViewModel, System.IDisposable
     {
         /// <summary>
         /// Loads the history; call before the panel is shown.

@@ -79,7 +79,7 @@ namespace Welvidex.Opentree.Desktop
             _ioc.ApplicationMessenger.Register<NodeNavigatedMessage>(
                 recipient: this,
                 token: input.ViewId,
-                receiveInlineOnSameThread: true,
+                receiveDerivedMessagesToo: true,
                 action: async n =>
                 {
                     // Moving to a root, instance or folder node leaves no document in focus, so
@@ -95,7 +95,7 @@ namespace Welvidex.Opentree.Desktop
             _ioc.ApplicationMessenger.Register<RowSelectionChangedMessage>(
                 recipient: this,
                 token: input.ViewId,
-                receiveInlineOnSameThread: true,
+                receiveDerivedMessagesToo: true,
                 action: async n =>
                 {
                     // Only documents have a history, so other object types are dropped; a null
@@ -188,7 +188,7 @@ namespace Welvidex.Opentree.Desktop
             }
         }
 
-        public SidePanelOwnership Ownership => SidePanelOwnership.Generic;
+        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
 
         public ISidePanelIdentifier PanelIdentifier => new HistorySidePanelIdentifier();
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Welvidex.Opentree.Desktop
 {
-    public interface IAvailableTaskManager
+    public interface IAvailableTaskManager : System.IDisposable
     {
         Task Initialise();
         Task<AvailableTaskState> GetTasks(CancellationToken cancellationToken);

@@ -4,7 +4,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-    internal interface IBasicUserTaskOverviewViewModel : IViewModel
+    internal interface IBasicUserTaskOverviewViewModel : IViewModel, System.IDisposable
     {
         ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

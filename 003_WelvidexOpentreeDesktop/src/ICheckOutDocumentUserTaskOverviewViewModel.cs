@@ -5,7 +5,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-	internal interface ICheckOutDocumentUserTaskOverviewViewModel : IViewModel
+	internal interface ICheckOutDocumentUserTaskOverviewViewModel : IViewModel, System.IDisposable
 	{
 		/// <summary>
 		/// Transient bundle for the check-out task view model; the cancel unit of work comes back

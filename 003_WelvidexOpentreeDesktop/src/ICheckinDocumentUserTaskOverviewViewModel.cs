@@ -5,7 +5,7 @@ using Welvidex.Opentree.Desktop.Common;
 
 namespace Welvidex.Opentree.Desktop
 {
-	internal interface ICheckinDocumentUserTaskOverviewViewModel : IViewModel
+	internal interface ICheckinDocumentUserTaskOverviewViewModel : IViewModel, System.IDisposable
 	{
 		ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

@@ -2,7 +2,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.ExplorerControl;
-using Treeview=Welvidex.Opentree.Desktop.ExplorerControl.TreeView;
 
 namespace Welvidex.Opentree.Desktop
 {

@@ -4,7 +4,7 @@ using Welvidex.Opentree.Desktop.ExplorerControl.SidePanel;
 
 namespace Welvidex.Opentree.Desktop
 {
-	public interface IDocumentDetailViewModel : IDisplayInSidePanelViewModel
+	public interface IDocumentDetailViewModel : IDisplayInSidePanelViewModel, System.IDisposable
 	{
 		public string Filename { get; }
 

@@ -15,7 +15,7 @@ namespace Welvidex.Opentree.Desktop
 	/// <summary>
 	/// The same preview can be shown in the side panel or fullscreen.
 	/// </summary>
-	public interface IDocumentPreviewViewModel : IDisplayInSidePanelViewModel, IDisplayFullscreenViewModel
+	public interface IDocumentPreviewViewModel : IDisplayInSidePanelViewModel, IDisplayFullscreenViewModel, System.IDisposable
 	{
 		public string Filename { get; }
 

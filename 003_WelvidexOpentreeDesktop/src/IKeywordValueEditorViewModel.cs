@@ -15,7 +15,7 @@ namespace Welvidex.Opentree.Desktop
         /// <summary>
         /// Returns the value id paired with its text form.
         /// </summary>
-        ValueTuple<long, string> GetValue();
+        (long Id, string Value) GetValue();
 
         /// <summary>
         /// Check before calling GetValue, so only a valid entry is read.

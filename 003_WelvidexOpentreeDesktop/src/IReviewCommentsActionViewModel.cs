@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Desktop.ExplorerControl;
 using Welvidex.Opentree.Desktop.PdfTron;
 using Welvidex.Opentree.Desktop.PdfTron.Tools;
 
@@ -16,7 +17,7 @@ namespace Welvidex.Opentree.Desktop
 	/// Review view model showing a PDF preview, the reviewers' responses and the initiator's
 	/// comment.
 	/// </summary>
-	public interface IReviewCommentsActionViewModel : IActionViewModel
+	public interface IReviewCommentsActionViewModel : IActionViewModel, IDisplayFullscreenViewModel
 	{
 		string Filename { get; }
 

@@ -8,7 +8,7 @@ namespace Welvidex.Opentree.Desktop
     /// <summary>
     /// Overview of a review-document user task and its child tasks.
     /// </summary>
-    internal interface IReviewDocumentUserTaskOverviewViewModel : IViewModel, INotifyPropertyChanged
+    internal interface IReviewDocumentUserTaskOverviewViewModel : IViewModel, INotifyPropertyChanged, System.IDisposable
     {
         ObservableCollection<IChildTaskViewModel> ChildTasks { get; }
 

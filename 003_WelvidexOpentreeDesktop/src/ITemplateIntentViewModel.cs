@@ -1,3 +1,5 @@
+using Welvidex.Opentree.Desktop.Common;
+
 namespace Welvidex.Opentree.Desktop
 {
     /// <summary>

@@ -9,7 +9,7 @@ namespace Welvidex.Opentree.Desktop
     /// <summary>
     /// Fetches the update notices recorded for one user task.
     /// </summary>
-    public interface IUserTaskMessageManager
+    public interface IUserTaskMessageManager : System.IDisposable
     {
         Task<IList<object>> GetUserTaskUpdateNotifications(Guid userTaskId);
     }

@@ -145,7 +145,7 @@ namespace Welvidex.Opentree.Desktop
                         AvailableTeams.Remove(availableValue);
                     }, DispatcherPriority.Normal, _input.CancellationToken);
 
-                    await _ioc.ManageFolderSecurityActionPatchUow(new ManageFolderSecurityActionPatchUowInput(Items.First(), availableValue.Id, ManageFolderSecurityActionOperation.Add, _input.Connection, _input.CancellationToken)).Run();
+                    await _ioc.ManageFolderSecurityActionPatchUow(new ManageFolderSecurityActionPatchUowInput(Items.First(), availableValue.Id, ManageFolderSecurityActionOperation.Allow, _input.Connection, _input.CancellationToken)).Run();
                 }
                 catch (Exception e)
                 {

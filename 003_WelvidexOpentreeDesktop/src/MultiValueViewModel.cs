@@ -122,7 +122,7 @@ namespace Welvidex.Opentree.Desktop
                         // in the list.
                         switch (_input.DataType)
                         {
-                            case KeywordDataType.Text:
+                            case KeywordDataType.String:
                             case KeywordDataType.Integer:
                                 Values.Add(new TextKeywordValue
                                 {
@@ -131,7 +131,7 @@ namespace Welvidex.Opentree.Desktop
                                     Value = currentSelection.Value
                                 });
                                 break;
-                            case KeywordDataType.DateTime:
+                            case KeywordDataType.Date:
                                 Values.Add(new DateKeywordValue
                                 {
                                     Id = valueId,
@@ -195,7 +195,7 @@ namespace Welvidex.Opentree.Desktop
         {
             switch (_input.DataType)
             {
-                case KeywordDataType.Text:
+                case KeywordDataType.String:
                 case KeywordDataType.Integer:
                     // -1 marks a new value with no stored id and no parent; the editor starts
                     // empty.
@@ -219,7 +219,7 @@ namespace Welvidex.Opentree.Desktop
                         }
                     }
                     break;
-                case KeywordDataType.DateTime:
+                case KeywordDataType.Date:
                     this.ValueEditor = new DateKeywordValueViewModel(new DateKeywordValueViewModelInput(-1L, default,
                         _input.Editable, _input.AllowFreetext,
                         _input.DefinedValues
@@ -241,7 +241,7 @@ namespace Welvidex.Opentree.Desktop
 
                             // A blank or non-numeric value is kept as a date value with no date,
                             // so that it still appears in the list.
-                            if (!string.IsNullOrWhiteSpace(keywordValue) && keywordValue.IsNumeric())
+                            if (!string.IsNullOrWhiteSpace(keywordValue) && TypeHelper.IsNumeric(keywordValue))
                             {
                                 value = new DateTime(Convert.ToInt64(keywordValue), DateTimeKind.Utc);
                             }

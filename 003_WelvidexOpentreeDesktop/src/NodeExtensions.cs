@@ -5,8 +5,6 @@ using System;
 
 namespace Welvidex.Opentree.Desktop
 {
-    using static ExplorerControl.Navigation.INodeExtensions;
-
     internal static class NodeExtensions
     {
         /// <summary>

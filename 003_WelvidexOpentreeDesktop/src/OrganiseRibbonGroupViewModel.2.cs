@@ -128,7 +128,7 @@ namespace Welvidex.Opentree.Desktop
             if (_selectedItems == null || _availableTasks.SelectedDocumentsTasks == null ||
                 !_availableTasks.SelectedDocumentsTasks.Any(task => task.TaskIdentity.TaskIdentifier is DocumentDeleteTaskIdentifier)) return false;
 
-            return _selectedItems?.OfType<IDocumentRowItemViewModel>().All(i => i.CheckedStatus == CheckedOutState.NotCheckedOut) ?? false;
+            return _selectedItems?.OfType<IDocumentRowItemViewModel>().All(i => i.CheckedStatus == CheckedOutState.CheckedIn) ?? false;
         }
     }
 }

@@ -205,7 +205,7 @@ namespace Welvidex.Opentree.Desktop
                 else if (n.Node is IInstanceNode instance)
                 {
                     // An instance node is its own instance, hence the same id in both slots.
-                    _currentNode = (instance.Id, instance.Id, Application.ObjectType.Object, n.Node.Name);
+                    _currentNode = (instance.Id, instance.Id, Application.ObjectType.Instance, n.Node.Name);
                 }
                 else if (n.Node is IFolderNode folder)
                 {

@@ -50,7 +50,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // The service address is looked up for every call; the client is disposed after the
             // post.
-            using var documentApi = new DocumentsApi(new Uri(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken)), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var documentApi = new DocumentsApi(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             await documentApi.PostGetDocumentClientsideDetailsAction(_input.Files, _input.Item.InstanceId, _input.Item.ChildId, _input.Item.ChildTaskId, _input.CancellationToken);
         }
     }

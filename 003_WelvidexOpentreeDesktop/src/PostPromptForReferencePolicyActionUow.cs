@@ -68,7 +68,7 @@ namespace Welvidex.Opentree.Desktop
         {
             using (var documentApi = new DocumentsApi(
                 await this._input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, this._input.CancellationToken),
-                this._input.Connection.Identity<IUserToken>(),
+                this._input.Connection.Identity(),
                 this._ioc.CoreModel.Service().DisableSSLValidation))
                 await documentApi.PostPromptForReferencePolicyAction(
                     this._input.Item.InstanceId,

@@ -41,7 +41,7 @@ namespace Welvidex.Opentree.Desktop
         /// <summary>
         /// Transitive is the starting choice until the user picks another through UpdatePolicy.
         /// </summary>
-        private ReferenceRelationshipType _referenceCheckoutPolicy = ReferenceRelationshipType.Transitive;
+        private ReferenceRelationshipType _referenceCheckoutPolicy = ReferenceRelationshipType.Nested;
 
         public ReferenceRelationshipType ReferenceCheckoutPolicy
         {

@@ -14,6 +14,7 @@ using Welvidex.Opentree.Desktop.PdfTron;
 using Welvidex.Opentree.Desktop.PdfTron.Tools;
 using pdftron.FDF;
 using pdftron.PDF;
+using Polly;
 using Serilog;
 
 namespace Welvidex.Opentree.Desktop

@@ -294,7 +294,7 @@ namespace Welvidex.Opentree.Desktop
             using var currentTaskLock = await this._taskLock.WriterLockAsync();
             // A human action opens the child's action. Any other action type returns to the
             // overview and closes the full-screen view.
-            if (notification.ChildTask.Action.ActionInformation.ActionType == ActionTypeDto.HumanAction)
+            if (notification.ChildTask.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive)
             {
                 this.Content = await this.CreateAction(notification.ChildTask.Action.ActionInformation, notification.ChildTask.Action.ActionTaskItem);
             }
@@ -332,7 +332,7 @@ namespace Welvidex.Opentree.Desktop
             // When no row still waits for human input, the view returns to the overview and closes
             // full screen.
             if (!this._overview.ChildTasks.Any(@this =>
-                @this.Action.ActionInformation.ActionType == ActionTypeDto.HumanAction))
+                @this.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive))
             {
                 this.Content = this._overview;
                 this._ioc.ApplicationMessenger.Send(new CloseFullscreenMessage(), this._input.ViewId);
@@ -341,7 +341,7 @@ namespace Welvidex.Opentree.Desktop
 
             // Otherwise the first remaining human-action row in list order is opened next.
             var first = this._overview.ChildTasks.First(
-                @this => @this.Action.ActionInformation.ActionType == ActionTypeDto.HumanAction);
+                @this => @this.Action.ActionInformation.ActionType == ActionTypeDto.ClientInteractive);
 
             this.Content = await this.CreateAction(first.Action.ActionInformation, first.Action.ActionTaskItem);
         }

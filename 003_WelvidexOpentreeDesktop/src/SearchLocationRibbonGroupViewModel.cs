@@ -75,7 +75,7 @@ namespace Welvidex.Opentree.Desktop
             _input = input ?? throw new ArgumentNullException(nameof(input));
 
             // Hiding or clearing the search panel resets the toggles to current-folder mode.
-            _ioc.ApplicationMessenger.Register<HideSearchCriteriaPanelMessage>(this, _input.ViewId, true, _ => SetCurrentFolder(FolderMode.CurrentFolder));
+            _ioc.ApplicationMessenger.Register<HideSearchCriteriaPanelMessage>(this, _input.ViewId, true, _ => SetCurrentFolder(FolderMode.In));
 
             // Replaying a history entry restores the folder mode stored in its serialized
             // criteria.
@@ -83,7 +83,7 @@ namespace Welvidex.Opentree.Desktop
 
             _ioc.ApplicationMessenger.Register<FolderModeMessage>(this, _input.ViewId, true, n => SetCurrentFolder(n.Mode));
 
-            _ioc.ApplicationMessenger.Register<ClearSearchCriteriaPanelMessage>(this, _input.ViewId, true, _ => SetCurrentFolder(FolderMode.CurrentFolder));
+            _ioc.ApplicationMessenger.Register<ClearSearchCriteriaPanelMessage>(this, _input.ViewId, true, _ => SetCurrentFolder(FolderMode.In));
 
             // The command parameter is the toggle's new checked state; both commands are disabled
             // while the view model is busy.
@@ -137,7 +137,7 @@ namespace Welvidex.Opentree.Desktop
         /// </summary>
         private void SetCurrentFolder(FolderMode mode)
         {
-            CurrentFolder = mode == FolderMode.CurrentFolder;
+            CurrentFolder = mode == FolderMode.In;
             AllSubFolder = !CurrentFolder;
         }
 

@@ -51,21 +51,20 @@ namespace Welvidex.Opentree.Desktop
             _ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
             _input = input ?? throw new ArgumentNullException(nameof(input));
             
-            // Keeps the toggle in step when the panel is hidden from elsewhere; replaceExisting
-            // keeps a single handler for this message.
+            // Keeps the toggle in step when the panel is hidden from elsewhere.
             _ioc.ApplicationMessenger.Register(this, _input.ViewId, true, (HideSearchCriteriaPanelMessage n) =>
             {
                 ShowCriteria = false;
                 
-            }, replaceExisting: true);
+            });
             
-            // The parameter must be a bool; any other value sends nothing. Showing suppresses
-            // navigation.
+            // The parameter must be a bool; any other value sends nothing. Showing starts with
+            // cleared criteria.
             ShowCriteriaCommand = new RelayCommand(o =>
             {
                 if (o is bool v)
                 {
-                    if (v) _ioc.ApplicationMessenger.Send(new ShowSearchCriteriaPanelMessage(suppressNavigation: true), _input.ViewId);
+                    if (v) _ioc.ApplicationMessenger.Send(new ShowSearchCriteriaPanelMessage(true), _input.ViewId);
                     else _ioc.ApplicationMessenger.Send(new HideSearchCriteriaPanelMessage(), _input.ViewId);
                 }
 

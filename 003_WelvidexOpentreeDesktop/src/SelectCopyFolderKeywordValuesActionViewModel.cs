@@ -115,7 +115,7 @@ namespace Welvidex.Opentree.Desktop
                         var message = "Please review the required keywords and provide values";
                         // The dialog has only an OK button and cannot be closed any other way,
                         // which makes the user acknowledge the message.
-                        var messageBox = _ioc.CreateMessageBoxViewModel(new MessageBoxViewModelInput(header, message, buttons, allowClose: false, showProgressBar: false, new WarningStatus(), string.Empty));
+                        var messageBox = _ioc.CreateMessageBoxViewModel(new MessageBoxViewModelInput(header, message, buttons, false, false, new WarningStatus(), string.Empty));
                         _ioc.ViewMediator.ShowDialog(this, _ioc.CreateMessageBoxView(new MessageBoxViewInput(messageBox)));
                     }, DispatcherPriority.Normal, _input.CancellationToken);
                     

@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // The address is resolved through the cluster directory each time, and the client
             // lives only for this call.
-            using var api = new DocumentsApi(new Uri(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken)),_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var api = new DocumentsApi(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken),_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             return await api.GetSelectDocumentDownloadLocationAction(_input.Item.InstanceId, _input.Item.ChildId, _input.Item.ChildTaskId, _input.CancellationToken);
         }
     }

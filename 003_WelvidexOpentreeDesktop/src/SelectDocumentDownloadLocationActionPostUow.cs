@@ -55,7 +55,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // The service address is resolved again for each call, and the client is disposed once
             // the path has been sent.
-            using var api = new DocumentsApi(new Uri(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken)), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var api = new DocumentsApi(await _input.Connection.Directory().GetServiceAddress(DocumentsApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             await api.PostSelectDocumentDownloadLocationAction(_input.Item.InstanceId, _input.Item.ChildId, _input.Item.ChildTaskId, _input.LocalPath, _input.CancellationToken);
         }
     }

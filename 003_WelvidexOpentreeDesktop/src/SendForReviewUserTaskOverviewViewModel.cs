@@ -50,32 +50,32 @@ namespace Welvidex.Opentree.Desktop
             _ioc.ApplicationMessenger.Register<UserTaskUpdatedMessage>(
                 recipient: this,
                 token: (_input.ViewId, _input.UserTask.UserTaskId),
-                receiveInheritedMessagesToo: true,
+                receiveDerivedMessagesToo: true,
                 action: (n) => { UpdateUnprocessedMessages(); },
-                useWeakReference: false);
+                keepTargetAlive: true);
 
             // Child notifications are keyed by _localId, which only UpdateUnprocessedMessages
             // sends on, so these handlers run only for notifications this instance replays.
             _ioc.ApplicationMessenger.Register<UserTaskChildAddedNotification>(
                 recipient: this,
                 token: _localId,
-                receiveInheritedMessagesToo: true,
+                receiveDerivedMessagesToo: true,
                 action: (n) => { UserTaskChildAdded(n); },
-                useWeakReference: false);
+                keepTargetAlive: true);
 
             _ioc.ApplicationMessenger.Register<TaskProgressedNotification>(
                 recipient: this,
                 token: _localId,
-                receiveInheritedMessagesToo: true,
+                receiveDerivedMessagesToo: true,
                 action: (n) => { TaskProgressed(n); },
-                useWeakReference: false);
+                keepTargetAlive: true);
 
             _ioc.ApplicationMessenger.Register<TaskCompletedNotification>(
                 recipient: this,
                 token: _localId,
-                receiveInheritedMessagesToo: true,
+                receiveDerivedMessagesToo: true,
                 action: (n) => { TaskCompleted(n); },
-                useWeakReference: false);
+                keepTargetAlive: true);
         }
 
         #endregion

@@ -136,17 +136,17 @@ namespace Welvidex.Opentree.Desktop
                 {
                     switch (sequenceDefinition.SequenceType)
                     {
-                        case SequenceDataType.Number:
+                        case SequenceDataType.SequenceInteger:
                             // Padding is the minimum digit count: with Padding 3, the value 7
                             // gives "007". Padding 0 gives no leading zeros.
                             return string.Format($"{{0:{new string('0', sequenceDefinition.Padding)}}}", value);
-                        case SequenceDataType.Letter:
+                        case SequenceDataType.SequenceString:
                             var result = CustomConvert.ToBase26(value);
                             switch (sequenceDefinition.TextStyle)
                             {
-                                case TextStyle.Upper:
+                                case TextStyle.UpperCase:
                                     return result.ToUpperInvariant();
-                                case TextStyle.Lower:
+                                case TextStyle.LowerCase:
                                     return result.ToLowerInvariant();
                                 default:
                                     break;

@@ -58,7 +58,7 @@ namespace Welvidex.Opentree.Desktop
             switch (_input.DataType)
             {
                 case KeywordDataType.String:
-                case KeywordDataType.Number:
+                case KeywordDataType.Integer:
                     var valueText = string.Empty;
                     // -1 means no parent, so the text editor starts with every defined value
                     // listed.

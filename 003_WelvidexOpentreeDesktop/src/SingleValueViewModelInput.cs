@@ -18,13 +18,13 @@ namespace Welvidex.Opentree.Desktop
         /// The tuple is (value id, text, defined value id); the caller gets the current value id
         /// first and the text as a string for every data type.
         /// </summary>
-        public Func<ValueTuple<long, string, long>, Task> ValueUpdated { get; }
+        public Func<(long KeywordValueId, string Value, long ParentKeywordValueId), Task> ValueUpdated { get; }
 
         /// <summary>
         /// Keyword, definedValues and valueUpdated must not be null; keywordValue may be null when
         /// the item has no value yet.
         /// </summary>
-        public SingleValueViewModelInput(ObjectKeyword keyword, KeywordDataType dataType, int maxLength, bool allowFreetext, bool editable, ObjectKeywordValue? keywordValue, IList<DefinedKeywordValueDto> definedValues, Func<ValueTuple<long, string, long>, Task> valueUpdated)
+        public SingleValueViewModelInput(ObjectKeyword keyword, KeywordDataType dataType, int maxLength, bool allowFreetext, bool editable, ObjectKeywordValue? keywordValue, IList<DefinedKeywordValueDto> definedValues, Func<(long KeywordValueId, string Value, long ParentKeywordValueId), Task> valueUpdated)
         {
             Keyword = keyword ?? throw new ArgumentNullException(nameof(keyword));
             DataType = dataType;

@@ -11,7 +11,7 @@ namespace Welvidex.Opentree.Desktop
     /// <summary>
     /// Side panel list with one presenter per task.
     /// </summary>
-    public interface ITasksViewModel : IDisplayInSidePanelViewModel
+    public interface ITasksViewModel : IDisplayInSidePanelViewModel, System.IDisposable
     {
         ObservableCollection<ITaskPresenterViewModel> TaskPresenters { get; }
 

@@ -9,7 +9,6 @@ using Welvidex.Opentree;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.Desktop.ExplorerControl.SidePanel;
-using Welvidex.Opentree.Core;
 using Nito.AsyncEx;
 using Serilog;
 
@@ -47,7 +46,7 @@ namespace Welvidex.Opentree.Desktop
         private readonly ITasksViewModelAggregateService _ioc;
         private readonly TasksViewModelInput _input;
 
-        public SidePanelOwnership Ownership => SidePanelOwnership.TaskPresenter;
+        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
 
         public ISidePanelIdentifier PanelIdentifier => new TaskSidePanelIdentifier();
 

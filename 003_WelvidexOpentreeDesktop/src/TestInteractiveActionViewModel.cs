@@ -57,7 +57,7 @@ namespace Welvidex.Opentree.Desktop
                 } finally {
                     OperationEnded();
                 }
-            }, predicate: o => !IsBusy && !string.IsNullOrWhiteSpace(Comment));
+            }, o => !IsBusy && !string.IsNullOrWhiteSpace(Comment));
         }
 
         public async Task Initialise() {

@@ -131,7 +131,7 @@ namespace Welvidex.Opentree.Desktop
 
         #region Mapping
 
-        public ValueTuple<long, string> GetValue() => new ValueTuple<long, string>(DefinedValueId, Value);
+        public (long Id, string Value) GetValue() => new ValueTuple<long, string>(DefinedValueId, Value);
 
         #endregion
 

@@ -1,5 +1,6 @@
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Common;
+using Welvidex.Opentree.Desktop.Core;
 using Serilog;
 using System;
 using System.Linq;
@@ -74,7 +75,7 @@ namespace Welvidex.Opentree.Desktop
                         {
                             var warningHeading = "Required keyword values are not set";
                             var warningDetail = "Please review the required keywords and provide values";
-                            var warningMessage = _ioc.CreateMessageBoxViewModel(new MessageBoxViewModelInput(warningHeading, warningDetail, new[] { new AvailableButton(MessageBoxReturn.OK, true) }, status: new WarningStatus()));
+                            var warningMessage = _ioc.CreateMessageBoxViewModel(new MessageBoxViewModelInput(warningHeading, warningDetail, new[] { new AvailableButton(MessageBoxReturn.OK, true) }, false, false, new WarningStatus(), string.Empty));
                             _ioc.ViewMediator.ShowDialog(this, _ioc.CreateMessageBoxView(new MessageBoxViewInput(warningMessage)));
                         }, cancellationToken: _input.CancellationToken);
                         // Returning here still runs the finally block, so the busy state is always
@@ -121,7 +122,7 @@ namespace Welvidex.Opentree.Desktop
                             {
                                 // The add call returns a result that is handed back to the
                                 // keywords editor.
-                                var result = await _ioc.UpdateDocumentKeywordsActionAddPatchUow(new UpdateDocumentKeywordsActionAddPatchUowInput(this.ActionInformation, Items.First(), input.GroupId, input.ValueId, input.Value, _input.Connection, _input.CancellationToken)).Run();
+                                var result = await _ioc.UpdateDocumentKeywordsActionAddPatchUow(new UpdateDocumentKeywordsActionAddPatchUowInput(this.ActionInformation, Items.First(), input.KeywordId, input.ParentKeywordValueId, input.Value, _input.Connection, _input.CancellationToken)).Run();
                                 return result;
                             }
                             finally
@@ -136,7 +137,7 @@ namespace Welvidex.Opentree.Desktop
                             OperationStarted();
                             try
                             {
-                                await _ioc.UpdateDocumentKeywordsActionUpdatePatchUow(new UpdateDocumentKeywordsActionUpdatePatchUowInput(this.ActionInformation, Items.First(), input.ValueId, input.DefinedValueId, input.Value, _input.Connection, _input.CancellationToken)).Run();
+                                await _ioc.UpdateDocumentKeywordsActionUpdatePatchUow(new UpdateDocumentKeywordsActionUpdatePatchUowInput(this.ActionInformation, Items.First(), input.KeywordValueId, input.ParentKeywordValueId, input.Value, _input.Connection, _input.CancellationToken)).Run();
                             }
                             finally
                             {
@@ -148,7 +149,7 @@ namespace Welvidex.Opentree.Desktop
                             OperationStarted();
                             try
                             {
-                                await _ioc.UpdateDocumentKeywordsActionDeletePatchUow(new UpdateDocumentKeywordsActionDeletePatchUowInput(this.ActionInformation, Items.First(), input.ValueId, _input.Connection, _input.CancellationToken)).Run();
+                                await _ioc.UpdateDocumentKeywordsActionDeletePatchUow(new UpdateDocumentKeywordsActionDeletePatchUowInput(this.ActionInformation, Items.First(), input.KeywordValueId, _input.Connection, _input.CancellationToken)).Run();
                             }
                             finally
                             {

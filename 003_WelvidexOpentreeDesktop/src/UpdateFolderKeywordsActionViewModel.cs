@@ -158,7 +158,7 @@ namespace Welvidex.Opentree.Desktop
                                                     ActionInformation,
                                                     Items.First(),
                                                     input.KeywordId,
-                                                    input.KeywordGroupId,
+                                                    input.ParentKeywordValueId,
                                                     input.Value,
                                                     _input.Connection,
                                                     _input.CancellationToken));
@@ -174,9 +174,9 @@ namespace Welvidex.Opentree.Desktop
                                                 new UpdateFolderKeywordsActionUpdatePatchUowInput(
                                                     ActionInformation,
                                                     Items.First(),
-                                                    input.KeywordGroupId, 
-                                                    input.KeywordValueId, 
-                                                    input.NewValue,
+                                                    input.KeywordValueId,
+                                                    input.ParentKeywordValueId,
+                                                    input.Value,
                                                     _input.Connection,
                                                     _input.CancellationToken));
                                          

@@ -38,10 +38,10 @@ class UserTaskMessageManager : IUserTaskMessageManager, IDisposable
         // Child-added notices are registered with synchronous execution while the others run
         // asynchronously, so a child-added entry is queued as its notice is delivered rather than
         // on a later pass.
-        _ioc.ApplicationMessenger.Register<UserTaskChildAddedNotification>(this, true, n => UserTaskChildAdded(n), asyncExecution: false);
-        _ioc.ApplicationMessenger.Register<TaskProgressedNotification>(this, true, n => TaskProgressed(n), asyncExecution: true);
-        _ioc.ApplicationMessenger.Register<TaskCompletedNotification>(this, true, n => TaskCompleted(n), asyncExecution: true);
-        _ioc.ApplicationMessenger.Register<UserTaskFailedNotification>(this, true, n => TaskFailed(n), asyncExecution: true);
+        _ioc.ApplicationMessenger.Register<UserTaskChildAddedNotification>(this, true, n => UserTaskChildAdded(n));
+        _ioc.ApplicationMessenger.Register<TaskProgressedNotification>(this, true, n => TaskProgressed(n));
+        _ioc.ApplicationMessenger.Register<TaskCompletedNotification>(this, true, n => TaskCompleted(n));
+        _ioc.ApplicationMessenger.Register<UserTaskFailedNotification>(this, true, n => TaskFailed(n));
     }
 
     public async Task UserTaskChildAdded(UserTaskChildAddedNotification notification)

@@ -59,7 +59,7 @@ namespace Welvidex.Opentree.Desktop
 
         #region Properties
 
-        public SidePanelOwnership Ownership => SidePanelOwnership.Node;
+        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
 
         public ISidePanelIdentifier PanelIdentifier => new KeywordsSidePanelIdentifier();
 

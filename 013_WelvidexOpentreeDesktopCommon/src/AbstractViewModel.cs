@@ -61,14 +61,14 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <inheritdoc />
-        public void OperationStarted()
+        public IDisposable OperationStarted()
         {
             // Moved to the UI thread without waiting. Called from a background thread, IsBusy may
             // not yet be true when this returns.
             if (_dispatcherProvider.InvokeRequired)
             {
-                _dispatcherProvider.BeginInvoke(OperationStarted);
-                return;
+                _dispatcherProvider.BeginInvoke(() => OperationStarted());
+                return new OperationScope(this);
             }
 
             // Counting, notification and the hook all run on the UI thread and under SyncLock.
@@ -80,6 +80,22 @@ namespace Welvidex.Opentree.Desktop.Common
                 // Makes WPF ask every command's CanExecute again, so commands that depend on
                 // IsBusy refresh.
                 CommandManager.InvalidateRequerySuggested();
+            }
+
+            return new OperationScope(this);
+        }
+
+        /// <summary>Ends the operation it was started for when disposed, as a using block does.</summary>
+        private sealed class OperationScope : IDisposable
+        {
+            private AbstractViewModel _viewModel;
+
+            public OperationScope(AbstractViewModel viewModel) => _viewModel = viewModel;
+
+            public void Dispose()
+            {
+                _viewModel?.OperationEnded();
+                _viewModel = null;
             }
         }
 

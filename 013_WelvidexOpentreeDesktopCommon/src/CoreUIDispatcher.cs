@@ -97,6 +97,12 @@ namespace Welvidex.Opentree.Desktop.Common
         public DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, CancellationToken cancellationToken)
             => InvokeAsync(action, DispatcherPriority.Normal, cancellationToken);
 
+        public DispatcherOperation InvokeAsync(Action action)
+            => InvokeAsync(action, CancellationToken.None);
+
+        public DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action)
+            => InvokeAsync(action, CancellationToken.None);
+
         /// <summary>Executes the specified delegate asynchronously on the thread the Dispatcher was created on.</summary>
         /// <param name="action">A delegate to a method that takes parameters specified in args.</param>
         /// <param name="args">An array of objects to pass as arguments to the given method. Can be null.</param>

@@ -34,6 +34,13 @@ namespace Welvidex.Opentree.Desktop.Common
 
         DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action, CancellationToken cancellationToken);
 
+        /// <summary>
+        /// At normal priority and not cancellable, as WPF's own Dispatcher.InvokeAsync(callback).
+        /// </summary>
+        DispatcherOperation InvokeAsync(Action action);
+
+        DispatcherOperation<TResult> InvokeAsync<TResult>(Func<TResult> action);
+
         void BeginInvoke(Delegate action, params object[] args);
 
         void BeginInvoke(Action action);

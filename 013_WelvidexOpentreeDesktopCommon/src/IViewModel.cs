@@ -30,7 +30,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         bool IsDisabled { get; set; }
 
-        void OperationStarted();
+        /// <summary>Starts an operation; disposing the result ends it, as OperationEnded does.</summary>
+        System.IDisposable OperationStarted();
 
         void OperationEnded();
     }
