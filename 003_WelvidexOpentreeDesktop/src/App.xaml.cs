@@ -381,7 +381,7 @@ namespace Welvidex.Opentree.Desktop
                     startupViewModel.Pages.OfType<IAuthenticationPageViewModel>().First();
 
                 // overWrite replaces a user left from an earlier session.
-                _ioc.NetworkDomain.Connection.AddElement(userPage.ChosenUser, overWrite: true);
+                _ioc.NetworkDomain.Connection.AddElement(userPage.ChosenUser, replace: true);
 
                 _dispatcher.Invoke(() => _ioc.SystemTray.Initialise());
 

@@ -14,6 +14,8 @@ using Welvidex.Opentree.Desktop.ExplorerControl;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// Root view model for the main window, holding the explorer, ribbon tabs and background
     /// operations.

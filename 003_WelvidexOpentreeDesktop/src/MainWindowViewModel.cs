@@ -15,6 +15,8 @@ using Size = System.Windows.Size;
 
 namespace Welvidex.Opentree.Desktop
 {
+    using ICommand = System.Windows.Input.ICommand;
+
     /// <summary>
     /// This view model controls the main ribbon window of the explorer
     /// </summary>
@@ -115,7 +117,7 @@ namespace Welvidex.Opentree.Desktop
 
             BackgroundOperationManager = _ioc.BackgroundOperationManager;
 
-            _ioc.ApplicationMessenger.Register<QueryLogoutMessage>(this, n => n.IsCancelled = false, high: true);
+            _ioc.ApplicationMessenger.Register<QueryLogoutMessage>(this, n => n.IsCancelled = false, keepTargetAlive: true);
 
             _ioc.ApplicationMessenger.RegisterAsync<LoggedOutMessage>(this, async n =>
             {
@@ -130,7 +132,7 @@ namespace Welvidex.Opentree.Desktop
                 {
                     OperationEnded();
                 }
-            }, high: true);
+            }, keepTargetAlive: true);
 
             WindowDimensionsChangedCommand = new RelayCommand(async o =>
                                                               {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.AutofacFactory;
 using Welvidex.Opentree.Desktop.Common;
 using Welvidex.Opentree.WebApi;
 using Serilog;

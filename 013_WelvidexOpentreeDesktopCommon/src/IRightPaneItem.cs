@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 namespace Welvidex.Opentree.Desktop.Common
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Welvidex.Opentree.Desktop.Common
     /// </summary>
     public interface IRightPaneItem
     {
+        /// <summary>
+        /// Loads the pane's items; the application menu calls it each time it gets the focus.
+        /// </summary>
+        Task Add();
     }
 }
