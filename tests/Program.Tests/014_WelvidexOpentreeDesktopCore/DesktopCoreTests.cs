@@ -4,8 +4,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Autofac;
+using Serilog.Events;
 using Welvidex.Opentree;
 using Welvidex.Opentree.Application;
+using Welvidex.Opentree.Core;
 using Welvidex.Opentree.Desktop;
 using Welvidex.Opentree.Desktop.Core;
 using Welvidex.Opentree.Desktop.Core.Service;
@@ -116,6 +118,15 @@ namespace Program.Tests.DesktopCore
             Assert.Contains("\"IsFavourite\":true", calls[0].Body);
             Assert.Contains("\"Name\":\"Plans\"", calls[1].Body);
             Assert.Contains("\"Comment\":\"Looks right\"", calls[2].Body);
+        }
+
+        [Fact]
+        public void LogLevel_TheSavedOrRegistryValueReadsAsSerilogsLevel_AndAnUnknownNameThrows()
+        {
+            // App reads the saved level and the registry's value this way before applying them.
+            Assert.Equal(LogEventLevel.Warning, new ApplicationSettings().LogLevel.Parse(true, LogEventLevel.Warning));
+            Assert.Equal(LogEventLevel.Debug, ((object)"Debug").Parse(true, LogEventLevel.Warning));
+            Assert.Throws<ArgumentException>(() => "loud".Parse(true, LogEventLevel.Warning));
         }
 
         [Fact]
