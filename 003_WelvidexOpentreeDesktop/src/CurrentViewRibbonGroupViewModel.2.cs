@@ -109,8 +109,8 @@ namespace Welvidex.Opentree.Desktop
             get => _currentSaveText;
             set
             {
-                OnPropertyChanged(nameof(CurrentSaveText));
                 _currentSaveText = value;
+                OnPropertyChanged(nameof(CurrentSaveText));
             }
         }
 
