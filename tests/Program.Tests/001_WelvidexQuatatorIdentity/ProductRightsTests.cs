@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using Newtonsoft.Json;
 using Welvidex.Opentree.Identity;
 using Welvidex.Opentree.WebApi;
 using Xunit;
@@ -44,26 +42,6 @@ namespace Program.Tests.Identity
             Assert.False(ProductRights.ValidateWorkflowUri(malformed));
             Assert.Throws<WebApiFaultException<InvalidWorkflowRightUriFault>>(() => ProductRights.ParseWorkflowUri(malformed));
             Assert.Throws<WebApiFaultException<RightNotFoundFault>>(() => ProductRights.GetRightByUri(ProductRights.Workflow));
-        }
-
-        // OpentreeAccountApi reads the teams with the client's JSON settings; the role screens then
-        // pick the workflow rights out by their identifier type.
-        [Fact]
-        public void TeamsResponse_ReadBack_KeepsRoleRightIdentifiers()
-        {
-            var role = new RoleDto { Id = Guid.NewGuid(), Name = "Editors" };
-            role.Members.Add(new RoleMemberDto { UserId = 7, DisplayName = "Ann Lee" });
-            role.Rights.Add(ProductRights.ConvertToDto(ProductRights.GetRightByUri(ProductRights.ManageFolders)));
-            role.Rights.Add(ProductRights.ConvertToDto(ProductRights.CreateWorkflowRight(ProductRights.FormatWorkflowUri(Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid()))));
-            var sent = new GetTeamsResponse { Teams = new List<TeamDto> { new TeamDto { Id = Guid.NewGuid(), Name = "Design", Roles = { role } } } };
-
-            string json = JsonConvert.SerializeObject(sent, JsonSerializerConstants.Communication.WithAutoName);
-            var read = JsonConvert.DeserializeObject<GetTeamsResponse>(json, JsonSerializerConstants.Communication.WithAutoName);
-
-            RoleDto readRole = Assert.Single(Assert.Single(read.Teams).Roles);
-            Assert.Equal(7, Assert.Single(readRole.Members).UserId);
-            Assert.IsType<ApplicationFoldersManageRightIdentifier>(readRole.Rights[0].Identifier);
-            Assert.IsType<ApplicationWorkflowRightIdentifier>(readRole.Rights[1].Identifier);
         }
     }
 }

@@ -58,8 +58,13 @@ namespace Program.Tests.InternalBuild
 
             string help = container.ArgumentHelp();
 
-            Assert.True(help.IndexOf("file - input") < help.IndexOf("Optional Parameters:"));
-            Assert.True(help.IndexOf("jobs - count") > help.IndexOf("Optional Parameters:"));
+            int required = help.IndexOf("Required Parameters:");
+            int file = help.IndexOf("\tfile - input");
+            int optional = help.IndexOf("Optional Parameters:");
+            int jobs = help.IndexOf("\tjobs - count");
+
+            Assert.DoesNotContain(-1, new[] { required, file, optional, jobs });
+            Assert.True(required < file && file < optional && optional < jobs);
         }
     }
 }

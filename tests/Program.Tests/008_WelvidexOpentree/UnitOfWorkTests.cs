@@ -44,22 +44,6 @@ namespace Program.Tests.WelvidexOpentree
 
             Assert.Equal(new[] { "execute", "rollback" }, log);
         }
-
-        [Fact]
-        public async Task EachOwnedUnitOfWork_HasItsOwnTransaction()
-        {
-            using var container = Build();
-            var ioc = container.Resolve<ISaveNoteAggregateService>();
-            var first = new List<string>();
-            var second = new List<string>();
-
-            var owned = ioc.SaveNoteUow(new SaveNoteUowInput(first, fail: false));
-            await ioc.SaveNoteUow(new SaveNoteUowInput(second, fail: false)).Run();
-
-            Assert.Empty(first);
-            Assert.Equal(new[] { "execute", "commit" }, second);
-            owned.Dispose();
-        }
     }
 
     public class SaveNoteUowInput

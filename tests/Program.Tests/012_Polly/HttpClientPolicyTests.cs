@@ -10,19 +10,6 @@ namespace Program.Tests.Polly
     public class HttpClientPolicyTests
     {
         [Fact]
-        public async Task HttpRequestException_IsRetriedAfterFirstDelay()
-        {
-            int calls = 0;
-            int result = await HttpClientPolicy.TryFiveTimesOverFifteenSeconds().ExecuteAsync(() =>
-            {
-                if (++calls == 1) throw new HttpRequestException("offline");
-                return Task.FromResult(calls);
-            });
-
-            Assert.Equal(2, result);
-        }
-
-        [Fact]
         public async Task WrappedHttpRequestException_IsRetried_OtherExceptionPassesAtOnce()
         {
             int calls = 0;

@@ -144,8 +144,10 @@ namespace Program.Tests.DesktopCore
             }
         }
 
+        // One process plays both parts: it serves the pipe as the first instance does, then sends
+        // its path as a later start does.
         [Fact]
-        public async Task SingleInstance_TheFirstProcessServes_AndALaterOneHandsItsPathOverTheMessenger()
+        public async Task SingleInstance_APathSentOverThePipe_ReachesTheServingInstancesMessenger()
         {
             using var container = OpentreeServices.Container();
             var messenger = container.Resolve<IApplicationMessenger>();

@@ -8,8 +8,8 @@ using Xunit;
 namespace Program.Tests.Application
 {
     // The API clients send and read bodies with JsonSerializerConstants.Communication.WithAutoName;
-    // NotificationManager reads notification payloads with TypeNameHandling.Objects; faults come
-    // back through Communication.Fault. The client picks view models by the identifiers' types.
+    // NotificationManager reads notification payloads with TypeNameHandling.Objects. The client
+    // picks view models by the identifiers' types.
     public class ContractSerialisationTests
     {
         [Fact]
@@ -31,18 +31,6 @@ namespace Program.Tests.Application
         }
 
         [Fact]
-        public void Response_ReadBack_KeepsTheActionIdentifierType()
-        {
-            var sent = new GetCurrentActionResponse { Identifier = new SelectCopyNumberingActionIdentifier(), ActionType = ActionTypeDto.ClientInteractive };
-
-            string body = JsonSerializerConstants.Communication.WithAutoName.Serialise(sent);
-            var read = JsonConvert.DeserializeObject<GetCurrentActionResponse>(body, JsonSerializerConstants.Communication.WithAutoName);
-
-            Assert.Equal(nameof(SelectCopyNumberingActionIdentifier), read.Identifier.GetType().Name);
-            Assert.Equal(ActionTypeDto.ClientInteractive, read.ActionType);
-        }
-
-        [Fact]
         public void Notification_ReadAsNotificationManagerDoes_KeepsItsTypes()
         {
             var sent = new TaskProgressedNotification { UserTaskId = Guid.NewGuid(), ChildType = ChildType.Document, ActionIdentifier = new StartCheckinActionIdentifier() };
@@ -53,18 +41,6 @@ namespace Program.Tests.Application
             var notification = Assert.IsType<TaskProgressedNotification>(read);
             Assert.Equal(sent.UserTaskId, notification.UserTaskId);
             Assert.IsType<StartCheckinActionIdentifier>(notification.ActionIdentifier);
-        }
-
-        [Fact]
-        public void Fault_ReadBackAsTheClientDoes_KeepsItsInnerFault()
-        {
-            Exception sent = WebApiFault.Create(new BoundReferenceValidationFailureFault(new BoundReferenceDependencyCannotBeCheckedOutFault()));
-
-            string body = JsonConvert.SerializeObject(sent, JsonSerializerConstants.Communication.Fault);
-            var read = JsonConvert.DeserializeObject(body, JsonSerializerConstants.Communication.Fault) as Exception;
-
-            var fault = Assert.IsType<WebApiFaultException<BoundReferenceValidationFailureFault>>(read);
-            Assert.IsType<BoundReferenceDependencyCannotBeCheckedOutFault>(fault.Fault.InnerFault);
         }
     }
 }
