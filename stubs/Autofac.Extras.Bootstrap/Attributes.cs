@@ -8,11 +8,13 @@ namespace Autofac.Extras.Bootstrap
     public enum InstanceScope
     {
         PerDependency = 0,
-        InstancePerLifetimeScope = 1,
+        /// <summary>One instance per lifetime scope, so each Owned unit of work has its own.</summary>
+        PerLifetime = 1,
         SingleInstance = 2,
         InstancePerUi = 3,
-        PerLifetime = InstancePerLifetimeScope,
-        Hierarchical = InstancePerLifetimeScope,
+        /// <summary>One instance for the container (its root scope), whichever scope resolves it.</summary>
+        InstancePerLifetimeScope = 4,
+        Hierarchical = PerLifetime,
         Shared = SingleInstance,
         Single = SingleInstance,
         Singleton = SingleInstance,
@@ -72,9 +74,10 @@ namespace Autofac.Extras.Bootstrap
         public InstanceScope InstanceScope { get; set; }
         public string Key { get; set; }
         public string[] Keys { get; set; }
-        /// <summary>Named by the column view models; they are built from the input each caller hands in, so nothing is resolved ahead.</summary>
+        /// <summary>AutoResolve: built from the input each caller hands in, so new on each resolve whatever the scope.</summary>
         public IocTypeResolve Resolve { get; set; }
         public bool ExternallyOwned { get; set; }
+        /// <summary>Ignores the registration type: the class is registered, new on each resolve.</summary>
         public bool IocIgnoreRegistration { get; set; }
         public Type IocExternalFactoryKey { get; set; }
         public bool IocUseAggregateServiceFactory { get; set; }

@@ -21,7 +21,7 @@ namespace Autofac.Extras.Bootstrap
             foreach (var type in LoadableTypes(assembly))
             {
                 var iocType = type.GetCustomAttribute<IocTypeAttribute>(false);
-                if (iocType != null && type.IsClass && !type.IsAbstract && !iocType.IocIgnoreRegistration)
+                if (iocType != null && type.IsClass && !type.IsAbstract)
                 {
                     IocRegistration.RegisterType(builder, type, iocType);
                 }

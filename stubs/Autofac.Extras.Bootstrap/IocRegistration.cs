@@ -44,7 +44,8 @@ namespace Autofac.Extras.Bootstrap
                 registration.As(asServices);
             }
 
-            SetScope(registration, iocType.InstanceScope);
+            var newOnEachResolve = iocType.IocIgnoreRegistration || iocType.Resolve == IocTypeResolve.AutoResolve;
+            SetScope(registration, newOnEachResolve ? InstanceScope.PerDependency : iocType.InstanceScope);
             if (iocType.ExternallyOwned)
             {
                 registration.ExternallyOwned();
@@ -98,9 +99,10 @@ namespace Autofac.Extras.Bootstrap
             {
                 case InstanceScope.SingleInstance:
                 case InstanceScope.InstancePerUi:
+                case InstanceScope.InstancePerLifetimeScope:
                     registration.SingleInstance();
                     break;
-                case InstanceScope.InstancePerLifetimeScope:
+                case InstanceScope.PerLifetime:
                     registration.InstancePerLifetimeScope();
                     break;
                 default:

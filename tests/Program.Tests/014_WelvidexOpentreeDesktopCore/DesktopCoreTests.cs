@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Autofac;
+using Autofac.Extras.Bootstrap;
 using Serilog.Events;
 using Welvidex.Opentree;
 using Welvidex.Opentree.Application;
@@ -21,9 +22,16 @@ namespace Program.Tests.DesktopCore
     // The desktop core's jobs through the program's own container, against the services on 127.0.0.1.
     public class DesktopCoreTests
     {
+        // The connect page's own way: the unit of work runs Owned, in a child scope; the root reads the connection.
+        [IocAggregateService]
+        public interface IConnectPage
+        {
+            Func<ConnectToServiceUowInput, Owned<IConnectToServiceUow>> ConnectToServiceUow { get; }
+        }
+
         private static async Task<IClusterModel> Connect(IContainer container, Uri address)
         {
-            await container.Resolve<Func<ConnectToServiceUowInput, IConnectToServiceUow>>()(new ConnectToServiceUowInput(address, default)).Run();
+            await container.Resolve<IConnectPage>().ConnectToServiceUow(new ConnectToServiceUowInput(address, default)).Run();
             return container.Resolve<INetworkDomain>().Connection;
         }
 

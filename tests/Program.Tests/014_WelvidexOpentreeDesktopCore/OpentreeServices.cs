@@ -36,11 +36,11 @@ namespace Program.Tests.DesktopCore
             new ConcurrentQueue<(string, string, string, string)>();
 
         /// <summary>
-        /// The program's container over the net10.0 parts, with the application data of this run in
-        /// a folder of its own.
+        /// The program's container over the net10.0 parts and this assembly's aggregates, with the
+        /// application data of this run in a folder of its own.
         /// </summary>
         public static IContainer Container() =>
-            InitialiseIocContainer.Initialise("Welvidex.Opentree.Core", "Welvidex.Opentree.Models", "Welvidex.Opentree.WebApi", "Welvidex.Opentree.Desktop.Core");
+            InitialiseIocContainer.Initialise("Welvidex.Opentree.Core", "Welvidex.Opentree.Models", "Welvidex.Opentree.WebApi", "Welvidex.Opentree.Desktop.Core", "Program.Tests");
 
         static OpentreeServices()
         {
