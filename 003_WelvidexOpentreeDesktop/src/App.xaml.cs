@@ -250,7 +250,7 @@ namespace Welvidex.Opentree.Desktop
 
         /// <summary>
         /// Precedence, lowest to highest: settings value, then HKLM 64-bit registry "LogLevel",
-        /// then command-line switches. A value that is no level name throws.
+        /// then command-line switches. Unparsable values fall back to Warning.
         /// </summary>
         private void ApplyConfiguredLogLevel(LoggingLevelSwitch levelSwitch, ApplicationSettings settings)
         {

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 
-
-
 namespace Welvidex.Opentree.Desktop.Core
 {
     [IocType]

@@ -11,8 +11,6 @@ using Welvidex.Opentree.Configuration;
 
 using Serilog;
 
-
-
 namespace Welvidex.Opentree.Desktop.Core
 {
     /// <summary>

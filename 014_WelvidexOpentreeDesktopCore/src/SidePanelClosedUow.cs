@@ -6,8 +6,6 @@ using Autofac.Extras.Bootstrap;
 using Welvidex.Opentree.Application;
 using Welvidex.Opentree.Desktop.Core.Service.Application;
 
-
-
 namespace Welvidex.Opentree.Desktop.Core
 {
     [IocType]

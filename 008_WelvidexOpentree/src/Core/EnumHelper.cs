@@ -60,7 +60,7 @@ namespace Welvidex.Opentree.Core
         /// The input is turned into a string with the invariant culture and then parsed. It throws
         /// on an unknown name; defaultValue is not used.
         /// </summary>
-        public static TReturnType Parse<TReturnType>(this object input, bool ignoreCase = false, TReturnType defaultValue = default(TReturnType)) where TReturnType : Enum
+        public static TReturnType Parse<TReturnType>(object input, bool ignoreCase = false, TReturnType defaultValue = default(TReturnType)) where TReturnType : Enum
         {
             if (input == null) throw new ArgumentNullException(nameof(input));
 

@@ -121,12 +121,12 @@ namespace Program.Tests.DesktopCore
         }
 
         [Fact]
-        public void LogLevel_TheSavedOrRegistryValueReadsAsSerilogsLevel_AndAnUnknownNameThrows()
+        public void LogLevel_TheSavedOrRegistryValueReadsAsSerilogsLevel_AndAnUnknownNameFallsBack()
         {
             // App reads the saved level and the registry's value this way before applying them.
             Assert.Equal(LogEventLevel.Warning, new ApplicationSettings().LogLevel.Parse(true, LogEventLevel.Warning));
             Assert.Equal(LogEventLevel.Debug, ((object)"Debug").Parse(true, LogEventLevel.Warning));
-            Assert.Throws<ArgumentException>(() => "loud".Parse(true, LogEventLevel.Warning));
+            Assert.Equal(LogEventLevel.Warning, ((object)"Warn").Parse(true, LogEventLevel.Warning));
         }
 
         [Fact]
