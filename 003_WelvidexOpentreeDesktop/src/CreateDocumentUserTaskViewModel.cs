@@ -229,11 +229,11 @@ namespace Welvidex.Opentree.Desktop
       OperationStarted();
       try
       {
-        // Drawing items either go back to the overview or open the next action that the message
-        // carries.
-        if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Document)
+        // The folder's steps (creation mode, template or import, numbering, keywords) open the
+        // next action that the message carries; its last step goes back to the overview.
+        if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Folder)
         {
-          //Manage created Drawing from Import Document Task
+          // The folder's last step creates the document tasks, which the overview shows
           if (message.ChildTask.Action.ActionInformation.ActionIdentifier is CreateDocumentTasksActionIdentifier)
           {
             Header.Subtitle = _overview;
@@ -260,7 +260,7 @@ namespace Welvidex.Opentree.Desktop
           Header.Subtitle = _overview;
           Content = _overview;
         }
-        else if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Folder)
+        else if (message.ChildTask.Action.ActionTaskItem.ObjectType == ObjectType.Document)
         {
           // SingleOrDefault throws if more than one inline child task exists.
           var exportDocumentTask = _overview.ChildTasks.SingleOrDefault(task => task.TaskType == ChildType.Document);

@@ -56,7 +56,7 @@ namespace Welvidex.Opentree.Desktop
 
         #region Properties
 
-        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
+        public SidePanelOwnership Ownership => SidePanelOwnership.SidePanel;
 
         public ISidePanelIdentifier PanelIdentifier => new DetailsSidePanelIdentifier();
 

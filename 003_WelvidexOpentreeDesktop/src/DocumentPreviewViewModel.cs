@@ -40,7 +40,7 @@ namespace Welvidex.Opentree.Desktop
         #endregion
 
         #region Properties
-        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
+        public SidePanelOwnership Ownership => SidePanelOwnership.SidePanel;
 
         public ISidePanelIdentifier PanelIdentifier => new PreviewSidePanelIdentifier();
 

@@ -208,7 +208,7 @@ namespace Welvidex.Opentree.Desktop
 
                 if (this._overview.ChildTasks.Count == 0 || this._overview.ChildTasks.Count > 1 || this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionType == ActionTypeDto.ServerAutomated))
                 {
-                    if (!this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportGetWorkingCopyIssuesOverviewActionViewModel))
+                    if (!this._overview.ChildTasks.Any(i => i.Action.ActionInformation.ActionIdentifier is ReportGetWorkingCopyIssuesActionIdentifier))
                     {
                         this.Header.Subtitle = this._overview;
                         this.Content = this._overview;

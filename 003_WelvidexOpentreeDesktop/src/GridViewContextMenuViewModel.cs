@@ -224,19 +224,19 @@ namespace Welvidex.Opentree.Desktop
                 if (selectedItems?.Any() == true)
                 {
                     // Keeps the current user's check-in tasks that include at least one selected
-                    // set instance (matched on both InstanceId and ChildId), and pairs each with
-                    // just those matching child tasks.
+                    // document (matched on both InstanceId and ChildId), and pairs each with just
+                    // those matching child tasks.
                     var selection =
                         taskState.ActiveTasks
                             .Where(i =>
                                 i.Owner.UserId == _input.Connection.Identity().Identity.UserId &&
                                 i.TaskIdentity.TaskIdentifier is DocumentCheckinTaskIdentifier &&
                                 i.ChildTasks.Any(i2 => _selectedItems.Any(i3 =>
-                                    i3.ObjectType == ObjectType.Instance &&
+                                    i3.ObjectType == ObjectType.Document &&
                                     i2.InstanceId == i3.InstanceId &&
                                     i2.ChildId == i3.ChildId)))
                             .Select(i => (User: i, Children: i.ChildTasks.Where(i2 => _selectedItems.Any(i3 =>
-                                i3.ObjectType == ObjectType.Instance &&
+                                i3.ObjectType == ObjectType.Document &&
                                 i2.InstanceId == i3.InstanceId &&
                                 i2.ChildId == i3.ChildId)).ToList()))
                             .ToList();
@@ -335,10 +335,10 @@ namespace Welvidex.Opentree.Desktop
 
                                 try
                                 {
-                                    // Only set instances and folders reach the clipboard; selected
-                                    // documents or sets of other types are left out.
+                                    // Only documents and folders reach the clipboard; selected sets
+                                    // and instances are left out.
                                     var items = selectedItems
-                                        .Where(t => t.ObjectType.Equals(ObjectType.Instance))
+                                        .Where(t => t.ObjectType.Equals(ObjectType.Document))
                                         .Select(t => new ClipboardItem
                                         {
                                             TaskItem = t,

@@ -188,7 +188,7 @@ namespace Welvidex.Opentree.Desktop
             }
         }
 
-        public SidePanelOwnership Ownership => SidePanelOwnership.Application;
+        public SidePanelOwnership Ownership => SidePanelOwnership.SidePanel;
 
         public ISidePanelIdentifier PanelIdentifier => new HistorySidePanelIdentifier();
 

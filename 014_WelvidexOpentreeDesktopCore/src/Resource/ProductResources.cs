@@ -11,6 +11,6 @@ namespace Welvidex.Opentree.Desktop.Core.Resource
 
         public const string CompanyName = "Welvidex";
 
-        public const string ProductYear = "2024";
+        public const string ProductYear = "2022";
     }
 }
