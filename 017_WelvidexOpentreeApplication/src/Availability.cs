@@ -9,6 +9,7 @@ namespace Welvidex.Opentree.Application
         CheckedIn,
         CheckedOut,
         LocationCheckedOut,
-        Archived
+        Archived,
+        ShowInAllCountries
     }
 }

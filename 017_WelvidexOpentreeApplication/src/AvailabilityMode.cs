@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum AvailabilityMode
     {
         Is,
-        IsNot
+        IsNot,
+        AnyCountry
     }
 }

@@ -13,6 +13,7 @@ namespace Welvidex.Opentree.Application
         InTheLastYear,
         On,
         OnAnyDate,
-        Yesterday
+        Yesterday,
+        Today
     }
 }

@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum DefinedKeywordMode
     {
         Is,
-        IsNot
+        IsNot,
+        AnyKeyword
     }
 }

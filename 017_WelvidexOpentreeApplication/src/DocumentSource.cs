@@ -1,10 +1,11 @@
 namespace Welvidex.Opentree.Application
 {
     /// <summary>
-    /// Template is the only member here.
+    /// Template is the first member (0).
     /// </summary>
     public enum DocumentSource
     {
-        Template
+        Template,
+        Architecture
     }
 }

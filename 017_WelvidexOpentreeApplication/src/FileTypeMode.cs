@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum FileTypeMode
     {
         Is,
-        IsNot
+        IsNot,
+        Local
     }
 }

@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum IDLGroupMode
     {
         Is,
-        IsNot
+        IsNot,
+        AnyIDLGroup
     }
 }

@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum IntentMode
     {
         Is,
-        IsNot
+        IsNot,
+        AnyIntent
     }
 }

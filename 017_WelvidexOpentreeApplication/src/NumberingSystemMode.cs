@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum NumberingSystemMode
     {
         Is,
-        IsNot
+        IsNot,
+        AnySystem
     }
 }

@@ -7,6 +7,7 @@ namespace Welvidex.Opentree.Application
     {
         FreeText,
         Predefined,
-        PredefinedAndFreeText
+        PredefinedAndFreeText,
+        System
     }
 }

@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum SourceMode
     {
         Is,
-        IsNot
+        IsNot,
+        Local
     }
 }

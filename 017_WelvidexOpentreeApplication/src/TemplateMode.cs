@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum TemplateMode
     {
         Is,
-        IsNot
+        IsNot,
+        Local
     }
 }

@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum UserMode
     {
         By,
-        NotBy
+        NotBy,
+        Local
     }
 }

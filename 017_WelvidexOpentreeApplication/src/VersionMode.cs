@@ -6,6 +6,7 @@ namespace Welvidex.Opentree.Application
     public enum VersionMode
     {
         Is,
-        IsNot
+        IsNot,
+        Current
     }
 }

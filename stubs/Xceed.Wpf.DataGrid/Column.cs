@@ -1,6 +1,6 @@
 // Stand-in for Xceed.Wpf.DataGrid (ColumnBase, Column, ColumnCollection, ColumnWidth,
 // DataGridBindingInfo), which no registry serves here: only the members that the parts call. Each
-// column is a WPF GridViewColumn of the grid's GridView.
+// column is a WPF GridViewColumn of the grid's GridView, its cells templated content.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -120,7 +120,8 @@ namespace Xceed.Wpf.DataGrid
     }
 
     /// <summary>
-    /// A column whose cells show their row through DisplayMemberBindingInfo.
+    /// A column whose cells present what DisplayMemberBindingInfo makes of their row as templated
+    /// content, so the templates in scope of the grid decide how each value looks.
     /// </summary>
     public class Column : ColumnBase
     {
@@ -132,9 +133,13 @@ namespace Xceed.Wpf.DataGrid
             set
             {
                 _displayMemberBindingInfo = value;
-                GridViewColumn.DisplayMemberBinding = value == null
-                    ? null
-                    : new Binding { Path = value.Path, Converter = value.Converter };
+                GridViewColumn.CellTemplate = null;
+                if (value == null)
+                    return;
+
+                var content = new FrameworkElementFactory(typeof(ContentPresenter));
+                content.SetBinding(ContentPresenter.ContentProperty, new Binding { Path = value.Path, Converter = value.Converter });
+                GridViewColumn.CellTemplate = new DataTemplate { VisualTree = content };
             }
         }
     }

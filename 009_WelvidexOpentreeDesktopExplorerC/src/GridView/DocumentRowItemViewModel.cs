@@ -57,7 +57,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 
         /// <summary>
         /// Reads availability leniently: case is ignored and an unparsable value counts as
-        /// Unavailable, so it is not reported as checked out.
+        /// Unknown, so it is not reported as checked out.
         /// </summary>
         public bool IsCheckedOut
         {

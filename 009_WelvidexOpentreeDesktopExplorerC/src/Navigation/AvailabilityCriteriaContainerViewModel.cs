@@ -20,9 +20,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
             this._input = input ?? throw new ArgumentNullException(nameof(input));
 
-            CriteriaItem = this._ioc.CreateAvailabilityCriteriaItemViewModel(new AvailabilityCriteriaItemViewModelInput(this, input.ViewId, Opentree.Application.Availability.CheckedIn));
+            CriteriaItem = this._ioc.CreateAvailabilityCriteriaItemViewModel(new AvailabilityCriteriaItemViewModelInput(this, input.ViewId, Opentree.Application.Availability.ShowInAllCountries));
 
-            Initialize(Opentree.Application.AvailabilityMode.Is);
+            Initialize(Opentree.Application.AvailabilityMode.AnyCountry);
 
             AllowModeChange = true;
             VisibleByDefault = false;
@@ -30,7 +30,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         /// <summary>
         /// Restores mode and value from the first availability container found across the
-        /// conjunctions, searched in order. If none has one, the default is checked in.
+        /// conjunctions, searched in order. If none has one, the default shows in all countries.
         /// </summary>
         public void SetDto(System.Collections.Generic.IEnumerable<Opentree.Application.ConjunctionDto> conjunctionDtos)
         {
@@ -43,7 +43,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             {
                 CriteriaItem = new Opentree.Application.AvailabilityCriteriaItemDto
                 {
-                    Value = Opentree.Application.Availability.CheckedIn
+                    Value = Opentree.Application.Availability.ShowInAllCountries
                 }
             };
 

@@ -147,10 +147,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     break;
                 }
 
-                case DateTimeMode.Yesterday:
+                case DateTimeMode.Today:
                 {
                     var dateTimeItem = _ioc.CreateDateTimeCriteriaItemViewModel(new DateTimeCriteriaItemViewModelInput(this, _input.ViewId, now));
-                    // Yesterday still carries a date item so the value can be saved, but the control
+                    // Today still carries a date item so the value can be saved, but the control
                     // is not shown.
                     dateTimeItem.IsVisible = false;
                     criteriaItem = dateTimeItem;

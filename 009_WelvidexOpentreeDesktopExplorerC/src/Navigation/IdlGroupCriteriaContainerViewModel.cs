@@ -52,7 +52,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _ioc.CreateIdlCriteriaItemViewModel(new IdlGroupCriteriaItemViewModelInput(this, _input.ViewId, this._input.Connection, this._input.CancellationToken));
 
-            Initialize(IDLGroupMode.Is);
+            Initialize(IDLGroupMode.AnyIDLGroup);
         }
 
         /// <summary>

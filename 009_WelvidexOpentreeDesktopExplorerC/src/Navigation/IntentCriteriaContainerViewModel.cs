@@ -49,7 +49,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = this._ioc.CreateIntentCriteriaItemViewModel(new IntentCriteriaItemViewModelInput(this, _input.ViewId, this._input.Connection, this._input.CancellationToken));
 
-            Initialize(IntentMode.Is);
+            Initialize(IntentMode.AnyIntent);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _ioc.CreateKeywordCriteriaItemViewModel(new KeywordCriteriaItemViewModelInput(this, _input.ViewId, _input.Keyword.KeywordId, this._input.Connection, this._input.CancellationToken));
 
-            Initialize(DefinedKeywordMode.Is);
+            Initialize(DefinedKeywordMode.AnyKeyword);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _ioc.CreateNumberingSystemCriteriaItemViewModel(new NumberingSystemCriteriaItemViewModelInput(this, _input.ViewId, this._input.Connection, this._input.CancellationToken));
 
-            Initialize(NumberingSystemMode.Is);
+            Initialize(NumberingSystemMode.AnySystem);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this.FolderPathCriteria = this._ioc.CreateFolderCriteriaItemViewModel(new FolderCriteriaItemViewModelInput(this._input.ViewId, this));
             this.CriteriaItem = this.FolderPathCriteria;
            
-            // Searching the folder itself: set File mode first, then send RunSearchMessage. The
+            // Searching the folder itself: set In mode first, then send RunSearchMessage. The
             // search must run after the mode change so it reads the new mode.
             this._ioc.ApplicationMessenger.Register<SearchFolderModeInMessage>(this, this._input.ViewId, true, (n) =>
             {
@@ -77,7 +77,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 this._ioc.ApplicationMessenger.Send(new RunSearchMessage(true), this._input.ViewId);
             });
 
-            // Searching in subfolders: Folder mode is set before the rerun, for the same ordering
+            // Searching in subfolders: InSubfolders mode is set before the rerun, for the same ordering
             // reason.
             this._ioc.ApplicationMessenger.Register<SearchFolderInSubfoldersMessage>(this, this._input.ViewId, true, (n) =>
             {
@@ -85,7 +85,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 this._ioc.ApplicationMessenger.Send(new RunSearchMessage(true), this._input.ViewId);
             });
 
-            // Clearing the panel only resets the mode to File; it does not start a search.
+            // Clearing the panel only resets the mode to In; it does not start a search.
             this._ioc.ApplicationMessenger.Register<ClearSearchCriteriaPanelMessage>(this, this._input.ViewId, true, (n) =>
             {
                 this.CurrentMode.ModeEnum = FolderMode.In;

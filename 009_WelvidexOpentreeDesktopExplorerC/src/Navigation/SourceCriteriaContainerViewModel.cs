@@ -50,7 +50,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
             this._input = input ?? throw new ArgumentNullException(nameof(input));
             this.CriteriaItem = this._ioc.CreateSourceCriteriaItemViewModel(new SourceCriteriaItemViewModelInput(this));
-            this.Initialize(SourceMode.Is);
+            this.Initialize(SourceMode.Local);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

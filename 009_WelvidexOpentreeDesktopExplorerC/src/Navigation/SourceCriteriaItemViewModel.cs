@@ -25,7 +25,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         public SourceCriteriaItemViewModel(SourceCriteriaItemViewModelInput input) : base(input?.Container)
         {
             _input = input ?? throw new ArgumentNullException(nameof(input));
-            this.Value = DocumentSource.Template;
+            this.Value = DocumentSource.Architecture;
         }
 
         public override bool HasValidSearchValue()

@@ -66,7 +66,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // The item is created before Initialize, so Initialize can work with an existing
             // CriteriaItem.
             this.CriteriaItem = this._ioc.CreateTemplateCriteriaItemViewModel(new TemplateCriteriaItemViewModelInput(this, this._input.ViewId, this._input.Connection, this._input.CancellationToken));
-            this.Initialize(TemplateMode.Is);
+            this.Initialize(TemplateMode.Local);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

@@ -63,7 +63,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._input = input ?? throw new ArgumentNullException(nameof(input));
 
             this.CriteriaItem = this._ioc.CreateTypeCriteriaItemViewModel(new TypeCriteriaItemViewModelInput(this, this._input.ViewId, this._input.Connection, this._input.CancellationToken));
-            this.Initialize(FileTypeMode.Is);
+            this.Initialize(FileTypeMode.Local);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

@@ -68,7 +68,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             this._ioc = ioc ?? throw new ArgumentNullException(nameof(ioc));
             this._input = input ?? throw new ArgumentNullException(nameof(input));
             this.CriteriaItem = this._ioc.CreateUserCriteriaItemViewModel(new UserCriteriaItemViewModelInput(this, this._input.UserListType, this._input.ViewId, this._input.Connection, this._input.CancellationToken));
-            this.Initialize(UserMode.By);
+            this.Initialize(UserMode.Local);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

@@ -24,7 +24,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             CriteriaItem = _ioc.CreateVersionCriteriaItemViewModel(new VersionCriteriaItemViewModelInput(this, _input.ViewId, _input.Connection, _input.CancellationToken));
 
-            Initialize(VersionMode.Is);
+            Initialize(VersionMode.Current);
         }
 
         public void SetDto(IEnumerable<ConjunctionDto> conjunctionDtos)

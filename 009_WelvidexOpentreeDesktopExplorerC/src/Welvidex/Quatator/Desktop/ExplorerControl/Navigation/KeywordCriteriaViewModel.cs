@@ -45,9 +45,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     );
                     break;
                 case KeywordDataType.Integer:
-                    // Free-text number keywords are edited as text; other number keywords get a
+                    // System number keywords are edited as text; other number keywords get a
                     // keyword container bound to the keyword itself.
-                    if (keywordCriteria.Keyword.KeywordType == SearchKeywordType.FreeText)
+                    if (keywordCriteria.Keyword.KeywordType == SearchKeywordType.System)
                     {
                         conjunction.CriteriaContainers.Add(
                             _ioc.CreateTextCriteriaContainerViewModel(
