@@ -68,6 +68,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 			{
 				_visibleByDefault = value;
 				OnPropertyChanged();
+				OnPropertyChanged(nameof(CanRemoveCriteria));
 			}
 		}
 

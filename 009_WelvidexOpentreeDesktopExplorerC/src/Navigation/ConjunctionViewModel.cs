@@ -59,6 +59,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         public ConjunctionViewModel(ICriteriaViewModel criteria)
         {
             Criteria = criteria ?? throw new ArgumentNullException(nameof(criteria));
+            RemoveConjunctionCommand = new RelayCommand(o => Criteria.RemoveConjunction(this));
         }
 
         /// <summary>

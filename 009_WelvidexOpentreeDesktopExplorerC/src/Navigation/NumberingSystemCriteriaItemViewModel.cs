@@ -86,9 +86,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             }
 
             this.Value = caDto.Value;
-            // The display is built from the DTO, and the display model resolves a
-            // CriteriaItemValueDto directly, so this relies on that type check.
-            this.DisplayValue = new TextCritieraItemDisplayValueViewModel(caDto);
+            // The display is built from the value, a CriteriaItemValueDto, which the display model
+            // names directly.
+            this.DisplayValue = new TextCritieraItemDisplayValueViewModel(caDto.Value);
         }
 
         public ICriteriaItem ToDto()

@@ -85,7 +85,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             }
 
             this.Value = caDto.Value;
-            this.DisplayValue = new TextCritieraItemDisplayValueViewModel(caDto);
+            this.DisplayValue = new TextCritieraItemDisplayValueViewModel(caDto.Value);
         }
 
         public  ICriteriaItem ToDto()
