@@ -48,7 +48,7 @@ namespace Welvidex.Opentree.Desktop
                    Application.ObjectType.Instance);
             }
 
-            // Folders map to the Document object type, using the folder's instance and its own
+            // Folders map to the Folder object type, using the folder's instance and its own
             // node identifier.
             if (treeNode is IFolderNode folder)
             {
@@ -56,7 +56,7 @@ namespace Welvidex.Opentree.Desktop
                        folder.InstanceId,
                        treeNode.Id,
                        treeNode.Name,
-                       Application.ObjectType.Document);                      
+                       Application.ObjectType.Folder);                      
             }
 
             if (treeNode is ISetNode setNode)

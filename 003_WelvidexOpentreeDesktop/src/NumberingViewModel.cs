@@ -221,9 +221,7 @@ namespace Welvidex.Opentree.Desktop
                     }
                     // Each earlier part of the issued sequence must equal the current value of
                     // that earlier sequence, and this sequence's part must equal the candidate.
-                    // The Take includes one part past this index, so the next sequence's current
-                    // value must be set.
-                    foreach (var (issuedSequence, seqIndex) in iss.Sequences.Skip(0).Take(sequencesViewModel.Index + 2).Select((s, k) => (s, k)))
+                    foreach (var (issuedSequence, seqIndex) in iss.Sequences.Skip(0).Take(sequencesViewModel.Index + 1).Select((s, k) => (s, k)))
                     {
                         if (seqIndex == sequencesViewModel.Index)
                         {

@@ -67,7 +67,7 @@ namespace Welvidex.Opentree.Desktop
                 // Both counts must be 1: one document together with other row types stays
                 // disabled.
                 Enabled = documents.Count == 1 && n.RowItems.Count == 1;
-            });
+            }, true);
             
             await _dispatcherProvider.InvokeAsync(() =>
             {

@@ -106,7 +106,7 @@ namespace Welvidex.Opentree.Desktop
 
                     IsSelected = true;
                     _ioc.ApplicationMessenger.Send<TabSelectedMessage>(new TabSelectedMessage(this), viewId);
-                });
+                }, true);
 
                 _ioc.ApplicationMessenger.Register<HideSearchCriteriaPanelMessage>(this, viewId, true, n =>
                 {
@@ -114,7 +114,7 @@ namespace Welvidex.Opentree.Desktop
 
                     IsSelected = false;
                     _ioc.ApplicationMessenger.Send<TabDeselectedMessage>(new TabDeselectedMessage(this), viewId);
-                });
+                }, true);
             }
             finally
             {
