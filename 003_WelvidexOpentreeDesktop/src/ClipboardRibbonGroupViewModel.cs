@@ -252,11 +252,13 @@ namespace Welvidex.Opentree.Desktop
 						typeof(ViewDocumentUpdatedNotification),
 						typeof(ViewDocumentRemovedNotification),
 						typeof(ViewFolderUpdatedNotification),
-						typeof(ViewFolderRemovedNotification)
+						typeof(ViewFolderRemovedNotification),
+						typeof(NodeNavigatedMessage),
+						typeof(RowSelectionChangedMessage)
 					};
 
-					// Only these notification types can change the offered tasks; others skip the
-					// server round trip.
+					// Only these notifications, a navigation and a selection can change the offered
+					// tasks; others skip the server round trip.
 					if (handledMessageTypes.Any(i => n.InnerNotification.GetType().Equals(i)))
 					{
 						var available = await _ioc.ViewManager.GetAvailableTaskManager(_input.ViewId)

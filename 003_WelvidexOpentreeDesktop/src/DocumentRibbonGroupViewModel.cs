@@ -131,7 +131,22 @@ namespace Welvidex.Opentree.Desktop
                 _ => !IsBusy && CanCheckin());
 
             ForceCheckIn = new RelayCommand(
-                _ => { },
+                async _ =>
+                {
+                    OperationStarted();
+
+                    try
+                    {
+                        foreach (var document in _selectedDocuments.ToList())
+                        {
+                            await _ioc.ForceCheckInUow(new Core.ForceCheckInUowInput(document.InstanceId, document.Id, _input.Connection, _input.CancellationToken)).Run();
+                        }
+                    }
+                    finally
+                    {
+                        OperationEnded();
+                    }
+                },
                 _ => !IsBusy);
 
             // Storing the state and requerying lets WPF re-evaluate every CanExecute predicate

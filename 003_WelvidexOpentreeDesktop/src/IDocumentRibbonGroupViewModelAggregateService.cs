@@ -20,6 +20,8 @@ namespace Welvidex.Opentree.Desktop
 
 		Func<StartUserTaskUowInput, Owned<IStartUserTaskUow>> StartUserTaskUow { get; set; }
 
+		Func<ForceCheckInUowInput, Owned<IForceCheckInUow>> ForceCheckInUow { get; set; }
+
 		Func<MessageBoxViewModelInput, IMessageBoxViewModel> CreateMessageBoxViewModel { get; set; }
 
 		Func<MessageBoxViewInput, IMessageBoxView> CreateMessageBoxView { get; set; }

@@ -21,7 +21,7 @@ namespace Welvidex.Opentree.Desktop
     /// This view model controls the main ribbon window of the explorer
     /// </summary>
     [IocType]
-    internal class MainWindowViewModel : AbstractViewModel, IMainWindowViewModel
+    internal class MainWindowViewModel : AbstractViewModel, IMainWindowViewModel, IClosingNotify
     {
         // Input
         private readonly IMainWindowViewModelAggregateService _ioc;

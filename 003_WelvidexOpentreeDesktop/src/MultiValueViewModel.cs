@@ -209,11 +209,10 @@ namespace Welvidex.Opentree.Desktop
                     {
                         foreach (var kw in _input.KeywordValues)
                         {
-                            // Values loaded here get no Id, so their Id stays at its default and
-                            // is not the stored value id.
                             this.Values.Add(new TextKeywordValue
                             {
-                                DefinedValueId = kw.Id,
+                                Id = kw.Id,
+                                DefinedValueId = kw.DefinedValueId,
                                 Value = kw.Value
                             });
                         }
@@ -248,7 +247,8 @@ namespace Welvidex.Opentree.Desktop
 
                             this.Values.Add(new DateKeywordValue
                             {
-                                DefinedValueId = kw.Id,
+                                Id = kw.Id,
+                                DefinedValueId = kw.DefinedValueId,
                                 Value = value
                             });
                         }

@@ -70,6 +70,8 @@ namespace Welvidex.Opentree.Desktop
                             deleteTask.TaskIdentity.TaskDefinitionId,
                             _selectedItems.GetTaskItems().ToList(), _input.Connection, _input.CancellationToken))
                         .Run();
+
+                    _ioc.ApplicationMessenger.Send(new StartNewUserTaskMessage(response.UserTask.UserTaskId), _input.ViewId);
                 }
                 finally
                 {

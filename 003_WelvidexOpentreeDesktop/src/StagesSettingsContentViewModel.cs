@@ -107,14 +107,15 @@ namespace Welvidex.Opentree.Desktop
 
         private async Task Add(object o)
         {
-            var name = string.Empty;
-            Welvidex.Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Stage", "", 9000, ref name);
+            var translatedName = string.Empty;
+            Welvidex.Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Stage", "", 9000, ref translatedName);
+            var name = translatedName;
             var index = 0;
             // The index == 0 check forces at least one pass, so a suffix is always appended. With
             // no existing stages, "New Stage" becomes "New Stage 1".
             while (index == 0 || Stages.Any(s => s.Stage.Name.Contains(name)))
             {
-                name = $"{name} {++index}";
+                name = $"{translatedName} {++index}";
             }
 
             var result = await _ioc.CreateStageUow(new CreateStageUowInput(_input.ContextId, name, _input.Connection, _input.CancellationToken)).Run();

@@ -4,6 +4,7 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 
@@ -12,7 +13,8 @@ using System.Windows.Media;
 namespace Fluent
 {
     /// <summary>
-    /// A tab control over Tabs. Minimized, it shows the tab headers only.
+    /// A tab control over Tabs. Minimized, it shows the tab headers only; a double click on a
+    /// header minimizes or restores it.
     /// </summary>
     public class Ribbon : TabControl
     {
@@ -35,14 +37,24 @@ namespace Fluent
 
         public ObservableCollection<RibbonTabItem> Tabs { get; } = new ObservableCollection<RibbonTabItem>();
 
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ShowSelectedContent();
+        }
+
         private void OnIsMinimizedChanged(DependencyPropertyChangedEventArgs e)
         {
-            foreach (var tab in Tabs)
-            {
-                tab.GroupsPanel.Visibility = (bool)e.NewValue ? Visibility.Collapsed : Visibility.Visible;
-            }
-
+            ShowSelectedContent();
             IsMinimizedChanged?.Invoke(this, e);
+        }
+
+        private void ShowSelectedContent()
+        {
+            if (GetTemplateChild("PART_SelectedContentHost") is UIElement content)
+            {
+                content.Visibility = IsMinimized ? Visibility.Collapsed : Visibility.Visible;
+            }
         }
     }
 
@@ -62,18 +74,25 @@ namespace Fluent
 
         public RibbonTabItem()
         {
-            GroupsPanel = new ItemsControl
+            var groupsPanel = new ItemsControl
             {
                 ItemsSource = Groups,
                 ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(StackPanel)))
             };
-            GroupsPanel.ItemsPanel.VisualTree.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
-            Content = GroupsPanel;
+            groupsPanel.ItemsPanel.VisualTree.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            Content = groupsPanel;
         }
 
         public ObservableCollection<RibbonGroupBox> Groups { get; } = new ObservableCollection<RibbonGroupBox>();
 
-        internal ItemsControl GroupsPanel { get; }
+        protected override void OnMouseDoubleClick(MouseButtonEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            if (ItemsControl.ItemsControlFromItemContainer(this) is Ribbon ribbon)
+            {
+                ribbon.IsMinimized = !ribbon.IsMinimized;
+            }
+        }
 
         public RibbonContextualTabGroup Group
         {

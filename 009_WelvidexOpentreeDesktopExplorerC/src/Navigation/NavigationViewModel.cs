@@ -93,13 +93,13 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 // navigation, so the panel knows the current folder.
                 _ioc.ApplicationMessenger.Register<ShowSearchCriteriaPanelMessage>(this, _input.ViewId, true, async (n) =>
                 {
-                    await _dispatcherProvider.InvokeAsync(() => this.GoToPage.Execute(_searchCriteriaPage), DispatcherPriority.Normal, _input.CancellationToken);
+                    this.GoToPage.Execute(_searchCriteriaPage);
                     await _searchCriteriaPage.SetFolderNavigation(_folderPage.FolderNavigation);
                 }, true);
 
 
-                // This handler and the next call GoToPage directly, without going through the
-                // dispatcher the way the show handler does.
+                // Like the show handler, these call GoToPage directly, so the page has changed
+                // before handlers registered later ask for the history.
                 _ioc.ApplicationMessenger.Register<HideSearchCriteriaPanelMessage>(this, _input.ViewId, true, (n) =>
                 {
                     this.GoToPage.Execute(_folderPage);

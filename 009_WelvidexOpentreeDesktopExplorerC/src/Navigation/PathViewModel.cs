@@ -190,10 +190,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
 				targetPath = targetPath.TrimEnd(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
 
-				// The server navigates only when the target folder equals the current one, using
-				// the full original path; a file is focused after the resulting
-				// NodeNavigatedMessage arrives.
-				if (currentPath.Equals(targetPath, System.StringComparison.OrdinalIgnoreCase))
+				// The server navigates, using the full original path, unless the target is a file in
+				// the current folder; a file is focused after the resulting NodeNavigatedMessage
+				// arrives.
+				if (!toFile || !currentPath.Equals(targetPath, System.StringComparison.OrdinalIgnoreCase))
 				{
 					var navigateByPath = await this._ioc.GotoPathUow(new GotoPathUowInput(this._input.ViewId, path, this._input.Connection, this._input.CancellationToken)).Run();
 
@@ -204,10 +204,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
 					this._ioc.ApplicationMessenger.Send(new GotoPathMessage(navigateByPath.Tree, navigateByPath.ContainerState, navigateByPath.Statistics, navigateByPath.CurrentPathState), this._input.ViewId);
 				}
-				else if (toFile)
+				else
 				{
-					// A different folder is not navigated; only a focus change for the file is
-					// sent.
+					// The current folder is not navigated again; only a focus change for the file
+					// is sent.
 					this._ioc.ApplicationMessenger.Send(new GridItemFocusChangeMessage(path), this._input.ViewId);
 				}
 			}
