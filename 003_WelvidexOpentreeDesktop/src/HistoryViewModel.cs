@@ -115,7 +115,8 @@ namespace Welvidex.Opentree.Desktop
             OperationStarted();
             try
             {
-                await UpdateHistories(this._selectedItems);
+                // Only documents have a history, as in the selection handler
+                await UpdateHistories(this._selectedItems.Where(i => i.ObjectType == ObjectType.Document).ToList());
             }
             finally
             {

@@ -487,6 +487,22 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 }
             });
 
+            // A column ticked or unticked in the column configuration of this view
+            _ioc.ApplicationMessenger.Register<ColumnConfigurationChangedMessage>(this, _input.ViewId, true, async n =>
+            {
+                await _dispatcherProvider.InvokeAsync(() =>
+                {
+                    if (n.Selected)
+                    {
+                        AddColumn(n.Column);
+                    }
+                    else
+                    {
+                        RemoveColumn(n.Column);
+                    }
+                }, DispatcherPriority.Normal, _input.CancellationToken);
+            });
+
             // Hook up to allow gridview to receive instruction to select a row
             _ioc.ApplicationMessenger.Register<SelectGridRowMessage>(this, _input.ViewId, true, async n =>
             {
