@@ -13,8 +13,8 @@ namespace Welvidex.Opentree.Identity {
 
         public override bool Equals(object obj) {
             RightIdentity objEquatable = (obj as RightIdentity);
-            // Compares the Uri hash codes of the two objects, so AppliesTo plays no part.
-            return objEquatable != null && objEquatable.GetHashCode() == this.GetHashCode();
+            // Compares the Uri values of the two objects, so AppliesTo plays no part.
+            return objEquatable != null && this.Uri.Equals(objEquatable.Uri);
         }
     }
 }
