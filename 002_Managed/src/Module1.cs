@@ -919,9 +919,9 @@ internal unsafe partial class Module1
                 strConvertedText += "\"";
             }
 
-            // An empty string can only come from a non-negative value with no feet, inches or
-            // fraction. A negative one already holds "-".
-            if (strConvertedText.Equals(string.Empty))
+            // A value with no feet, inches or fraction leaves the string empty, or holding only
+            // "-" when negative; either prints as zero.
+            if (strConvertedText.Equals(string.Empty) || strConvertedText.Equals("-"))
             {
                 strConvertedText = "0'";
             }
@@ -969,7 +969,7 @@ internal unsafe partial class Module1
                 strConvertedText += "\"";
             }
 
-            if (strConvertedText.Equals(string.Empty))
+            if (strConvertedText.Equals(string.Empty) || strConvertedText.Equals("-"))
             {
                 strConvertedText = "0\"";
             }
