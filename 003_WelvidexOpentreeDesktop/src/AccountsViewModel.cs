@@ -95,6 +95,7 @@ namespace Welvidex.Opentree.Desktop
                     }
                     finally
                     {
+                        this.Connecting = false;
                         this.OperationEnded();
                     }
 
