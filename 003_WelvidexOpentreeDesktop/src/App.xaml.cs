@@ -124,6 +124,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 if (e.Exception is WebApi.HttpRequestUnauthorizedException)
                 {
+                    e.Handled = true;
                     _ioc.ApplicationMessenger.Send(new LogoutMessage());
                 }
             };
@@ -144,12 +145,16 @@ namespace Welvidex.Opentree.Desktop
             }
 
             // Closing the sign-in dialog or the last main window does not end the process; only
-            // the explicit Current.Shutdown calls in CancelAction and LicenceCheck do.
+            // the explicit Current.Shutdown calls in CancelAction, LicenceCheck and a failed start do.
             Current.ShutdownMode = ShutdownMode.OnExplicitShutdown;
 
             // Not awaited: OnStartup returns at the first await inside, and the rest of start-up
             // continues on the dispatcher.
-            InitializeAsync();
+            InitializeAsync().ContinueWith(t =>
+            {
+                LogError(GetErrorMessage(t.Exception));
+                Dispatcher.Invoke(() => Current.Shutdown());
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
 
@@ -458,7 +463,7 @@ namespace Welvidex.Opentree.Desktop
             // A reused window must show a view the server still lists; otherwise it is closed and
             // a fresh one is created.
             if (existingContext != null &&
-                viewResponse.Views.All(i => i.Id != existingContext.ViewId))
+                (viewResponse == null || viewResponse.Views.All(i => i.Id != existingContext.ViewId)))
             {
                 _ioc.ViewMediator.CloseView(existingContext);
                 existingContext = null;
