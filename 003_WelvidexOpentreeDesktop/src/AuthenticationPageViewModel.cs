@@ -124,7 +124,7 @@ namespace Welvidex.Opentree.Desktop
         {
             this._autoLoginCancellationTokenSource.Cancel();
 
-            base.NavigateBackwards(e);
+            base.NavigateForwards(e);
         }
 
         /// <summary>
