@@ -43,8 +43,7 @@ namespace Welvidex.Opentree.Desktop
         private IList<ViableTaskDto>? _selectedDocumentsTasks;
 
         /// <summary>
-        /// Stays null until Initialise or a delayed refresh has run. The created, completed and
-        /// transferred handlers dereference it without a null check.
+        /// Stays null until Initialise or a delayed refresh has run.
         /// </summary>
         private IList<UserTaskDto>? _activeTasks;
 
@@ -106,9 +105,9 @@ namespace Welvidex.Opentree.Desktop
                 // with the old available tasks.
                 using (await _activeTasksLock.WriterLockAsync())
                 {
-                    var activeTask = _activeTasks.FirstOrDefault(i => i.UserTaskId == n.UserTask.UserTaskId);
+                    var activeTask = _activeTasks?.FirstOrDefault(i => i.UserTaskId == n.UserTask.UserTaskId);
                     if (activeTask != null)
-                        _activeTasks.Remove(activeTask);
+                        _activeTasks?.Remove(activeTask);
                 }
 
                 await UpdateAvailableTasks(n);
@@ -120,9 +119,9 @@ namespace Welvidex.Opentree.Desktop
                 {
                     // The existence check keeps a repeated creation notification from adding the
                     // same user task twice.
-                    var activeTask = _activeTasks.FirstOrDefault(i => i.UserTaskId == n.UserTask.UserTaskId);
+                    var activeTask = _activeTasks?.FirstOrDefault(i => i.UserTaskId == n.UserTask.UserTaskId);
                     if (activeTask == null)
-                        _activeTasks.Add(n.UserTask);
+                        _activeTasks?.Add(n.UserTask);
                 }
 
                 await UpdateAvailableTasks(n);
@@ -175,7 +174,7 @@ namespace Welvidex.Opentree.Desktop
                 // Otherwise only the matching child is copied across, and only if it is missing.
                 using (await _activeTasksLock.WriterLockAsync())
                 {
-                    var fromUserTask = _activeTasks.FirstOrDefault(i => i.UserTaskId == n.FromUserTask.UserTaskId);
+                    var fromUserTask = _activeTasks?.FirstOrDefault(i => i.UserTaskId == n.FromUserTask.UserTaskId);
                     if (fromUserTask != null)
                     {
                         var childTask = fromUserTask.ChildTasks.FirstOrDefault(i => i.ChildTaskId == n.ChildTaskId);
@@ -183,10 +182,10 @@ namespace Welvidex.Opentree.Desktop
                             fromUserTask.ChildTasks.Remove(childTask);
                     }
 
-                    var toUserTask = _activeTasks.FirstOrDefault(i => i.UserTaskId == n.ToUserTask.UserTaskId);
+                    var toUserTask = _activeTasks?.FirstOrDefault(i => i.UserTaskId == n.ToUserTask.UserTaskId);
                     if (toUserTask == null)
                     {
-                        _activeTasks.Add(n.ToUserTask);
+                        _activeTasks?.Add(n.ToUserTask);
                     }
                     else
                     {
