@@ -112,6 +112,8 @@ namespace Welvidex.Opentree.Desktop
                     Operations.Remove(item3);
                     _cancelledTasks.Remove(item3);
                 }
+                _progressSummaryViewModel.CompletedCount = _completedTasks.Count;
+                _progressSummaryViewModel.ErrorCount = _failedTasks.Count;
             }, (object o) => _completedTasks.Count > 0 || _failedTasks.Count > 0 || _cancelledTasks.Count > 0);
         }
 
@@ -161,11 +163,14 @@ namespace Welvidex.Opentree.Desktop
             Operations.Remove(operation);
             _processingTasks.Remove(operation);
             _completedTasks.Remove(operation);
+            _failedTasks.Remove(operation);
+            _cancelledTasks.Remove(operation);
             IBackgroundOperationManagerProgressSummaryViewModel progressSummaryViewModel = _progressSummaryViewModel;
             int queuedCount = Operations.Except(_processingTasks.Union(_completedTasks).Union(_failedTasks).Union(_cancelledTasks).ToList()).Count();
             progressSummaryViewModel.QueuedCount = queuedCount;
             _progressSummaryViewModel.ProcessingCount = _processingTasks.Count;
             _progressSummaryViewModel.CompletedCount = _completedTasks.Count;
+            _progressSummaryViewModel.ErrorCount = _failedTasks.Count;
             CommandManager.InvalidateRequerySuggested();
         }
 
