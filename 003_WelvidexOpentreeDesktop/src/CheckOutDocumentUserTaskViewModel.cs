@@ -356,8 +356,8 @@ namespace Welvidex.Opentree.Desktop
             {
                 _ioc.ApplicationMessenger.Unregister(this);
                 Content = null;
-                // Throws if Initialise never ran, because the overview is only set there.
-                _overview.Dispose();
+                // The overview is only set in Initialise, so it may still be null here.
+                _overview?.Dispose();
             }
         }
         #endregion
