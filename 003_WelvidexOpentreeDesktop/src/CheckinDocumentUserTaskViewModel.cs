@@ -314,7 +314,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 _ioc.ApplicationMessenger.Unregister(this);
                 Content = null;
-                _overview.Dispose();
+                _overview?.Dispose();
             }
         }
         #endregion
