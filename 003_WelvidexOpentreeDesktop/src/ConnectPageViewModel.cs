@@ -115,7 +115,7 @@ namespace Welvidex.Opentree.Desktop
 		public override void NavigateForwards(CancelEventArgs e)
 		{
 			_autoConnectCancellationTokenSource.Cancel();
-			base.NavigateBackwards(e);
+			base.NavigateForwards(e);
 		}
 
 		public override void NavigatedTo()
@@ -237,6 +237,10 @@ namespace Welvidex.Opentree.Desktop
 			catch (CannotConnectException)
 			{
 				_dispatcherProvider.Invoke(() => Messages.Add(new MessageViewModel() { IsMainMessage = false, Message = "Connect failed.", Status = new ErrorStatus(), Arrangement = Arrangement.Horizontal }));
+			}
+			catch (UriFormatException)
+			{
+				_dispatcherProvider.Invoke(() => Messages.Add(new MessageViewModel() { IsMainMessage = false, Message = "Invalid address.", Status = new ErrorStatus(), Arrangement = Arrangement.Horizontal }));
 			}
 			catch (TaskCanceledException)
 			{
