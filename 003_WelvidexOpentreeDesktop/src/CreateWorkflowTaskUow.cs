@@ -9,7 +9,7 @@ namespace Welvidex.Opentree.Desktop
 {
     /// <summary>
     /// Calls the server's workflow API to add one task to an existing workflow. The task is sent
-    /// with no definition detail, only its identifier.
+    /// with its identifier and definition detail.
     /// </summary>
     [IocType]
     internal class CreateWorkflowTaskUow: ICreateWorkflowTaskUow
@@ -34,7 +34,7 @@ namespace Welvidex.Opentree.Desktop
                 var request = new CreateWorkflowTaskRequest 
                 {
                  TaskIdentifier = _input.TaskIdentifier, 
-                 TaskDefinitionDetail=null
+                 TaskDefinitionDetail=_input.TaskDefinitionDetail
                 };
 
                 return await api.CreateWorkflowTask(_input.ContextId, _input.WorkflowId, request, _input.CancellationToken);
