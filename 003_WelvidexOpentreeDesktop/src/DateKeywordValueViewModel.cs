@@ -85,6 +85,7 @@ namespace Welvidex.Opentree.Desktop
             // null-forgiving access throws.
             DateChanged = new RelayCommand(o =>
             {
+                DefinedValueId = -1L;
                 _input.ValueChanged?.Invoke(new ValueTuple<long, string>(-1L, Value!.Value.Ticks.ToString()));
                 CommandManager.InvalidateRequerySuggested();
             }, o => !IsBusy);
