@@ -52,6 +52,7 @@ namespace Welvidex.Opentree.Desktop
         private string _editedBy;
         private DateTime _editedDateTime;
         private IKeywordsViewModel _keywords;
+        private int _detailsRequest;
         #endregion
 
         #region Properties
@@ -299,7 +300,7 @@ namespace Welvidex.Opentree.Desktop
             );
 
             // The handler is an async lambda, so the messenger does not await it. Quick changes of
-            // selection can therefore overlap, and the last fetch to finish decides what is shown.
+            // selection can therefore overlap, and only the latest request decides what is shown.
             _ioc.ApplicationMessenger.Register<RowSelectionChangedMessage>(this, input.ViewId, true, async n =>
             {
                 // Only the first document row counts. A selection with no document rows clears
@@ -341,12 +342,17 @@ namespace Welvidex.Opentree.Desktop
             // Nested inside Initialise's own OperationStarted/OperationEnded pair, so the two
             // calls must stay balanced on every path.
             OperationStarted();
+            var request = Interlocked.Increment(ref _detailsRequest);
             try
             {
                 // Cleared before the fetch so that an error from an earlier document does not
                 // stick to this one.
                 IsDocumentError = false;
                 var documentDetails = await _ioc.GetDocumentDetailsUow(new GetDocumentDetailsUowInput(instanceId, documentId, _input.Connection, _input.CancellationToken)).Run();
+                if (request != Volatile.Read(ref _detailsRequest))
+                {
+                    return;
+                }
 
                 Filename = documentDetails.Filename;
                 // A missing or whitespace-only filename is shown with the ".blank" extension. A
@@ -369,14 +375,22 @@ namespace Welvidex.Opentree.Desktop
 
                 // The keywords view model is created through the dispatcher, so it is built on the
                 // UI thread even when this code resumes elsewhere.
-                Keywords = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateKeywordsViewModel(new KeywordsViewModelInput(documentDetails.KeywordGroups, new KeywordUpdateCallback(), _input.CancellationToken)), System.Windows.Threading.DispatcherPriority.Normal, _input.CancellationToken);
+                var keywords = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateKeywordsViewModel(new KeywordsViewModelInput(documentDetails.KeywordGroups, new KeywordUpdateCallback(), _input.CancellationToken)), System.Windows.Threading.DispatcherPriority.Normal, _input.CancellationToken);
+                if (request != Volatile.Read(ref _detailsRequest))
+                {
+                    return;
+                }
+                Keywords = keywords;
                 await Keywords.Initialise();
             }
             catch (Exception ex)
             {
                 // Any failure, including cancellation, is logged and kept as a flag rather than
                 // rethrown. This matters because the message handler cannot observe exceptions.
-                IsDocumentError = true;
+                if (request == Volatile.Read(ref _detailsRequest))
+                {
+                    IsDocumentError = true;
+                }
                 Log.Warning("DocumentDetailViewModel: An error occurred whilst openning a document");
                 Log.Error(ex.ToString());
             }
@@ -385,7 +399,10 @@ namespace Welvidex.Opentree.Desktop
                 OperationEnded();
                 // Set after OperationEnded, so a failed load hides the details and a successful
                 // one shows them.
-                ShowDocumentDetail = !IsDocumentError;
+                if (request == Volatile.Read(ref _detailsRequest))
+                {
+                    ShowDocumentDetail = !IsDocumentError;
+                }
             }
 
         }
