@@ -233,7 +233,7 @@ namespace Welvidex.Opentree.Desktop
                 this.HasError = false;
 
 
-                this._filePath = await this._ioc.GetDocumentPreviewUow.Invoke(new GetDocumentPreviewUowInput(
+                var filePath = await this._ioc.GetDocumentPreviewUow.Invoke(new GetDocumentPreviewUowInput(
                     instanceId,
                     documentId,
                     this._input.Connection,
@@ -244,7 +244,8 @@ namespace Welvidex.Opentree.Desktop
                 await _dispatcherProvider.InvokeAsync(() =>
                 {
                     // An empty or whitespace path clears the preview instead of opening a file.
-                    this.CurrentDocument = !string.IsNullOrWhiteSpace(this._filePath) ? new PdfDocumentContainer(new PDFDoc(this._filePath)) : null;
+                    this._filePath = filePath;
+                    this.CurrentDocument = !string.IsNullOrWhiteSpace(filePath) ? new PdfDocumentContainer(new PDFDoc(filePath)) : null;
 
                     // Pan is applied only when no tool is chosen, so a tool the user picked
                     // carries over between documents.
