@@ -93,18 +93,34 @@ namespace Welvidex.Opentree.Desktop
             CopyOut = new RelayCommand(
                 async _ =>
                 {
-                    // Unlike Open, this command has no try/catch, so a missing task or a failed
-                    // start escapes the async lambda.
-                    var taskDto = _availableTasks.SelectedDocumentsTasks.First(i => i.TaskIdentity.TaskIdentifier is Application.DocumentCopyOutTaskIdentifier);
-                    await StartTask(taskDto.TaskIdentity.TaskDefinitionId, _selectedDocuments.GetTaskItems());
+                    // Like Open, a missing task or a failed start is logged rather than escaping
+                    // the async lambda.
+                    try
+                    {
+                        var taskDto = _availableTasks.SelectedDocumentsTasks.First(i => i.TaskIdentity.TaskIdentifier is Application.DocumentCopyOutTaskIdentifier);
+                        await StartTask(taskDto.TaskIdentity.TaskDefinitionId, _selectedDocuments.GetTaskItems());
+                    }
+                    catch (Exception e)
+                    {
+                        Log.Warning($"{this}: CopyOut failed");
+                        Log.Error(e.ToString());
+                    }
                 },
                 _ => !IsBusy && CanCopyOut());
 
             Checkout = new RelayCommand(
                 async _ =>
                 {
-                    var taskDto = _availableTasks.SelectedDocumentsTasks.First(i => i.TaskIdentity.TaskIdentifier is Application.DocumentCheckoutTaskIdentifier);
-                    await StartTask(taskDto.TaskIdentity.TaskDefinitionId, _selectedDocuments.GetTaskItems());
+                    try
+                    {
+                        var taskDto = _availableTasks.SelectedDocumentsTasks.First(i => i.TaskIdentity.TaskIdentifier is Application.DocumentCheckoutTaskIdentifier);
+                        await StartTask(taskDto.TaskIdentity.TaskDefinitionId, _selectedDocuments.GetTaskItems());
+                    }
+                    catch (Exception e)
+                    {
+                        Log.Warning($"{this}: Checkout failed");
+                        Log.Error(e.ToString());
+                    }
                 },
                 _ => !IsBusy && CanCheckout());
 
