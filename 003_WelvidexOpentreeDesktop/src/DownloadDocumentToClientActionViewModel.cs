@@ -205,7 +205,7 @@ internal class DownloadDocumentToClientActionViewModel :
             _detailsViewModel.Summary =
                 await _dispatcherProvider!.InvokeAsync(
                     () => _ioc.CreateFileTransferCancelledSummaryViewModel(new FileTransferCancelledSummaryViewModelInput()),
-                    _combinedTokenSource.Token);
+                    CancellationToken.None);
 
             Log.Debug($"{this}: Cancel token");
             _combinedTokenSource.Cancel();
@@ -217,7 +217,7 @@ internal class DownloadDocumentToClientActionViewModel :
                     ActionTaskItem,
                     false,
                     _input.Connection,
-                    _input.CancellationToken))
+                    CancellationToken.None))
                 .Run();
         }
         catch (Exception e) {
