@@ -318,6 +318,12 @@ namespace Welvidex.Opentree.Desktop
                 {
                     // Add the child task controls
 
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        Log.Debug($"{this}: {nameof(UserTaskChildAdded)} UserTask: {_input.UserTask.UserTaskId} ChildTask: {notification.AddedChildTaskId} - already added");
+                        return;
+                    }
+
                     var childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
 
                     var actionInformation = new ActionInformation(
@@ -329,8 +335,8 @@ namespace Welvidex.Opentree.Desktop
                     // Runs on the dispatcher because the collection is bound to the UI.
                     await _dispatcherProvider.InvokeAsync(() => ChildTasks.Add(_ioc.CreateChildTaskViewModel(new ChildTaskViewModelInput(childTask, action))), System.Windows.Threading.DispatcherPriority.Normal, _input.CancellationToken);
 
-                    // Looked up again after the add; a notification sent twice adds a duplicate,
-                    // and this lookup returns the first match.
+                    // Looked up again after the add; a child already present is skipped above,
+                    // so this lookup returns the one just added.
                     var childTaskViewModel = ChildTasks.FirstOrDefault(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId);
                     Log.Debug($"{this}: {nameof(UserTaskChildAdded)} {nameof(ChildTaskAddedMessage)} {notification.AddedChildTaskId}");
                     _ioc.ApplicationMessenger.Send(new ChildTaskAddedMessage(childTaskViewModel), (_input.ViewId, notification.UserTask.UserTaskId));
