@@ -227,11 +227,13 @@ namespace Welvidex.Opentree.Desktop
                 {
                     Content = _overview;
                     Header.Subtitle = Content;
+                    Next = null;
                 }
                 else
                 {
                     Content = await CreateAction(actionTask.Action.ActionInformation, actionTask.Action.ActionTaskItem);
                     Header.Subtitle = Content;
+                    Next = (Content as IActionViewModel)?.Next;
                 }
             }
         }
@@ -355,7 +357,7 @@ namespace Welvidex.Opentree.Desktop
                 Content = null;
                 // Runs after Content is cleared, because the Content setter never disposes the
                 // overview.
-                _overview.Dispose();
+                _overview?.Dispose();
             }
         }
     }
