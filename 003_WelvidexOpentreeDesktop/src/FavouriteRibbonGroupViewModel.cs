@@ -109,6 +109,10 @@ namespace Welvidex.Opentree.Desktop
                         await removeFavouritesUnitOfWork.Run();
                     }
                 }
+                catch (Exception ex)
+                {
+                    Log.Error(ex, "Failed to update favourites.");
+                }
                 finally
                 {
                     OperationEnded();
