@@ -25,7 +25,7 @@ namespace Welvidex.Opentree.Desktop
 		/// </summary>
 		public async Task<GetUserTasksResponse> Run()
 		{
-			using UserApi userApi = new UserApi(await _input.Connection.Directory().GetServiceAddress(FolderApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+			using UserApi userApi = new UserApi(await _input.Connection.Directory().GetServiceAddress(UserApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
 			// The same cancellation token covers both the address lookup and the task request.
 			return await userApi.GetTasks(_input.CancellationToken);
 		}
