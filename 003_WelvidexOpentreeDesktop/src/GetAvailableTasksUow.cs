@@ -27,7 +27,7 @@ namespace Welvidex.Opentree.Desktop
 		/// </summary>
 		public async Task<GetAvailableTasksForSelectedObjectsResponse> Run()
 		{
-			using ViewApi viewApi = new ViewApi(await _input.Connection.Directory().GetServiceAddress(FolderApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+			using ViewApi viewApi = new ViewApi(await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
 
 			// Null rows are skipped. Instances go by instance id only, while documents, folders
 			// and sets also carry the child id. A row of any other object type is dropped. With
