@@ -56,7 +56,13 @@ internal class GetDocumentCheckoutClientsideDetailsOverviewActionViewModel :
                     documentClientsideState.IsReadOnly = fileInfo.IsReadOnly;
                     documentClientsideState.FileLength = fileInfo.Length;
                     documentClientsideState.FileLastWriteTimeUtc = fileInfo.LastWriteTimeUtc;
-                    documentClientsideState.Signature = fileInfo.GetSignature();
+                    try {
+                        documentClientsideState.Signature = fileInfo.GetSignature();
+                    }
+                    catch (IOException e) {
+                        Log.Warning($"{this}: Failed to get signature for '{fileInfo.FullName}'");
+                        Log.Error(e.ToString());
+                    }
 
                     bool wasReadOnly = fileInfo.IsReadOnly;
                     fileInfo.IsReadOnly = false;
