@@ -61,7 +61,15 @@ namespace Welvidex.Opentree.Desktop
                         action.IsReadOnly = info.IsReadOnly;
                         action.FileLength = info.Length;
                         action.FileLastWriteTimeUtc = info.LastWriteTimeUtc;
-                        action.Signature = info.GetSignature();
+                        try
+                        {
+                            action.Signature = info.GetSignature();
+                        }
+                        catch (IOException ex)
+                        {
+                            Log.Warning($"{this}: Failed to get signature for '{info.FullName}'");
+                            Log.Error(ex.ToString());
+                        }
 
                         // Get checked out state.
                         var restoreReadOnly = info.IsReadOnly;
