@@ -191,10 +191,12 @@ namespace Welvidex.Opentree.Desktop
                 {
                     this.Content = this._overview;
                     this.Header.Subtitle = this.Content;
+                    this.Next = null;
                     return;
                 }
 
                 this.Content = await CreateAction(currentTask.Action.ActionInformation, currentTask.Action.ActionTaskItem);
+                this.Next = (this.Content as IActionViewModel)?.Next;
                 this.Header.Subtitle = this.Content;
             }
         }
@@ -288,7 +290,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 this._ioc.ApplicationMessenger.Unregister(this);
                 this.Content = null;
-                this._overview.Dispose();
+                this._overview?.Dispose();
             }
         }
     }
