@@ -147,12 +147,12 @@ namespace Welvidex.Opentree.Desktop
         /// </summary>
         public async Task Refresh(Action closeContextMenu)
         {
-            // The wrapper takes the writer lock before clearing the field, so it waits for any
-            // refresh holding a reader lock to finish; after it returns, handlers see null and
-            // skip refreshing a closed menu.
-            _closeContextMenu = () =>
+            // The wrapper awaits the writer lock before clearing the field, so it waits for any
+            // refresh holding a reader lock to finish without blocking the calling thread; once
+            // it has cleared the field, handlers see null and skip refreshing a closed menu.
+            _closeContextMenu = async () =>
             {
-                using (_closeContextLock.WriterLock(_input.CancellationToken))
+                using (await _closeContextLock.WriterLockAsync(_input.CancellationToken))
                 {
                     _closeContextMenu = null;
                     closeContextMenu?.Invoke();
@@ -286,7 +286,7 @@ namespace Welvidex.Opentree.Desktop
                 Log.Debug($"{this}: Got {(taskState.SelectedInstancesTasks?.Count() ?? 0)} tasks for any selected instances");
                 var selectedInstancesTasksUnsorted =
                     _dispatcherProvider.InvokeAsync(() => CreateSelectedTaskContextMenuItems(ObjectType.Instance, selectedItems,
-                        taskState.SelectedInstancesTasks.Where(i => !pasteIdentifiers.Union(copyIdentifiers).Any(i2 => i.TaskIdentity.TaskIdentifier.GetType().Equals(i2))).ToList(),
+                        taskState.SelectedInstancesTasks?.Where(i => !pasteIdentifiers.Union(copyIdentifiers).Any(i2 => i.TaskIdentity.TaskIdentifier.GetType().Equals(i2))).ToList(),
                         closeContextMenu)).Task;
 
                 // All five lists are built on the dispatcher and gathered in this fixed order,
