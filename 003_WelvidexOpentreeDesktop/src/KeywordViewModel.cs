@@ -109,19 +109,25 @@ namespace Welvidex.Opentree.Desktop
                     // A single-value keyword uses only its first stored value and ignores the
                     // rest; with no stored value it gets null.
                     var keywordValue = _input.Keyword.Values.FirstOrDefault();
+                    var addedValueId = -1L;
 
                     var v = _ioc.CreateSingleValueViewModel.Invoke(new SingleValueViewModelInput(_input.Keyword, _input.Keyword.Keyword.DataType, _input.Keyword.Keyword.Length, _input.Keyword.Keyword.AllowFreeText,
                         !_input.Keyword.Keyword.EditExternally, keywordValue, _input.Keyword.Keyword.DefinedValues,
                         async o =>
                         {
                             // With no parent value and no free text allowed, the value is added
-                            // and its new id written back, so the next change updates it instead
-                            // of adding it again; in every other case it is updated.
-                            if (o.ParentKeywordValueId == -1 && !_input.Keyword.Keyword.AllowFreeText)
+                            // and its new id kept here, because o is a copy, so the next change
+                            // updates it instead of adding it again; in every other case it is
+                            // updated.
+                            if (o.KeywordValueId == -1)
+                            {
+                                o.KeywordValueId = addedValueId;
+                            }
+                            if (o.KeywordValueId == -1 && o.ParentKeywordValueId == -1 && !_input.Keyword.Keyword.AllowFreeText)
                             {
                                 // Add
                                 var res = await (_input.Callback.ValueAdded?.Invoke((this.Id, o.Value, o.ParentKeywordValueId)) ?? Task.FromResult(-1L));
-                                o.KeywordValueId = res;
+                                addedValueId = res;
                             }
                             else
                             {
