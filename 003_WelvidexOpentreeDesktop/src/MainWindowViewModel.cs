@@ -207,11 +207,11 @@ namespace Welvidex.Opentree.Desktop
 
             var desiredWidth  = workingArea.Width;
             var adjustedWidth = desiredWidth * 0.95;
-            var adjustedLeft  = (desiredWidth - adjustedWidth) / 2;
+            var adjustedLeft  = workingArea.Left + (desiredWidth - adjustedWidth) / 2;
 
             var desiredHeight  = workingArea.Height;
             var adjustedHeight = desiredHeight * 0.95;
-            var adjustedTop    = (desiredHeight - adjustedHeight) / 2;
+            var adjustedTop    = workingArea.Top + (desiredHeight - adjustedHeight) / 2;
 
             // First run, no window settings
             if (width == 0 && height == 0)
@@ -231,13 +231,13 @@ namespace Welvidex.Opentree.Desktop
             }
 
             // Check we arent off screen, but we have to do it after we might set our initial width, as that depends on how this shapes up
-            if (left + width >= desiredWidth)
+            if (left + width >= workingArea.Right)
             {
                 width = adjustedWidth;
                 left  = adjustedLeft;
             }
 
-            if (top + height >= desiredHeight)
+            if (top + height >= workingArea.Bottom)
             {
                 height = adjustedHeight;
                 top    = adjustedTop;
@@ -362,7 +362,10 @@ namespace Welvidex.Opentree.Desktop
             Log.Debug($"{this}: Close view: Dispose messenger, disconnect view manager");
             _ioc.ApplicationMessenger.Unregister(this);
 
-            await _ioc.ViewManager.ViewClosed(_viewInformation.ViewId);
+            if (_viewInformation != null)
+            {
+                await _ioc.ViewManager.ViewClosed(_viewInformation.ViewId);
+            }
 
             Log.Debug($"{this}: Disconnect notification manager");
             await _ioc.NotificationManager.Disconnect(_input.CancellationToken);
