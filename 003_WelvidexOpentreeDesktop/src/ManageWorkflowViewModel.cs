@@ -389,6 +389,16 @@ namespace Welvidex.Opentree.Desktop
                                                           
                                                           IsStageEmpty = Stages.Count == 0;
                                                       }, DispatcherPriority.Normal, _input.CancellationToken);
+
+                if (_availableStageDto.Count > 0)
+                {
+                    await SetAvailableStage(null);
+                }
+
+                if (_availableTasks.Count > 0)
+                {
+                    await SetAvailableTask(null);
+                }
             }
             finally
             {
