@@ -213,11 +213,17 @@ namespace Welvidex.Opentree.Desktop
                     }
 
                 }
-                catch (Exception)
+                catch (Opentree.WebApi.AuthenticationFailedException)
                 {
                     Serilog.Log.Debug($"{this}: unable to authenticate with refresh token, clearing stored credentials");
                     // A token that cannot be used is deleted so it is not offered again.
                     CredentialManager.ClearCredentials("Welvidex.Opentree", CredentialType.Refresh);
+                    this.UsingSavedCredentials = false;
+                }
+                catch (Exception)
+                {
+                    // Cancellation or an unreachable server says nothing about the token, so it is kept.
+                    Serilog.Log.Debug($"{this}: refresh token login failed, keeping stored credentials");
                     this.UsingSavedCredentials = false;
                 }
             }
