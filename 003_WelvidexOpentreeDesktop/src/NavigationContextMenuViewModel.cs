@@ -130,10 +130,10 @@ namespace Welvidex.Opentree.Desktop
 
             // The close action wraps the caller's callback. Under the writer lock it clears the
             // open-menu state, so the message handlers stop refreshing once the menu has closed.
-            // The writer lock is taken synchronously, because the callback is a plain Action.
-            _closeContextMenu = new Action(() =>
+            // The writer lock is awaited, so the calling thread is not blocked while it waits.
+            _closeContextMenu = new Action(async () =>
             {
-                using (_closeContextLock.WriterLock(_input.CancellationToken))
+                using (await _closeContextLock.WriterLockAsync(_input.CancellationToken))
                 {
                     _dataContext = null;
                     _closeContextMenu = null;
