@@ -103,7 +103,7 @@ namespace Welvidex.Opentree.Desktop
                     }
                 });
 
-                var sendPolicy = Policy.Handle<Exception>()
+                var sendPolicy = Policy.Handle<Exception>(ex => !_cancellationToken.IsCancellationRequested)
                                        .WaitAndRetryForeverAsync(count => TimeSpan.FromSeconds(2), (ex, count, ts) =>
                                        {
                                            if (_cancellationToken.IsCancellationRequested)
@@ -118,7 +118,7 @@ namespace Welvidex.Opentree.Desktop
                                            }
                                        });
 
-                await sendPolicy.ExecuteAsync(() => _connection.StartAsync(cancellationToken));
+                await sendPolicy.ExecuteAsync(ct => _connection.StartAsync(ct), cancellationToken);
 
                 if (_connection != null)
                 {
