@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.IO.Packaging;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Xps.Packaging;
@@ -44,9 +45,14 @@ namespace Welvidex.Opentree.Desktop
 
             pdftron.PDF.Convert.ToXps(document, xpsName);
 
-            // The sequence is read before the package is disposed at the end of the using.
-            using (var xpsDocument = new XpsDocument(xpsName, FileAccess.Read))
-                return xpsDocument.GetFixedDocumentSequence();
+            // The XPS is held in memory so its pages can still be loaded after the temp file is gone.
+            var xpsStream = new MemoryStream(File.ReadAllBytes(xpsName));
+            File.Delete(xpsName);
+            var package = Package.Open(xpsStream, FileMode.Open, FileAccess.Read);
+            var packageUri = new Uri("pack://" + Guid.NewGuid().ToString("N") + ".xps");
+            PackageStore.AddPackage(packageUri, package);
+            var xpsDocument = new XpsDocument(package, CompressionOption.Maximum, packageUri.AbsoluteUri);
+            return xpsDocument.GetFixedDocumentSequence();
         }
     }
 }
