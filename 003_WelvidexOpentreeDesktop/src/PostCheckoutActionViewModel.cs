@@ -69,6 +69,7 @@ internal class PostCheckoutActionViewModel :
         catch (Exception e) {
             Log.Warning($"{this}: Init failed");
             Log.Error(e.ToString());
+            throw;
         }
         finally {
             OperationEnded();
