@@ -60,8 +60,10 @@ namespace Welvidex.Opentree.Desktop
 
             // Calendar test: a date of 15 March, checked in April of the same year, gives "last
             // month". It is reached only when the date is at least 14 days old.
-            if (date.Value.AddMonths(1).Month == DateTime.UtcNow.Month &&
-                date.Value.AddMonths(1).Year == DateTime.UtcNow.Year)
+            if ((date.Value.AddMonths(1).Month == DateTime.UtcNow.Month &&
+                date.Value.AddMonths(1).Year == DateTime.UtcNow.Year) ||
+                (date.Value.Month == DateTime.UtcNow.Month &&
+                date.Value.Year == DateTime.UtcNow.Year))
             {
                 return new RelativeDateTimeLastMonthViewModel(date.Value);
             }
