@@ -199,6 +199,9 @@ namespace Welvidex.Opentree.Desktop
                {
                    var comment = (UserCommentViewModel)o;
 
+                   if (Preview?.Document == null)
+                       return;
+
                    // Clicking the comment already shown restores the user's own annotations saved
                    // when the first historic markup was opened.
                    if (comment.Selected)
