@@ -132,8 +132,8 @@ namespace Welvidex.Opentree.Desktop
 				try
 				{
 					// Ordinal comparison, so a change that only alters letter case still counts as
-					// an edit. Throws if Description is null.
-					if (Description.Equals(_input.Role.Description, StringComparison.Ordinal))
+					// an edit. Null values compare without throwing.
+					if (string.Equals(Description, _input.Role.Description, StringComparison.Ordinal))
 					{
 						return;
 					}
