@@ -209,12 +209,12 @@ namespace Welvidex.Opentree.Desktop
             {
                 // Both lists are built first so criteria that were never opened can still be
                 // matched.
-                if (PropertyCriteriaItems.Count == 0)
+                if (PropertyCriteriaItems.Count == 0 && _availableSearchCriteriaResponse != null)
                 {
                     await InitialisePropertyCriteria();
                 }
 
-                if (KeywordCriteriaItems.Count == 0)
+                if (KeywordCriteriaItems.Count == 0 && _availableSearchCriteriaResponse != null)
                 {
                     await InitialiseKeywordCriteria();
                 }
