@@ -93,13 +93,16 @@ namespace Welvidex.Opentree.Desktop
 
         /// <summary>
         /// Takes the mode from the first path container found in the first path criteria, then
-        /// stops. If the list holds no PathCriteriaDto, FirstOrDefault yields null and reading
-        /// Conjunctions throws.
+        /// stops. If the list holds no PathCriteriaDto, the toggles stay as they are.
         /// </summary>
         private void HandleHistory(RunSearchCriteriaHistoryMessage message)
         {
             var criteria = JsonConvert.DeserializeObject<List<CriteriaDto>>(message.CriteriaDtoString, JsonSerializerConstants.State.WithObjectName);
-            var conjunctions = criteria.OfType<PathCriteriaDto>().FirstOrDefault().Conjunctions;
+            var conjunctions = criteria.OfType<PathCriteriaDto>().FirstOrDefault()?.Conjunctions;
+            if (conjunctions == null)
+            {
+                return;
+            }
 
             foreach (var conjunction in conjunctions)
             {
