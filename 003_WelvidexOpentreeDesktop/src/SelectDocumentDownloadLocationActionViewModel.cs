@@ -134,7 +134,10 @@ namespace Welvidex.Opentree.Desktop
                 
                 // Only the path is sent; the folder is not created here, so the server side must
                 // create it.
-                await _ioc.SelectDocumentDownloadLocationActionPostUow(new SelectDocumentDownloadLocationActionPostUowInput(ActionInformation, _input.Items.First(), targetPath, _input.Connection, _input.CancellationToken)).Run();
+                foreach (var item in _input.Items)
+                {
+                    await _ioc.SelectDocumentDownloadLocationActionPostUow(new SelectDocumentDownloadLocationActionPostUowInput(ActionInformation, item, targetPath, _input.Connection, _input.CancellationToken)).Run();
+                }
             }
             finally
             {
