@@ -208,6 +208,7 @@ namespace Welvidex.Opentree.Desktop
             this.OperationStarted();
             // The ticket is kept outside the try so the catch block can cancel it.
             FileTransferTicket fileTransferTicket = null;
+            UserFileViewModel addedFile = null;
             try
             {
                 var fileInfo = new System.IO.FileInfo(path);
@@ -237,7 +238,8 @@ namespace Welvidex.Opentree.Desktop
                 // time.
                 if (!this.UserFiles.Any(f => f.Id == fileId))
                 {
-                    this.UserFiles.Add(new UserFileViewModel(fileId, System.IO.Path.GetFileName(path), fileTransferTicket.Created));
+                    addedFile = new UserFileViewModel(fileId, System.IO.Path.GetFileName(path), fileTransferTicket.Created);
+                    this.UserFiles.Add(addedFile);
                 }
 
                 await this._ioc.UploadUow.Invoke(
@@ -260,16 +262,21 @@ namespace Welvidex.Opentree.Desktop
                 Log.Warning($"{this}: AddUserFile failed");
                 Log.Error(e.ToString());
 
+                if (addedFile != null)
+                {
+                    this.UserFiles.Remove(addedFile);
+                }
+
                 // Cancel the ticket if the upload fails
                 if (fileTransferTicket != null)
                 {
-                    // The ticket is cancelled only if registration returned one; the file entry
-                    // stays in the list.
+                    // The ticket is cancelled only if registration returned one.
                     await this._ioc.CancelTicketUow.Invoke(new CancelTicketUowInput(fileTransferTicket.Id, this._input.Connection, this._input.CancellationToken)).Run();
                 }
             }
             finally
             {
+                this.Uploading = false;
                 this.OperationEnded();
             }
         }
