@@ -51,7 +51,7 @@ namespace Welvidex.Opentree.Desktop
                 recipient: this,
                 token: (_input.ViewId, _input.UserTask.UserTaskId),
                 receiveDerivedMessagesToo: true,
-                action: (n) => { UpdateUnprocessedMessages(); },
+                action: async (n) => { try { await UpdateUnprocessedMessages(); } catch (Exception e) { Log.Warning($"{this}: Could not update {_input.UserTask.UserTaskId}"); Log.Error(e.ToString()); } },
                 keepTargetAlive: true);
 
             // Child notifications are keyed by _localId, which only UpdateUnprocessedMessages
@@ -104,11 +104,12 @@ namespace Welvidex.Opentree.Desktop
                         // dispatcher rather than made on the calling thread.
                         await _dispatcherProvider.InvokeAsync(() => ChildTasks.Add(_ioc.CreateChildTaskViewModel(new ChildTaskViewModelInput(childTask, action))), DispatcherPriority.Normal, _input.CancellationToken);
                     }
-
-                    // Runs after the initial children are added so replayed progress and
-                    // completion notifications find their child tasks.
-                    UpdateUnprocessedMessages();
                 }
+
+                // Runs after the initial children are added so replayed progress and
+                // completion notifications find their child tasks; it takes the same
+                // non-reentrant lock, so it runs once that lock is released.
+                await UpdateUnprocessedMessages();
             }
             catch (Exception e)
             {
