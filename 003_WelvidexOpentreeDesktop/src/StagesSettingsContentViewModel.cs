@@ -132,7 +132,7 @@ namespace Welvidex.Opentree.Desktop
             OperationStarted();
             try
             {
-                var _ = _ioc.DeleteStageUow(new DeleteStageUowInput(_input.ContextId, editStage.Stage.Id,_input.Connection, _input.CancellationToken)).Run();
+                await _ioc.DeleteStageUow(new DeleteStageUowInput(_input.ContextId, editStage.Stage.Id,_input.Connection, _input.CancellationToken)).Run();
 
                 _ioc.ApplicationMessenger.Send(new StageDeletedNotification { StageId = editStage.Stage.Id,  StageName = editStage.Stage.Name, ContextId = _input.ContextId, ContextName = string.Empty, UserDisplayName = string.Empty});
             }
@@ -157,7 +157,7 @@ namespace Welvidex.Opentree.Desktop
             }
         }
 
-        private void Applyrename(object o)
+        private async Task Applyrename(object o)
         {
             // Only a row that is in edit mode is handled, so repeated lost-focus events after the
             // edit ends do nothing.
@@ -170,7 +170,7 @@ namespace Welvidex.Opentree.Desktop
                 // Compares against the name captured when the EditStage was built.
                 if (!editStage.Equals(editStage.Stage))
                 {
-                    var _ = _ioc.RenameStageUow(new RenameStageUowInput(_input.ContextId, editStage.Stage.Id, editStage.Stage.Name, _input.Connection, _input.CancellationToken)).Run();
+                    await _ioc.RenameStageUow(new RenameStageUowInput(_input.ContextId, editStage.Stage.Id, editStage.Stage.Name, _input.Connection, _input.CancellationToken)).Run();
                 }
             }
             finally
@@ -185,6 +185,7 @@ namespace Welvidex.Opentree.Desktop
         /// </summary>
         private async void OnstageCreated(StageCreatedNotification n)
         {
+            if (n.ContextId != _input.ContextId) { return; }
             OperationStarted();
             try
             {
