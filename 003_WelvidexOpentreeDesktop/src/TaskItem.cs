@@ -30,14 +30,14 @@ namespace Welvidex.Opentree.Desktop
         }
 
         /// <summary>
-        /// Equality compares hash codes, so it depends only on InstanceId and ChildId; name and
+        /// Equality compares InstanceId and ChildId only; name and
         /// type are ignored.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj is TaskItem taskItem)
             {
-                return taskItem.GetHashCode() == this.GetHashCode();
+                return taskItem.InstanceId == this.InstanceId && taskItem.ChildId == this.ChildId;
             }
 
             return false;
