@@ -82,35 +82,38 @@ namespace Welvidex.Opentree.Desktop
                 {
                     Log.Debug($"{this}: Initialising tasks");
 
-                    var availableTasks = await _ioc.ViewManager.GetAvailableTaskManager(_input.ViewId)
-                        .GetTasks(_input.CancellationToken);
+                    using (await _taskPresentersLock.WriterLockAsync())
+                    {
+                        var availableTasks = await _ioc.ViewManager.GetAvailableTaskManager(_input.ViewId)
+                            .GetTasks(_input.CancellationToken);
 
-                    var taskVmsToInitialise =
-                        await _dispatcherProvider.InvokeAsync(() =>
-                        {
-                            TaskPresenters.Clear();
-
-                            // Duplicate user task ids are dropped before grouping, so each task
-                            // appears once. Each distinct TaskIdentity becomes one presenter, for
-                            // example five tasks of two identities give two presenters.
-                            var createdVms = availableTasks.ActiveTasks
-                                .DistinctBy(i => i.UserTaskId)
-                                .GroupBy(task => task.TaskIdentity)
-                                .Select(taskGroup => _ioc.CreateTaskPresenterViewModel(
-                                    new TaskPresenterViewModelInput(taskGroup.Key, taskGroup.ToList(), _input.ViewId,
-                                        _input.Connection, _input.CancellationToken))).ToList();
-
-                            foreach (var taskPresenterVm in createdVms)
+                        var taskVmsToInitialise =
+                            await _dispatcherProvider.InvokeAsync(() =>
                             {
-                                TaskPresenters.Add(taskPresenterVm);
-                            }
+                                TaskPresenters.Clear();
 
-                            return createdVms;
-                        }, DispatcherPriority.Normal, cancellationToken: _input.CancellationToken);
+                                // Duplicate user task ids are dropped before grouping, so each task
+                                // appears once. Each distinct TaskIdentity becomes one presenter, for
+                                // example five tasks of two identities give two presenters.
+                                var createdVms = availableTasks.ActiveTasks
+                                    .DistinctBy(i => i.UserTaskId)
+                                    .GroupBy(task => task.TaskIdentity)
+                                    .Select(taskGroup => _ioc.CreateTaskPresenterViewModel(
+                                        new TaskPresenterViewModelInput(taskGroup.Key, taskGroup.ToList(), _input.ViewId,
+                                            _input.Connection, _input.CancellationToken))).ToList();
 
-                    // Presenters are initialised after the dispatcher call returns, so their own
-                    // dispatcher calls do not wait behind this one.
-                    await Task.WhenAll(taskVmsToInitialise.Select(presenter => presenter.Initialise()));
+                                foreach (var taskPresenterVm in createdVms)
+                                {
+                                    TaskPresenters.Add(taskPresenterVm);
+                                }
+
+                                return createdVms;
+                            }, DispatcherPriority.Normal, cancellationToken: _input.CancellationToken);
+
+                        // Presenters are initialised after the dispatcher call returns, so their own
+                        // dispatcher calls do not wait behind this one.
+                        await Task.WhenAll(taskVmsToInitialise.Select(presenter => presenter.Initialise()));
+                    }
                 }
                 catch (Exception ex)
                 {
