@@ -70,7 +70,12 @@ namespace Welvidex.Opentree.Desktop
 
 				// Stages with no viable tasks are skipped here; review stages get their tasks only
 				// from AddReviewViableTask below.
-				foreach (Application.WorkflowStageDto workflowStageDto in _workflowDto.Stages.Where(w => w.ViableTasks.Count > 0))
+				var reviewStageIds = _workflowDto.Tasks.Select(task => task.Detail)
+				                                 .OfType<DocumentRequestReviewTaskDefinitionDetailDto>()
+				                                 .Select(detail => detail.ReviewStageId)
+				                                 .ToArray();
+
+				foreach (Application.WorkflowStageDto workflowStageDto in _workflowDto.Stages.Where(w => w.ViableTasks.Count > 0 && !reviewStageIds.Any(id => w.StageId.Equals(id))))
 				{
 					var workflowStageViewModel = new TeamWorkflowStageViewModel(_ioc, this, workflowStageDto, _viableTaskHasChanged);
 
