@@ -95,6 +95,7 @@ namespace Welvidex.Opentree.Desktop
             TextChanged = new RelayCommand(o =>
             {
                 // Typing always clears the defined choice by sending -1.
+                DefinedValueId = -1L;
                 _input.ValueChanged?.Invoke(new ValueTuple<long, string>(-1L, Value));
             }, o => !IsBusy);
             SelectedValueChanged = new RelayCommand(o =>
@@ -163,13 +164,13 @@ namespace Welvidex.Opentree.Desktop
                 // child fills in that child.
                 if (AvailableValues.Count() == 1)
                 {
-                    // If that single item has DefinedValueId -1, kv is null and reading kv.Value
-                    // throws.
+                    // If that single item has DefinedValueId -1, kv is null and the value is
+                    // cleared.
                     var kv = AvailableValues.Where(i => i.DefinedValueId != -1L)
                         .FirstOrDefault();
 
-                    Value = kv.Value;
-                    DefinedValueId = kv.DefinedValueId;
+                    Value = kv?.Value ?? string.Empty;
+                    DefinedValueId = kv?.DefinedValueId ?? -1L;
 
                     _input.ValueChanged?.Invoke(new ValueTuple<long, string>(DefinedValueId, Value));
                 }
