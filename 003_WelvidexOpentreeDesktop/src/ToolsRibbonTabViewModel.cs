@@ -148,15 +148,16 @@ namespace Welvidex.Opentree.Desktop
 
                 if (n.FullscreenContent is IReviewDocumentUserTaskViewModel || n.FullscreenContent is IReviewCommentsActionViewModel)
                 {
-                    // A review workflow group is added on each such open message; the close
-                    // handler removes only the first one found.
+                    // A review workflow group is added only when none is present, so the close
+                    // handler removing the first one found leaves none behind.
                     _dispatcherProvider.Invoke(() =>
                     {
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateReviewWorkflowGroupViewModel(
-                            new Welvidex.Opentree.Desktop.ReviewWorkflowRibbonGroupViewModelInput(
-                                viewId,
-                                _input.Connection,
-                                _input.CancellationToken)));
+                        if (!Groups.OfType<IReviewWorkflowRibbonGroupViewModel>().Any())
+                            Groups.Add((IRibbonGroupViewModel)_ioc.CreateReviewWorkflowGroupViewModel(
+                                new Welvidex.Opentree.Desktop.ReviewWorkflowRibbonGroupViewModelInput(
+                                    viewId,
+                                    _input.Connection,
+                                    _input.CancellationToken)));
                     }, System.Windows.Threading.DispatcherPriority.Normal);
 
                     // Only a comments action reaches the disabling here, since previews already
