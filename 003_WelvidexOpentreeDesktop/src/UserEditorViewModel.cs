@@ -57,6 +57,14 @@ namespace Welvidex.Opentree.Desktop
                     // handler, not done here.
                     await _ioc.DeleteUserUow.Invoke(new DeleteUserUowInput(_input.UserViewModel.UserId, _input.Connection, input.CancellationToken)).Run();
                 }
+                catch (OperationCanceledException)
+                {
+                }
+                catch (Exception ex) when (!(ex is WebApi.HttpRequestUnauthorizedException))
+                {
+                    Serilog.Log.Warning($"{this}: Deleting user {_input.UserViewModel.UserId} failed");
+                    Serilog.Log.Error(ex.ToString());
+                }
                 finally
                 {
                     OperationEnded();
