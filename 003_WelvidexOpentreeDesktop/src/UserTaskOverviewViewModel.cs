@@ -93,9 +93,10 @@ namespace Welvidex.Opentree.Desktop
 
                 using (await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
-                    // First throws if the user task has no child tasks; only the first child gets
-                    // an entry here, and any others are never added in this method.
-                    var childTask = _input.UserTask.ChildTasks.First();
+                    // Every child task of the user task gets an entry here; none is added when the
+                    // user task has no child tasks.
+                    foreach (var childTask in _input.UserTask.ChildTasks)
+                    {
 
                     var actionInformation = new ActionInformation(_input.ViewId,
                                                                         _input.UserTask.UserTaskId,
@@ -113,6 +114,7 @@ namespace Welvidex.Opentree.Desktop
 
                     // ChildTasks is bound to the UI, so it is changed on the dispatcher thread.
                     await _dispatcherProvider.InvokeAsync(() => this.ChildTasks.Add(this._ioc.CreateChildTaskViewModel(new ChildTaskViewModelInput(childTask, action))), DispatcherPriority.Normal, _input.CancellationToken);
+                    }
 
                     // Drains notices that were queued before this view model registered. It is not
                     // awaited, and it takes the same lock this block still holds, so it runs only
