@@ -158,9 +158,17 @@ namespace Welvidex.Opentree.Desktop
             // Value must not be null here, because Trim is called before the blank check.
             this.IsNotNullOrWhiteSpace = string.IsNullOrWhiteSpace(this.Value.Trim()) == false;
 
-            // This is async void: an exception from the server check cannot be caught by the
-            // caller.
-            bool emailInUse = await this.IsEmailInUse();
+            // This is async void, so a failed server check is caught here and leaves the
+            // validation as it was.
+            bool emailInUse;
+            try
+            {
+                emailInUse = await this.IsEmailInUse();
+            }
+            catch (Exception)
+            {
+                return;
+            }
             this.Validate(this.IsNotNullOrWhiteSpace && this.IsEmailValid && emailInUse == false);
         }
 
