@@ -35,6 +35,8 @@ namespace Welvidex.Opentree.Desktop
             // Handling is serialised, so several concurrent faults for one view close it once and
             // open a single new window.
             await this._concurrentHandling.WaitAsync();
+            try
+            {
             if (!this._handledViews.Contains(ex.Fault.ViewId))
             {
                 this._handledViews.Add(ex.Fault.ViewId);
@@ -47,7 +49,11 @@ namespace Welvidex.Opentree.Desktop
                     this._ioc.ApplicationMessenger.Send(new OpenNewWindowMessage(true));
                 }
             }
-            this._concurrentHandling.Release();
+            }
+            finally
+            {
+                this._concurrentHandling.Release();
+            }
         }
     }
 }
