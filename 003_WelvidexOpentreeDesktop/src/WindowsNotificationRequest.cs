@@ -153,7 +153,10 @@ namespace Welvidex.Opentree.Desktop
             var value = DisplayTimestamp?.ToUniversalTime().ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'+00:00'");
             // Requires a toast root element; if none was found, _toastElement is null and this
             // throws.
-            _toastElement.SetAttribute("DisplayTimestamp", value);
+            if (value != null)
+            {
+                _toastElement.SetAttribute("DisplayTimestamp", value);
+            }
 
             return _document.GetXml();
         }
