@@ -92,11 +92,13 @@ namespace Welvidex.Opentree.Desktop
         /// </summary>
         private async void OnWorkflowCreated(WorkflowCreatedNotification n)
         {
+            // Creations in other contexts are ignored.
+            if (_input.ContextId != n.ContextId)
+                return;
             OperationStarted();
             try
             {
-                // Unlike the delete handler, there is no context check, so a creation in any
-                // context adds a row here.
+                // Like the delete handler, only creations in this context add a row here.
                 GetWorkflowResponse response = await _ioc.GetWorkflowUow(new GetWorkflowUowInput(n.ContextId, n.WorkflowId, _input.Connection, _input.CancellationToken)).Run();
                 IWorkflowViewModel viewModel = _ioc.CreateWorkflowViewModel(new WorkflowViewModelInput(_input.ViewId, n.ContextId, _input.RootModel, response.Workflow, _input.Connection, _input.CancellationToken));
                 Workflows.Add(viewModel);
