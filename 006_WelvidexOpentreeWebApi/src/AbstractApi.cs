@@ -75,7 +75,10 @@ namespace Welvidex.Opentree.WebApi
                                async (ex, ts) =>
                                {
                                    await (this.UserToken?.Refresh(_client.AllowUntrustedSSL, cancellationToken) ?? Task.CompletedTask);
-                                   _client.SetBearerToken(this.UserToken.Token);
+                                   if (this.UserToken != null)
+                                   {
+                                       _client.SetBearerToken(this.UserToken.Token);
+                                   }
                                })
             .WrapAsync(WebAppPolicy.Default(cancellationToken));
         }
