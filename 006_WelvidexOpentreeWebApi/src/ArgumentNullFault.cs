@@ -2,7 +2,7 @@ using ProtoBuf;
 
 namespace Welvidex.Opentree.WebApi
 {
-    [ProtoContract]
+    [ProtoContract(SkipConstructor = true)]
     public class ArgumentNullFault 
 	{
 	    public ArgumentNullFault(string paramName)
