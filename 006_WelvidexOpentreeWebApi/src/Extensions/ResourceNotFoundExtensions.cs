@@ -19,7 +19,7 @@ namespace Welvidex.Opentree.WebApi.Extensions
             {
                 await next();
 
-                if (context.Response.StatusCode == 404)
+                if (context.Response.StatusCode == 404 && !context.Response.HasStarted)
                 {
                     context.Response.Headers.Add("X-ServiceFabric", "ResourceNotFound");
                     context.Response.Headers.Add("X-Apiary", "ResourceNotFound");
