@@ -85,7 +85,7 @@ namespace Welvidex.Opentree.WebApi
 
             if (values == null || !values.Any())
             {
-                request.Content.Headers.TryGetValues(_metadataHeaderKey, out values);
+                request.Content?.Headers.TryGetValues(_metadataHeaderKey, out values);
             }
 
             return values != null && values.Any()
