@@ -1100,7 +1100,8 @@ namespace Welvidex.Opentree.WebApi
         {
             if (input.Equals(default((HttpRequestMessage, HttpCompletionOption)))) { throw new ArgumentNullException(nameof(input)); }
 
-            var response = await base.SendAsync(input.requestMessage, input.httpCompletionOption, cancellationToken);
+            var request = new HttpRequestMessage(input.requestMessage.Method, input.requestMessage.RequestUri) { Content = input.requestMessage.Content };
+            var response = await base.SendAsync(request, input.httpCompletionOption, cancellationToken);
             await response.VerifyResponse();
             return response;
         }
