@@ -134,7 +134,7 @@ namespace Welvidex.Opentree.WebApi
                 string.Join(
                     "/",
                     segments.Skip(1)
-                        .Union(relativeAddress.Split('/'))
+                        .Concat(relativeAddress.Split('/'))
                         .Where(part => !string.IsNullOrEmpty(part))
                         .ToArray()));
 
