@@ -99,7 +99,7 @@ namespace Welvidex.Opentree.WebApi
             this.UserId = userClientIdentity.UserId;
             this.ClientId = userClientIdentity.ClientId;
             this.Username = userClientIdentity.Username;
-            this.InternalUsername = userClientIdentity.Initials;
+            this.InternalUsername = userClientIdentity.InternalUsername;
             this.AuthenticationSource = userClientIdentity.AuthenticationSource;
             this.UserDisplayName = userClientIdentity.UserDisplayName;
             this.Forename = userClientIdentity.Forename;
