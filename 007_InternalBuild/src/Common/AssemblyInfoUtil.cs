@@ -105,6 +105,7 @@ namespace Internal.Build.Common
                 //Find the line end index
                 int existingVersionLineEnd = assemblyInfoText.IndexOf("\n", existingVersionLine.Index);
                 if (existingVersionLineEnd == -1) existingVersionLineEnd = assemblyInfoText.Length;
+                if (assemblyInfoText[existingVersionLineEnd - 1] == '\r') existingVersionLineEnd--;
 
                 //Find the length of the line, this line is an assemlby version line that we would like to update the version text on.
                 int existingVersionLineLength = existingVersionLineEnd - existingVersionLine.Index;
