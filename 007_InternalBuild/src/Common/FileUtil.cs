@@ -22,9 +22,9 @@ namespace Internal.Build.Common
             string ext = Path.GetExtension(filepath);
             int count = 1;
             // An existing " (n)" suffix is continued, so "a (3).txt" yields "a (3).txt" when that
-            // is free, or "a (4).txt" and up. The match runs over the whole path, so the directory
-            // is included in group 1.
-            Match match = Regex.Match(filepath, @"(.+) \((\d+)\)\.\w+");
+            // is free, or "a (4).txt" and up. The match runs over the file name only, so the
+            // directory is not included in group 1.
+            Match match = Regex.Match(Path.GetFileName(filepath), @"(.+) \((\d+)\)\.\w+");
             if (match.Success)
             {
                 filename = match.Groups[1].Value;
@@ -150,6 +150,7 @@ namespace Internal.Build.Common
                             availability = FileAvailability.Read;
                         }
                     }
+                    catch (UnauthorizedAccessException) { }//No read access either, so no change needed.
                     catch (IOException) { }//The file is locked further, so no change needed.
                 }
                 return availability;
