@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.AccessControl;
 
 namespace Internal.Build
@@ -20,9 +21,9 @@ namespace Internal.Build
                 FileInfo[] files = directoryInfo.GetFiles(pattern, searchOption);
                 foreach (FileInfo file in files)
                 {
-                    // FileInfo does not override Equals, so this check compares references and
-                    // overlapping patterns can still produce duplicate paths.
-                    if (!filesFound.Contains(file)) filesFound.Add(file);
+                    // FileInfo does not override Equals, so this check compares full paths so that
+                    // overlapping patterns do not produce duplicate paths.
+                    if (!filesFound.Any(f => string.Equals(f.FullName, file.FullName, StringComparison.Ordinal))) filesFound.Add(file);
                 }
             }
             return filesFound;
