@@ -113,15 +113,16 @@ namespace Internal.Build
                         // The value is whatever token follows the switch, so "--a --b" gives a the
                         // value "--b".
                         string value = arguments[currentArgument.CollectionKey];
-                        if (currentArgument.IsBoolean && string.IsNullOrEmpty(value))
+                        if (currentArgument.IsBoolean && (string.IsNullOrEmpty(value) || value.StartsWith("--")))
                         {
                             currentArgument.ActualValue = "true";
                         }
                         else
                         {
-                            // An empty value falls back to DefaultValue, which may itself be null
-                            // for a required argument.
+                            // An empty value falls back to DefaultValue; with neither, a required
+                            // argument is missing.
                             currentArgument.ActualValue = !string.IsNullOrEmpty(value) ? value : currentArgument.DefaultValue;
+                            if (!currentArgument.Optional && string.IsNullOrEmpty(currentArgument.ActualValue)) throw new InvalidOperationException(string.Format(MissingArgumentText, currentArgument.ArgumentName));
                         }
                     }
                     //Add the argument to the ArgumentContainer.
