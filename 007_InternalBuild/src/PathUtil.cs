@@ -16,7 +16,7 @@ namespace Internal.Build
             // With levels 0 the path is not trimmed, so a trailing separator makes the result an
             // empty string.
             string levelUpFolder = levels > 0 ? GetParent(path, levels) : path;
-            string[] foldersInPath = new string[0];
+            string[] foldersInPath = new string[] { levelUpFolder };
             if (levelUpFolder.Contains("\\"))
             {
                 foldersInPath = levelUpFolder.Split(new char[] { '\\' });
@@ -25,8 +25,8 @@ namespace Internal.Build
             {
                 foldersInPath = levelUpFolder.Split(new char[] { '/' });
             }
-            // Split always returns at least one element, so a path with no separator gives an
-            // empty string here rather than its own name.
+            // Split always returns at least one element, and a path with no separator gives its
+            // own name.
             if (foldersInPath.Length == 0) return string.Empty;
 
             return foldersInPath[foldersInPath.Length - 1];
