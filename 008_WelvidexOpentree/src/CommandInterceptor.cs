@@ -52,6 +52,12 @@ namespace Welvidex.Opentree
                         ExecuteHandleAsyncWithResultUsingReflection(invocation);
                         break;
                     }
+
+                default:
+                    {
+                        invocation.Proceed();
+                        break;
+                    }
             }
         }
 
