@@ -185,7 +185,7 @@ namespace Welvidex.Opentree.Core
                 switch (type)
                 {
                     case DriveType.Network:
-                        documentLocalPath = LocalToUnc(documentLocalPath);
+                        documentLocalPath = LocalToUnc(documentLocalPath) ?? documentLocalPath;
                         break;
                 }
             }
