@@ -41,6 +41,13 @@ namespace Welvidex.Opentree.Core
         {
             object result = null;
             var number = IsNumeric(expression) ? expression : defaultValue;
+            decimal parsed;
+
+            if (number is string && typeof(TReturnType) != typeof(double) && typeof(TReturnType) != typeof(float)
+                && decimal.TryParse((string)number, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out parsed))
+            {
+                number = parsed;
+            }
 
             if (typeof(TReturnType) == typeof(double))
             {
