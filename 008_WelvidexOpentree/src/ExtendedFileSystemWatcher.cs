@@ -188,9 +188,9 @@ namespace Welvidex.Opentree
             {
                 Directory.CreateDirectory(FolderPath);
 
-                // A null Filter here throws in FileSystemWatcher on some runtimes, which is a
-                // concern for the single-argument Start when no filter was set.
-                _watcher = new FileSystemWatcher(FolderPath, Filter);
+                // A null Filter would throw in FileSystemWatcher, so when no filter was set all
+                // files are watched.
+                _watcher = new FileSystemWatcher(FolderPath, Filter ?? "*.*");
                 _watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.CreationTime;
                 _watcher.IncludeSubdirectories = false;
                 _watcher.Created += _fileCreated;
@@ -393,6 +393,10 @@ namespace Welvidex.Opentree
                     {
                         break;
                     }
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    break;
                 }
                 catch (IOException)
                 {
