@@ -147,8 +147,8 @@ namespace Welvidex.Opentree
                 result = FileAvailability.ReadWrite;
             }
 
-            // Falls back to a read-only probe. An UnauthorizedAccessException here is not caught
-            // and reaches the caller.
+            // Falls back to a read-only probe. An UnauthorizedAccessException here leaves the
+            // result at ReadWrite.
             if (result == FileAvailability.ReadWrite)
             {
                 try
@@ -157,6 +157,9 @@ namespace Welvidex.Opentree
                     {
                         result = FileAvailability.Read;
                     }
+                }
+                catch (UnauthorizedAccessException)
+                {
                 }
                 catch (IOException)
                 {
