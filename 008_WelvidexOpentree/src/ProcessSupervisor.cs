@@ -67,9 +67,10 @@ namespace Welvidex.Opentree
         public Task Start(TimeSpan timeout, CancellationToken cancellationToken)
         {
             _cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+            _cts.Token.Register(() => StopImpl(timeout));
 
             Task task = StartProcess(timeout);
-            _taskProcessor.Post(() => task);
+            _taskProcessor?.Post(() => task);
 
             return task;
         }
@@ -88,7 +89,7 @@ namespace Welvidex.Opentree
         private Task StopImpl(TimeSpan timeout)
         {
             Task task = Task.WhenAll(StopHealthCheck(), StopProcess(timeout));
-            _taskProcessor.Post(() => task);
+            _taskProcessor?.Post(() => task);
 
             return task;
         }
@@ -197,7 +198,7 @@ namespace Welvidex.Opentree
             Log.Verbose($"{this}: Stopping process");
 
             // The block is completed first, so it accepts no more posts from here on.
-            _taskProcessor.Complete();
+            _taskProcessor?.Complete();
 
             if (State == ProcessState.Stopped)
             {
