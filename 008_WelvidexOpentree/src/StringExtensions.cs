@@ -64,7 +64,7 @@ namespace Welvidex.Opentree
         {
             if (string.IsNullOrWhiteSpace(inputString))
             {
-                throw new ArgumentNullException(nameof(inputString));
+                return defaultValue;
             }
 
             if (trueValues.Contains(inputString.ToLower()))
