@@ -26,14 +26,14 @@ namespace Welvidex.Opentree
             try
             {
                 // Only this line throws for an already-cancelled token, and delayTask is still
-                // null at that point, so the caller gets null rather than a cancelled task.
+                // null at that point, so the caller gets the shared completed task instead.
                 // Task.Delay itself returns a cancelled task instead of throwing.
                 cancellationToken.ThrowIfCancellationRequested();
                 return delayTask = Task.Delay(millisecondsDelay, cancellationToken);
             }
             catch (Exception ex) when (ex is OperationCanceledException || ex is TaskCanceledException)
             {
-                return delayTask;
+                return delayTask ?? _done;
             }
         }
 
@@ -47,13 +47,13 @@ namespace Welvidex.Opentree
             }
             catch (Exception ex) when (ex is OperationCanceledException || ex is TaskCanceledException)
             {
-                return delayTask;
+                return delayTask ?? _done;
             }
         }
 
         /// <summary>
-        /// Works like Delay: returns null when the token is already cancelled, and a later
-        /// cancellation yields a cancelled task.
+        /// Returns null when the token is already cancelled, and a later cancellation yields a
+        /// cancelled task.
         /// </summary>
         public static Task Run(Func<Task> function, CancellationToken cancellationToken)
         {
