@@ -31,20 +31,20 @@ namespace Welvidex.Opentree.Threading
         {
             // The loop waits for onElapsed to finish before the next delay, so runs never overlap
             // and the gap is interval plus the run time.
-            async Task GetTask()
+            async Task GetTask(CancellationToken loopToken)
             {
                 if (delay > TimeSpan.Zero)
-                    await Task.Delay(delay, _tokenSource.Token);
+                    await Task.Delay(delay, loopToken);
 
                 // An interval of zero or less makes the action run again at once with no wait.
-                while (!_tokenSource.Token.IsCancellationRequested)
+                while (!loopToken.IsCancellationRequested)
                 {
                     onElapsed();
                     if (interval > TimeSpan.Zero)
                     {
                         // The empty continuation swallows the cancellation from Delay, so the loop
                         // sees the cancel at its condition and ends without a faulted task.
-                        await Task.Delay(interval, _tokenSource.Token)
+                        await Task.Delay(interval, loopToken)
                             .ContinueWith(t => { });
                     }
                 }
@@ -56,7 +56,8 @@ namespace Welvidex.Opentree.Threading
                 ? _tokenSource = CancellationTokenSource.CreateLinkedTokenSource(token)
                 : _tokenSource = new CancellationTokenSource();
 
-            _current = Task.Run(GetTask, _tokenSource.Token);
+            var startToken = _tokenSource.Token;
+            _current = Task.Run(() => GetTask(startToken), startToken);
         }
 
         public void Stop()
