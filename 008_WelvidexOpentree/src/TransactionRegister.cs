@@ -31,9 +31,9 @@ namespace Welvidex.Opentree
 
         async Task ITransactionRegister.Rollback()
         {
-            // The explicit loop type casts each item, so a provider not derived from
-            // TransactionProvider throws InvalidCastException here.
-            foreach (TransactionProvider provider in _providers)
+            // Each item is used through its interface, so any implementation of
+            // ITransactionProvider can be rolled back here.
+            foreach (var provider in _providers)
             {
                 await provider.Rollback();
             }
