@@ -145,9 +145,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 Log.Warning($"{this}: unable to convert availabilty enum");
                 Log.Error(ex.ToString());
-                // This assignment goes through the Value setter below, where an empty string
-                // parses to no number and is then cast to Availability.
-                Value = string.Empty;
+                // This assignment sets the base value directly, bypassing the Value setter below,
+                // which would try to cast an empty string to Availability.
+                base.Value = string.Empty;
             }
         }
 
