@@ -167,10 +167,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                     var checkedOutByUserIdColumn = updatedColumns.FirstOrDefault(i => i.Column is CheckedOutByUserIdColumnDefinition);
                     var checkedOutOnColumn = updatedColumns.FirstOrDefault(i => i.Column is CheckedOutOnColumnDefinition);
 
-                    if (checkedOutByUserIdColumn != null && checkedOutOnColumn != null)
+                    if (checkedOutByUserIdColumn != null && checkedOutOnColumn != null && !string.IsNullOrWhiteSpace(checkedOutByUserIdColumn.Value) && TypeHelper.IsNumeric(checkedOutByUserIdColumn.Value))
                     {
-                        // The user id value is not checked for being numeric here, so a
-                        // non-numeric value makes the conversion throw.
+                        // The user id must be present and numeric before conversion, so a bad
+                        // value cannot throw here.
                         int checkedOutByUserId = Convert.ToInt32(checkedOutByUserIdColumn.Value, System.Globalization.CultureInfo.InvariantCulture);
 
                         if (_input.IdentityElement.Identity.UserId != checkedOutByUserId)
@@ -185,7 +185,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                         break;
                     }    
 
-                    // Reached only when one of the two checkout columns is absent from the update.
+                    // Reached when one of the two checkout columns is absent from the update or the
+                    // user id is empty or not numeric.
                     Log.Warning($"{this}: Not sure who checked out item, expected column is missing.");
 
                     CheckedStatus = CheckedOutState.CheckedOutToMeRemote;    
