@@ -188,7 +188,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 		{
 			// The null-conditional comparison is false only for a set, differing mode, so a first
 			// call with CurrentMode null clears nothing.
-			if (CurrentMode?.GetType().Equals(currentMode.GetType()) == false)
+			if (CurrentMode?.ModeEnum?.GetType().Equals(currentMode.GetType()) == false)
 			{
 				AvailableModes.Clear();
 			}
