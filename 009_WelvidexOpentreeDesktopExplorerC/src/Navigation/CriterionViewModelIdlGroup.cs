@@ -68,16 +68,17 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             }
 
             // A non-null item of the wrong type throws, while a null value just resets the display
-            // to the prompt, keeping the previous Value.
+            // to the prompt and clears the previous Value.
             IDLGroupCriteriaItemDto dto = item as IDLGroupCriteriaItemDto;
             if (dto == null)
             {
                 throw new System.InvalidCastException("IDLGroupCriteriaItemDto not found");
             }
 
-            // The previous Value is not cleared here, so ToDto can still return an older group.
+            // The previous Value is cleared here, so ToDto does not return an older group.
             if (dto.Value == null)
             {
+                Value = null;
                 DisplayValue = new EnterCriteriaDisplayValueViewModel();
             }
             else
