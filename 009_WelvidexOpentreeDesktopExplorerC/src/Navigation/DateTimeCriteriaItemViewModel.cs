@@ -36,10 +36,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             get => base.Value;
             set
             {
-                // Compares only the date part, so changing just the time, e.g. 10:00 to 15:30 on
-                // the same day, neither stores the value nor starts a search. Two nulls also
+                // Compares the full date and time, so changing just the time, e.g. 10:00 to 15:30
+                // on the same day, stores the value and starts a search. Two nulls also
                 // compare equal.
-                if (Value?.Date == value?.Date)
+                if (Value == value)
                 {
                     return;
                 }
