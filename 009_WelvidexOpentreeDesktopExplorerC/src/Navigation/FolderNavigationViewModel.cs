@@ -85,11 +85,18 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     },
                     o => !IsBusy);
 
-            // A refresh reloads the current selection. A null SelectedItem makes SelectNodeImpl
-            // throw inside the async handler.
+            // A refresh reloads the current selection. Nothing is reloaded while no node is
+            // selected.
             _ioc.ApplicationMessenger.Register<RefreshMessage>(
                     this,
-                    async n => await SelectNodeImpl(SelectedItem));
+                    async n =>
+                    {
+                        var selected = SelectedItem;
+                        if (selected != null)
+                        {
+                            await SelectNodeImpl(selected);
+                        }
+                    });
 
             _ioc.ApplicationMessenger.Register<UserFavouriteAddedNotification>(
                     this,
@@ -497,7 +504,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                                 // An already known node is only refilled while it still shows a
                                 // placeholder. Loaded children are left as they are, so expanded
                                 // state and selection below it survive.
-                                if (node.Children.Any() &&
+                                if (node.Children?.Any() == true &&
                                     nodeModel is ITreeNodeWithChildrenViewModel nodeWithChildren &&
                                     nodeWithChildren.Children.OfType<IPlaceholderNode>().Any())
                                 {
