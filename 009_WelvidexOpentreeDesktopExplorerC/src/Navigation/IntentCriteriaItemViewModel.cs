@@ -73,10 +73,11 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 throw new System.InvalidCastException("IntentCriteriaItemDto not found");
             }
 
-            // A blank name counts as no intent: only the prompt is shown and the earlier Value is
-            // kept.
+            // A blank name counts as no intent: the Value is cleared and only the prompt is
+            // shown.
             if (dto.Value == null || string.IsNullOrWhiteSpace(dto.Value.Name))
             {
+                Value = null;
                 DisplayValue = new EnterCriteriaDisplayValueViewModel();
             }
             else
