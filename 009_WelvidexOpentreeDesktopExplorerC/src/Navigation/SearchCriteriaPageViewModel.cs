@@ -73,6 +73,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         private SearchProperties _searchProperties;
 
+        private bool _isResetting;
+
         private readonly IDictionary<IAvailableCriteriaViewModel, ICriteriaViewModel> _index = new Dictionary<IAvailableCriteriaViewModel, ICriteriaViewModel>();
 
         /// <summary>
@@ -439,7 +441,15 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 // the results are not left showing the old filter.
                 if (pathCriteria != null && pathCriteria.HasValidSearchValues())
                 {
-                    await ApplySearch(pathCriteria.Reset());
+                    _isResetting = true;
+                    try
+                    {
+                        await ApplySearch(pathCriteria.Reset());
+                    }
+                    finally
+                    {
+                        _isResetting = false;
+                    }
                 }
             }
             finally
@@ -507,9 +517,12 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             {
                 Log.Warning($"{this}: Search Error");
                 Log.Error(ex.ToString());
-                // Any search failure resets to the path-only search. If that search also fails, a
-                // further reset follows; it stops once the path criteria has no valid values.
-                await ResetSearch();
+                // Any search failure resets to the path-only search. If that search also fails, no
+                // further reset follows.
+                if (!_isResetting)
+                {
+                    await ResetSearch();
+                }
             }
             finally
             {
