@@ -91,16 +91,16 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 var getSearchFoldersResponse = await _ioc.GetSearchFoldersUow(new GetSearchFoldersUowInput(_input.Connection, _input.CancellationToken)).Run();
 
                 // Pairs each folder's parent id with a new node; the tree is wired up by matching
-                // on these parent ids.
+                // these parent ids to node ids.
                 var index = getSearchFoldersResponse.SearchFolders.Select(i => (i.ParentId, new SearchFolderNode(new SearchFolderNodeInput(i.Id, i.Name)))).ToList();
 
                 await _dispatcherProvider.InvokeAsync(() =>
                 {
                     foreach (var searchFolderNode in index)
                     {
-                        // Takes the first folder in the list that shares this folder's parent id;
+                        // Takes the folder whose id equals this folder's parent id;
                         // when that is the folder itself it is left unattached.
-                        var folderNode = index.Where(i => searchFolderNode.ParentId == i.ParentId).Select(i => i.Item2).FirstOrDefault();
+                        var folderNode = index.Where(i => searchFolderNode.ParentId == i.Item2.Id).Select(i => i.Item2).FirstOrDefault();
 
                         if (folderNode == null || searchFolderNode.Item2.Id == folderNode.Id)
                         {
@@ -113,9 +113,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
                     foreach (var item in getSearchFoldersResponse.SystemSearches)
                     {
-                        // Searches attach to the first folder whose parent id equals the search's
+                        // Searches attach to the folder whose id equals the search's
                         // folder id; searches with no match are dropped.
-                        var folderNode = index.Where(i => item.SearchFolderId == i.ParentId).Select(i => i.Item2).FirstOrDefault();
+                        var folderNode = index.Where(i => item.SearchFolderId == i.Item2.Id).Select(i => i.Item2).FirstOrDefault();
 
                         if (folderNode == null)
                         {
@@ -129,7 +129,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
                     foreach (var item in getSearchFoldersResponse.UserSearches)
                     {
-                        var folderNode = index.Where(i => item.SearchFolderId == i.ParentId).Select(i => i.Item2).FirstOrDefault();
+                        var folderNode = index.Where(i => item.SearchFolderId == i.Item2.Id).Select(i => i.Item2).FirstOrDefault();
 
                         if (folderNode == null)
                         {
