@@ -86,6 +86,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             if (caDto.Value is null)
             {
+                this.Value = null;
                 this.DisplayValue = new EnterCriteriaDisplayValueViewModel();
                 return;
             }
