@@ -76,10 +76,11 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 throw new InvalidCastException("FileTypeCriteriaItemDto not found");
             }
 
-            // When stored criteria has no file type, only the placeholder changes; the previous
-            // Value is kept.
+            // When stored criteria has no file type, the Value is cleared and the placeholder
+            // is shown.
             if (caDto.Value is null)
             {
+                this.Value = null;
                 this.DisplayValue = new EnterCriteriaDisplayValueViewModel();
                 return;
             }
