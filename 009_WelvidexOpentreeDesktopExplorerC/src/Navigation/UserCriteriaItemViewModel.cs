@@ -90,6 +90,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
             if (caDto.Value is null)
             {
+                this.Value = null;
                 this.DisplayValue = new EmptyUserTextCriteriaDisplayValueViewModel();
                 return;
             }
