@@ -100,8 +100,14 @@ namespace Welvidex.Opentree
                     return transformResult.Data;
                 }
 
-                _transformBlock.Post((clusterRootAddress, cancellationToken));
-                transformResult = await _broadcastBlock.ReceiveAsync(cancellationToken);
+                var staleError = transformResult?.Error;
+                var receiver = new WriteOnceBlock<TransformResult<Uri>>(null);
+                using (_broadcastBlock.LinkTo(receiver, new DataflowLinkOptions() { MaxMessages = 1 },
+                    tr => tr == null || staleError == null || tr.Error != staleError))
+                {
+                    _transformBlock.Post((clusterRootAddress, cancellationToken));
+                    transformResult = await receiver.ReceiveAsync(cancellationToken);
+                }
 
                 if (transformResult != null && transformResult.Error == null)
                 {
@@ -198,7 +204,7 @@ namespace Welvidex.Opentree
     public class ApiaryClusterDirectoryElement : IClusterDirectoryElement, IRefreshableClusterDirectory
     {
         readonly IDictionary<string, RequestCachePipeline> _requests =
-            new Dictionary<string, RequestCachePipeline>();
+            new ConcurrentDictionary<string, RequestCachePipeline>();
         readonly AsyncReaderWriterLock _requestCacheLock = new AsyncReaderWriterLock();
 
         bool _allowUntrustedSSL;
