@@ -45,6 +45,7 @@ namespace Welvidex.Opentree
         {
             this._companyElement = companyElement;
             this._productElement = productElement;
+            this.Dependencies = new List<ServiceDependency>();
         }
     }
 }
