@@ -163,7 +163,11 @@ namespace AlveRo.Gui
             get { return (bool)GetValue(EditableProperty); }
             set
             {
-                SetValue(EditableProperty, value);
+                if (value != Editable)
+                {
+                    SetValue(EditableProperty, value);
+                    return;
+                }
                 if (!value)
                 {
                     // Both calls remove index 0: the first removes the editor, so the hidden item
@@ -619,6 +623,7 @@ namespace AlveRo.Gui
                 if (item.Content == null)
                     item.Content = unitControl.Text;
                 double val = 0;
+                bool isText = false;
                 if(item.Tag != null && item.Tag is double)
                 {
                     val = (double)item.Tag;
@@ -626,9 +631,13 @@ namespace AlveRo.Gui
                 }
                 else if (UnitManager.GetVisualUnit(Type).GetSIFromString(item.Content.ToString(), ref val))
                     unitControl.SetSIValue(val);
+                else if (AllowTextSIValue)
+                    isText = true;
                 ComboBoxItem editable = this.Items[1] as ComboBoxItem;
                 VisualUnitCs unit = UnitManager.GetVisualUnit(Type);
-                if(Double.IsNaN(val))
+                if (isText)
+                    editable.Content = item.Content;
+                else if(Double.IsNaN(val))
                 {
                     string scale = string.Empty;
                     unit.GetScaleName(ref scale);
@@ -638,7 +647,7 @@ namespace AlveRo.Gui
                     editable.Content = "*";
                 else
                     editable.Content = unitControl.Text;
-                editable.Tag = val;
+                editable.Tag = isText ? item.Content : (object)val;
                 SelectionChanged -= new SelectionChangedEventHandler(OnSelectionChanged);
                 this.SelectedItem = editable;
                 SelectionChanged += new SelectionChangedEventHandler(OnSelectionChanged);
