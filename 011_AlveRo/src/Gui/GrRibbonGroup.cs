@@ -83,7 +83,7 @@ namespace AlveRo.Gui
             var headerContent = contentPresenter.Content;
             // Only a plain string header is wrapped. Any other header type leaves the group
             // without a rich header.
-            if(enchantedHeader == null && (headerContent).GetType() == typeof(string))
+            if(enchantedHeader == null && headerContent != null && headerContent.GetType() == typeof(string))
             {
                 enchantedHeader = new GrRibbonGroupHeader(headerContent.ToString(), TextUpdated);
                 enchantedHeader.SetButtonProperties(Name, DialogLauncherClick);
