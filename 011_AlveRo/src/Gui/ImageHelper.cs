@@ -5,11 +5,14 @@ using System.Windows.Media.Imaging;
 using System.Drawing;
 using Graphics = System.Drawing.Graphics;
 using System.Windows;
+using System.Runtime.InteropServices;
 
 namespace AlveRo.Gui
 {
     public class ImageHelper
     {
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         /// <summary>
         /// Draws stampImage at the bottom-left of mainImage on a gray background and returns the
         /// result re-encoded as JPEG at mainImage's size.
@@ -18,21 +21,25 @@ namespace AlveRo.Gui
         {
 
             // convert the images to bitmaps so we can work with them
-            Bitmap result = new Bitmap(BitmapImageToBitmap(mainImage).Width, BitmapImageToBitmap(mainImage).Height);
+            Bitmap mainBitmap = BitmapImageToBitmap(mainImage);
+            Bitmap stampBitmap = BitmapImageToBitmap(stampImage);
+            Bitmap result = new Bitmap(mainBitmap.Width, mainBitmap.Height);
             Graphics gfx = Graphics.FromImage(result);
             gfx.Clear(System.Drawing.Color.Gray);
             // draw images on the background
-            gfx.DrawImage(BitmapImageToBitmap(mainImage), new System.Drawing.Point(0, 0));
-            gfx.DrawImage(BitmapImageToBitmap(stampImage), new System.Drawing.Point(0, BitmapImageToBitmap(mainImage).Height - BitmapImageToBitmap(stampImage).Height));
+            gfx.DrawImage(mainBitmap, new System.Drawing.Point(0, 0));
+            gfx.DrawImage(stampBitmap, new System.Drawing.Point(0, mainBitmap.Height - stampBitmap.Height));
             gfx.Dispose();
-            BitmapImageToBitmap(mainImage).Dispose();
-            BitmapImageToBitmap(stampImage).Dispose();
+            mainBitmap.Dispose();
+            stampBitmap.Dispose();
             var bitmap = result.GetHbitmap();
             var test = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
                  bitmap,
                  IntPtr.Zero,
                  Int32Rect.Empty,
                  BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(bitmap);
+            result.Dispose();
             JpegBitmapEncoder jpgEncoder = new JpegBitmapEncoder();
 
             MemoryStream stream = new MemoryStream();
