@@ -22,6 +22,8 @@ namespace AlveRo.Gui
                         "pack://application:,,,/WelvidexModuleGuiCore;component/Views/Application Layer/Images/ribbon_minimize.png", UriKind.RelativeOrAbsolute));
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            if(value == null)
+                return null;
             if(value.GetType() == typeof(Ribbon))
             {
                 var ribbon = (Ribbon)value;
