@@ -179,7 +179,7 @@ namespace AlveRo.Gui
 
             string ribbonGroupName = string.Empty;
             if(ribbonGroup.Header != null)
-                ribbonGroupName = ribbonGroup.Header.ToString();
+                ribbonGroupName = GetRibbonGroupName(ribbonGroup);
 
             RibbonGroup existingGroup = GetRibbonGroup(ribbonTab, ribbonGroupName);
             if(existingGroup == null)
@@ -642,8 +642,8 @@ namespace AlveRo.Gui
         }
 
         /// <summary>
-        /// Every ribbon item is expected to be a tab, and every tab item a group, since the results
-        /// of the as-casts are used directly.
+        /// Every ribbon item is expected to be a tab, since that as-cast result is used directly.
+        /// Tab items that are not groups are skipped.
         /// </summary>
         private static void RibbonGroupCollapseVerification(Ribbon mainRibbon)
         {
@@ -659,7 +659,7 @@ namespace AlveRo.Gui
                 for(int j = 0; j < ribbonTab.Items.Count; j++)
                 {
                     RibbonGroup ribbonGroup = ribbonTab.Items[j] as RibbonGroup;
-                    if(ribbonGroup.Items.Count == 1)
+                    if(ribbonGroup != null && ribbonGroup.Items.Count == 1)
                     {
                         object item = ribbonGroup.Items[0];
                         if(item is RibbonControlGroup)
