@@ -132,6 +132,7 @@ namespace AlveRo.Gui
         private void InitCanvas()
         {
             Stop(); // allows changes of size
+            if (animationTimer != null) animationTimer.Interval = new TimeSpan(0, 0, 0, 0, Speed);
             var iCircleSize = CircleSize;
             var brushFill = CircleColor;
             var iNumberOfCircles = NumberOfCircles;
