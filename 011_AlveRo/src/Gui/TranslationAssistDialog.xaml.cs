@@ -524,6 +524,8 @@ namespace AlveRo.Gui
         private void AddStrings(TranslationTypeCs entryType, bool SharedStrings)
         {
             StringTranslatorCs tr = SharedStrings ? baseTranslator : translator;
+            if (tr == null)
+                return;
 
             tr.InitStringsIterator(entryType);
             for (; !tr.StringsIteratorEnded(entryType); tr.StringsIteratorMoveNext(entryType))
@@ -806,9 +808,11 @@ namespace AlveRo.Gui
             {
                 case "LangPivot1":
                     pivot1LanguageName = newLang;
-                    // Only the local translator gets the new pivot here. UpdateColumnLanguages
-                    // still reads shared rows through the base translator.
+                    // Both translators get the new pivot here. UpdateColumnLanguages reads shared
+                    // rows through the base translator.
                     translator.ChangePivot(pivot1LanguageName, 1);
+                    if (baseTranslator != null)
+                        baseTranslator.ChangePivot(pivot1LanguageName, 1);
 
                     UpdateColumnLanguages(1);
                     break;
@@ -816,6 +820,8 @@ namespace AlveRo.Gui
                 case "LangPivot2":
                     pivot2LanguageName = newLang;
                     translator.ChangePivot(pivot2LanguageName, 2);
+                    if (baseTranslator != null)
+                        baseTranslator.ChangePivot(pivot2LanguageName, 2);
 
                     UpdateColumnLanguages(2);
                     break;
@@ -972,6 +978,7 @@ namespace AlveRo.Gui
         private void AutoIdRightClick(object sender, MouseButtonEventArgs e)
         {
             OnResetFiltersClicked(null, null);
+            RefreshStringsFilter();
         }
     }
 }
