@@ -291,12 +291,25 @@ namespace AlveRo.Gui
                         string oldBasicTranslation = kvpTranslation.Value.originalTranslation;
                         string newBasicTranslation = kvpTranslation.Value.newTranslation;
 
-                        // Super tooltip image should be accessible.
-                        if (!TranslationSender.MoveAndUploadSuperToolTipImage(translatorId, ptdData.polyglotAppId, (int)automationId, strMdbName, type, ref newBasicTranslation))
+                        bool sent = false;
+                        try
                         {
-                           continue;
+                            // Super tooltip image should be accessible.
+                            if (!TranslationSender.MoveAndUploadSuperToolTipImage(translatorId, ptdData.polyglotAppId, (int)automationId, strMdbName, type, ref newBasicTranslation))
+                            {
+                               continue;
+                            }
+                            sent = SendTranslation(strMdbName, strTableNumber, (int)automationId, strLanguageName, oldBasicTranslation, newBasicTranslation, ptdData.polyglotAppId);
                         }
-                        if (SendTranslation(strMdbName, strTableNumber, (int)automationId, strLanguageName, oldBasicTranslation, newBasicTranslation, ptdData.polyglotAppId))
+                        catch (CommunicationException)
+                        {
+                            isConnected = false;
+                        }
+                        catch (TimeoutException)
+                        {
+                            isConnected = false;
+                        }
+                        if (sent)
                         {
                             dicIdsToRemove[type].Add(automationId);
                             translator.AddStringIdToUpdateInLocalMdb((int)automationId, type);
