@@ -46,7 +46,7 @@ namespace AlveRo.Gui
         }
 
         /// <summary>
-        /// Triggered OnPropertyChanged for the UnitControlType property.
+        /// Triggered OnPropertyChanged for the Type property.
         /// Will reload the visual unit matching the new type
         /// </summary>
         /// <param name="dependencyObject">Reference to the dependency object that has triggered this method</param>
@@ -67,7 +67,7 @@ namespace AlveRo.Gui
         /// is called and the matching visual unit is used
         /// </summary>
         public static readonly DependencyProperty VisualUnitTypeCsProperty =
-            DependencyProperty.Register("UnitControlType", typeof(VisualUnitTypeCs), typeof(UnitControl),
+            DependencyProperty.Register("Type", typeof(VisualUnitTypeCs), typeof(UnitControl),
             new FrameworkPropertyMetadata(VisualUnitTypeCs.kVisualUnitTypeChainage, OnControlTypeChanged));
         #endregion
 
