@@ -26,7 +26,7 @@ namespace Welvidex.Opentree.Desktop.Common
             set
             {
                 _value = value;
-                OnPropertyChanged("IsValid");
+                OnPropertyChanged("Value");
             }
         }
 
