@@ -90,9 +90,9 @@ namespace Welvidex.Opentree.Desktop.Common
         /// <summary>
         /// Looks up a dynamic page of the given type that already exists.
         /// </summary>
-        protected void GetDynamicPage<TPageType>() where TPageType : IAbstractWizardPageViewModel
+        protected TPageType GetDynamicPage<TPageType>() where TPageType : IAbstractWizardPageViewModel
         {
-            _pageCache.OfType<TPageType>().FirstOrDefault();
+            return _pageCache.OfType<TPageType>().FirstOrDefault();
         }
 
         /// <summary>
