@@ -38,7 +38,7 @@ namespace Welvidex.Opentree.Desktop.Common
                 Log.Verbose($"{this}: Set current page to {_currentPage?.GetType()?.Name ?? "nothing"}");
                 // NavigatedTo runs after the field is updated, so the page already sees itself as
                 // current. The equality check above keeps it from running twice for the same page.
-                _currentPage.NavigatedTo();
+                _currentPage?.NavigatedTo();
 
                 OnPropertyChanged("CurrentPage");
                 // Forces WPF to requery CanExecute, since the commands' predicates depend on the
