@@ -38,6 +38,8 @@ namespace Welvidex.Opentree.Desktop.Common
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             // Runs on every Loaded; a non-FrameworkElement value reaches Create as null.
+            if (Element is FrameworkElement fe && fe.Parent is Panel oldParent)
+                oldParent.Children.Remove(fe);
             AdornerInterface.Create(AssociatedObject, Element as FrameworkElement);
         }
 
