@@ -56,12 +56,12 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
-        /// ItemsSource must not be null here, because both lines read from it.
+        /// ItemsSource may be null here; both lines then clear the menu.
         /// </summary>
         private void ItemsSourceChanged(ApplicationMenu menu)
         {
-            menu.ItemsSource = ItemsSource.MenuItems;
-            menu.RightPaneContent = ItemsSource.RightPaneContent;
+            menu.ItemsSource = ItemsSource?.MenuItems;
+            menu.RightPaneContent = ItemsSource?.RightPaneContent;
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
