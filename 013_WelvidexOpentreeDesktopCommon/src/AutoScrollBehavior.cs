@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,11 +14,10 @@ namespace Welvidex.Opentree.Desktop.Common
         #region private fields...
 
         /// <summary>
-        /// Every ScrollViewer that ever gets AutoScroll set stays in this list for the life of the
-        /// process, one entry per instance, so its handlers and the behaviour object are never
-        /// released.
+        /// Every ScrollViewer that gets AutoScroll set has one behaviour in this table, which is
+        /// released together with the ScrollViewer once it is no longer referenced elsewhere.
         /// </summary>
-        private static readonly List<AutoScrollBehavior> _scrollViewers = new List<AutoScrollBehavior>();
+        private static readonly ConditionalWeakTable<ScrollViewer, AutoScrollBehavior> _scrollViewers = new ConditionalWeakTable<ScrollViewer, AutoScrollBehavior>();
         private RoutedEventHandler _loaded;
         private RoutedEventHandler _unLoaded;
         private SizeChangedEventHandler _sizeChanged;
@@ -58,9 +58,9 @@ namespace Welvidex.Opentree.Desktop.Common
             // Only the first change on a given ScrollViewer creates a behaviour; later changes,
             // including setting the value back to false, reuse the stored one, which reads the
             // value live.
-            if (sender is ScrollViewer scrollViewer && !_scrollViewers.Any(v => v.SelectedScrollViewer.Equals(sender)))
+            if (sender is ScrollViewer scrollViewer)
             {
-                _scrollViewers.Add(new AutoScrollBehavior(scrollViewer));
+                _scrollViewers.GetValue(scrollViewer, sv => new AutoScrollBehavior(sv));
             }
         }
 
@@ -117,10 +117,8 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is ScrollViewer scrollViewer)
             {
-                // Loaded is unhooked as well, so once the ScrollViewer unloads it is not wired up
-                // again if it is loaded a second time.
-                scrollViewer.RemoveHandler(FrameworkElement.LoadedEvent, _loaded);
-                scrollViewer.RemoveHandler(FrameworkElement.UnloadedEvent, _unLoaded);
+                // Loaded and Unloaded stay hooked, so the handlers are wired up again if the
+                // ScrollViewer is loaded a second time.
                 scrollViewer.RemoveHandler(FrameworkElement.SizeChangedEvent, _sizeChanged);
                 scrollViewer.RemoveHandler(FrameworkElement.PreviewMouseWheelEvent, _wheelHandler);
             }
@@ -267,7 +265,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
             // The container can be null when the list is virtualised and the item has not been
             // generated yet.
-            var fullyOrPatiallyVisible = IsFullyOrPartiallyVisible(listBoxItem, scrollViewer);
+            var fullyOrPatiallyVisible = listBoxItem != null && IsFullyOrPartiallyVisible(listBoxItem, scrollViewer);
 
             if (fullyOrPatiallyVisible)
             {
@@ -298,9 +296,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
             var ownerRect = new Rect(new Point(0, 0), scrollViewer.RenderSize);
 
-            // This only compares heights, so an item counts as visible whenever it is shorter than
-            // the viewport, wherever it sits.
-            return childSize.Height < ownerRect.Height;
+            // The item counts as visible when its bounds overlap the viewport.
+            return ownerRect.IntersectsWith(childSize);
         }
 
         /// <summary>
@@ -326,7 +323,7 @@ namespace Welvidex.Opentree.Desktop.Common
             var element = (FrameworkElement)listBox.ItemContainerGenerator.ContainerFromItem(listBox.SelectedItem);
             // Scrolls just far enough that the selected item plus one more fits at the bottom; for
             // example, 30 + 30 + 300 - 250 gives 110.
-            var difereneCalculated = element.ActualHeight + elementHight + offset - scrollViewer.ActualHeight;
+            var difereneCalculated = (element?.ActualHeight ?? elementHight) + elementHight + offset - scrollViewer.ActualHeight;
 
             // Results below one item height return 0, which scrolls to the top.
             if (difereneCalculated >= elementHight)
