@@ -11,8 +11,8 @@ namespace Welvidex.Opentree.Desktop.Common
         #region private fields...
 
         /// <summary>
-        /// Windows stay in this list after they close, so the window and its ControlBox are never
-        /// collected.
+        /// Windows are removed from this list when they close, so the window and its ControlBox can
+        /// be collected.
         /// </summary>
         private static readonly List<ControlBox> _controlBoxs = new List<ControlBox>();
         /// <summary>
@@ -135,6 +135,7 @@ namespace Welvidex.Opentree.Desktop.Common
             _sourceInitialized = new EventHandler(OnWindowSourceInitialized);
             window.AddHandler(FrameworkElement.LoadedEvent, _loaded = new RoutedEventHandler(OnLoaded), true);
             window.AddHandler(FrameworkElement.UnloadedEvent, _unLoaded = new RoutedEventHandler(OnUnloaded), true);
+            window.Closed += (s, e) => _controlBoxs.Remove(this);
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
