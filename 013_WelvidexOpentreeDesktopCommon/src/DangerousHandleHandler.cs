@@ -14,6 +14,7 @@ namespace Welvidex.Opentree.Desktop.Common
     {
         private readonly SafeHandle _handle;
         private readonly bool _shouldRelease;
+        private bool _disposed;
         public IntPtr DangerousHandle { get; private set; }
         public DangerousHandleHandler(SafeHandle handle)
         {
@@ -36,9 +37,10 @@ namespace Welvidex.Opentree.Desktop.Common
         private void Dispose(bool disposing)
         {
             // Releases only a reference that was actually taken, balancing the constructor.
-            if (disposing && _shouldRelease)
+            if (disposing && _shouldRelease && !_disposed)
             {
                 // free managed resources
+                _disposed = true;
                 _handle.DangerousRelease();
             }
         }
