@@ -53,8 +53,8 @@ namespace Welvidex.Opentree.Desktop.Common
             new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         /// <summary>
-        /// This default list instance is shared by every DataGrid that never sets SelectedItems, so
-        /// selections made in one grid show up in the others.
+        /// This default list instance is replaced by a list of each DataGrid's own in the
+        /// constructor, so selections stay within one grid.
         /// </summary>
         public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register(
             "SelectedItems",
@@ -93,11 +93,11 @@ namespace Welvidex.Opentree.Desktop.Common
             new UIPropertyMetadata(0.25d));
 
         /// <summary>
-        /// Registered under the name "SelectionModeProperty" rather than "SelectionMode", so
-        /// bindings and styles that refer to it by name must use that string.
+        /// Registered under the name "SelectionMode", so bindings and styles can refer to it by
+        /// that name.
         /// </summary>
         public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register(
-            "SelectionModeProperty",
+            "SelectionMode",
             typeof(SelectionMode),
             typeof(DataGrid),
             new UIPropertyMetadata(SelectionMode.Single));
@@ -146,8 +146,8 @@ namespace Welvidex.Opentree.Desktop.Common
                 var row = (DataRow)GetParentByType<DataRow>((DependencyObject)s.OriginalSource);
                 var selectedRow = row?.DataContext;
 
-                // Ctrl-clicks, clicks on an already selected row, and Shift-clicks outside a row
-                // are left to the grid's own multi-select handling.
+                // Ctrl-clicks, clicks on an already selected row, and Shift-clicks are left to
+                // the grid's own multi-select handling.
                 if (IsCtrlOrShiftKeyPressed(selectedRow))
                 {
                     return;
@@ -269,7 +269,10 @@ namespace Welvidex.Opentree.Desktop.Common
 
             _loadedColumns = new List<LoadedColumn>();
 
+            SetCurrentValue(SelectedItemsProperty, new List<object>());
+
             Unloaded += _unloadedHandler;
+            Loaded += DataGrid_Loaded;
         }
 
         #endregion Constructors and Destructors
@@ -517,7 +520,7 @@ namespace Welvidex.Opentree.Desktop.Common
                 return true;
             }
 
-            return selectedRow == null && (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift));
+            return Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift);
 
         }
 
@@ -528,6 +531,7 @@ namespace Welvidex.Opentree.Desktop.Common
         private void SelectDataGridRow(IList itemSource, object[] selectedItems)
         {
             _dataGrid.SelectedItems.Clear();
+            SelectedItems.Clear();
 
             if (selectedItems != null)
             {
@@ -537,7 +541,7 @@ namespace Welvidex.Opentree.Desktop.Common
                     if (idx >= 0)
                     {
                         _dataGrid.SelectedItems.Add(_dataGrid.Items[idx]);
-                        // Items are appended to SelectedItems without clearing it first.
+                        // Items are appended to SelectedItems, which was cleared above.
                         SelectedItems.Add(selectedItem);
                     }
                 }
@@ -573,11 +577,13 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
-        /// The refresh runs before the new LoadData is stored, so it acts on the previous _loadData
+        /// The new LoadData is stored before the refresh runs, so it acts on the new _loadData
         /// value.
         /// </summary>
         private void SetLoadData(DependencyPropertyChangedEventArgs e)
         {
+            _loadData = (ILoadData)e.NewValue;
+
             if (_templateApplied)
             {
                 RefreshGrid();
@@ -678,6 +684,12 @@ namespace Welvidex.Opentree.Desktop.Common
 
         private void ColumnsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            // Before the template is applied, OnApplyTemplate builds the columns from Columns.
+            if (!_templateApplied)
+            {
+                return;
+            }
+
             // On Reset, every column's handler is detached and the column removed; no columns are
             // rebuilt from the collection's new contents.
             if (e.Action == NotifyCollectionChangedAction.Reset)
@@ -727,8 +739,8 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
-        /// Detaches from the Columns collection, LoadData and the inner grid. The grid is not
-        /// reattached if it is loaded again.
+        /// Detaches from the Columns collection, LoadData and the inner grid. DataGrid_Loaded
+        /// reattaches them if it is loaded again.
         /// </summary>
         private void DataGrid_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -751,6 +763,33 @@ namespace Welvidex.Opentree.Desktop.Common
             _dataGrid.SelectionChanged -= _selectionChanged;
             _dataGrid.MouseDoubleClick -= _mouseDoubleClickEventHandler;
             _dataGrid.PreviewMouseDown -= _mouseDownEventHandler;
+        }
+
+        private void DataGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (Columns is INotifyCollectionChanged notifyCollectionChanged)
+            {
+                notifyCollectionChanged.CollectionChanged -= _collectionChangedHandler;
+                notifyCollectionChanged.CollectionChanged += _collectionChangedHandler;
+            }
+
+            if (LoadData != null)
+            {
+                LoadData.DataRefreshed = RefreshGrid;
+            }
+
+            Unloaded -= _unloadedHandler;
+            Unloaded += _unloadedHandler;
+
+            if (_dataGrid != null)
+            {
+                _dataGrid.SelectionChanged -= _selectionChanged;
+                _dataGrid.SelectionChanged += _selectionChanged;
+                _dataGrid.MouseDoubleClick -= _mouseDoubleClickEventHandler;
+                _dataGrid.MouseDoubleClick += _mouseDoubleClickEventHandler;
+                _dataGrid.PreviewMouseDown -= _mouseDownEventHandler;
+                _dataGrid.PreviewMouseDown += _mouseDownEventHandler;
+            }
         }
 
         #endregion Other Members
