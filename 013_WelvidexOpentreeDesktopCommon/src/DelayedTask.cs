@@ -46,17 +46,18 @@ namespace Welvidex.Opentree.Desktop.Common
             }
 
             _cancellationTokenSource = new CancellationTokenSource();
-            // The async lambda is wrapped in Action, so Task.Run treats it as async void: _task
-            // finishes at the first await, and exceptions thrown by action are not caught here.
-            _task = Task.Run(new Action(async () =>
+            var cancellationToken = _cancellationTokenSource.Token;
+            // The async lambda is a Func<Task>, so _task tracks the whole run and holds any
+            // exception thrown by action.
+            _task = Task.Run(async () =>
             {
                 // Dispose sets the source to null, so an instance disposed before the pool thread
                 // starts never schedules the action.
                 if (_cancellationTokenSource != null)
                 {
-                    await RunTask(action, delay, _cancellationTokenSource.Token);
+                    await RunTask(action, delay, cancellationToken);
                 }
-            }), _cancellationTokenSource.Token);
+            }, cancellationToken);
         }
 
         /// <summary>
