@@ -6,8 +6,8 @@ using System.Windows.Threading;
 namespace Welvidex.Opentree.Desktop.Common
 {
     /// <summary>
-    /// Every call creates a new STA dispatcher thread, and no code here shuts it down; the loop
-    /// keeps running after the work is done.
+    /// Every call creates a new STA dispatcher thread, and its loop is shut down once the
+    /// work is done.
     /// </summary>
     public static class DispatcherTask
     {
@@ -55,7 +55,9 @@ namespace Welvidex.Opentree.Desktop.Common
             var dispatcher = DispatcherUtil.CreateDispatcher();
             // If the token is already cancelled, the operation is aborted and the returned task is
             // cancelled, but the dispatcher thread is still created.
-            return dispatcher.InvokeAsync(() => func(dispatcher, cancellationToken), dispatcherPriority, cancellationToken).Task;
+            var task = dispatcher.InvokeAsync(() => func(dispatcher, cancellationToken), dispatcherPriority, cancellationToken).Task;
+            task.ContinueWith(_ => dispatcher.BeginInvokeShutdown(DispatcherPriority.Background), TaskScheduler.Default);
+            return task;
         }
     }
 }
