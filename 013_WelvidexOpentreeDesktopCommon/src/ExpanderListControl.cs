@@ -88,9 +88,9 @@ namespace Welvidex.Opentree.Desktop.Common
         static ExpanderListControl()
         {
             HeaderProperty                  = DependencyProperty.RegisterAttached("Header", typeof(FrameworkElement), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null));
-            // IsExpanded is typed bool here but its default value is null, which does not match
+            // IsExpanded is typed bool here and its default value is false, which matches
             // that type.
-            IsExpandedProperty              = DependencyProperty.RegisterAttached("IsExpanded", typeof(bool), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null));
+            IsExpandedProperty              = DependencyProperty.RegisterAttached("IsExpanded", typeof(bool), typeof(ExpanderListControl), new FrameworkPropertyMetadata(false));
             ExpandCommandProperty           = DependencyProperty.RegisterAttached("ExpandCommand", typeof(ICommand), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null));
             ExpandCommandParameterProperty  = DependencyProperty.RegisterAttached("ExpandCommandParameter", typeof(object), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null));
             ItemsProperty                   = DependencyProperty.RegisterAttached("Items", typeof(IEnumerable), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null));
@@ -98,7 +98,7 @@ namespace Welvidex.Opentree.Desktop.Common
             // SelectedItem and SelectedIndex bind two-way by default so the selection flows back
             // to the view model.
             SelectedItemProperty            = DependencyProperty.RegisterAttached("SelectedItem", typeof(object), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
-            SelectedIndexProperty           = DependencyProperty.RegisterAttached("SelectedIndex", typeof(object), typeof(ExpanderListControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            SelectedIndexProperty           = DependencyProperty.RegisterAttached("SelectedIndex", typeof(object), typeof(ExpanderListControl), new FrameworkPropertyMetadata(-1, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
             DefaultStyleKeyProperty.OverrideMetadata(typeof(ExpanderListControl), new FrameworkPropertyMetadata(typeof(ExpanderListControl), FrameworkPropertyMetadataOptions.Journal));
         }
