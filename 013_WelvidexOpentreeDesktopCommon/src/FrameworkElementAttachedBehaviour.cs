@@ -27,14 +27,14 @@ namespace Welvidex.Opentree.Desktop.Common
             "MinWidth",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
         public static readonly DependencyProperty MinHeightProperty =
             DependencyProperty.RegisterAttached(
             "MinHeight",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
 
         public static readonly DependencyProperty MaxHeightProperty =
@@ -42,28 +42,28 @@ namespace Welvidex.Opentree.Desktop.Common
             "MaxHeight",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
         public static readonly DependencyProperty MaxWidthProperty =
             DependencyProperty.RegisterAttached(
             "MaxWidth",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
         public static readonly DependencyProperty WidthProperty =
             DependencyProperty.RegisterAttached(
             "Width",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
         public static readonly DependencyProperty HeightProperty =
             DependencyProperty.RegisterAttached(
             "Height",
             typeof(object),
             typeof(FrameworkElementAttachedBehaviour),
-            new FrameworkPropertyMetadata(0));
+            new FrameworkPropertyMetadata(0, SizePropertyChanged));
 
         public static object GetWidth(FrameworkElement obj)
         {
@@ -72,8 +72,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public static void SetWidth(DependencyObject obj, object value)
         {
-            // XAML bindings set the attached value directly and skip this setter, so the element
-            // is only resized when code calls the setter.
+            // XAML bindings set the attached value directly and skip this setter; the property
+            // change callback resizes the element in that case.
             obj.SetValue(WidthProperty, value);
             // In the designer the value is stored but the element keeps its own size.
             if (!DesignerProperties.GetIsInDesignMode(obj) && obj is FrameworkElement e && value is double width)
@@ -167,6 +167,18 @@ namespace Welvidex.Opentree.Desktop.Common
         }
         #endregion
         #region private methods...
+        private static void SizePropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+        {
+            if (!DesignerProperties.GetIsInDesignMode(obj) && obj is FrameworkElement e && args.NewValue is double value)
+            {
+                if (args.Property == WidthProperty) e.Width = value;
+                else if (args.Property == HeightProperty) e.Height = value;
+                else if (args.Property == MinWidthProperty) e.MinWidth = value;
+                else if (args.Property == MinHeightProperty) e.MinHeight = value;
+                else if (args.Property == MaxWidthProperty) e.MaxWidth = value;
+                else if (args.Property == MaxHeightProperty) e.MaxHeight = value;
+            }
+        }
         #endregion
     }
 }
