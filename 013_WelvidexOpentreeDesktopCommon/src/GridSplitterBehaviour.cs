@@ -89,6 +89,12 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public ICommand PanelSizeChangedCommand { get => (ICommand)GetValue(PanelSizeChangedCommandProperty); set => SetValue(PanelSizeChangedCommandProperty, value); }
 
+        public GridSplitterBehaviour()
+        {
+            SetLeftColumn(this, new GridSplitterColumn());
+            SetRightColumn(this, new GridSplitterColumn());
+        }
+
         /// <summary>
         /// Keyed by grid column index, one element per column. If several children share a column,
         /// the last one found wins.
