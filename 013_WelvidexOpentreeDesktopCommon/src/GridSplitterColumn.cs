@@ -147,9 +147,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
             ColumnIndex = index;
             Element = element ?? throw new ArgumentNullException(nameof(element));
-            // The first column assigned is kept. DefaultWidth and PanelWidth are still taken from
-            // the arguments.
-            Column ??= column;
+            // The column, DefaultWidth and PanelWidth are all taken from the arguments.
+            Column = column;
             DefaultWidth = new GridLength(column.Width.Value, column.Width.GridUnitType);
             // An element without an explicit width takes the column's current actual width.
             PanelWidth = double.IsNaN(element.Width) ? Column.ActualWidth : element.Width;
