@@ -44,7 +44,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
                 // Marking it handled stops ancestors' ordinary handlers from receiving it as it
                 // bubbles.
-                routedEvent.Handled = true;
+                routedEvent.Handled = routedEvent.Handled || Handled;
             }
 
             // The base trigger runs the attached actions.
