@@ -45,7 +45,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
             //Find root view models parent window
             _parentView = FindRootParent<Window>(AssociatedObject);
-            _parentView.ContentRendered += _contentRendered;
+            if (_parentView != null)
+                _parentView.ContentRendered += _contentRendered;
 
 
             //get translation helper instances
@@ -60,7 +61,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         protected override void OnDetaching()
         {
-            _parentView.ContentRendered -= _contentRendered;
+            if (_parentView != null)
+                _parentView.ContentRendered -= _contentRendered;
             AssociatedObject.Click -= _clickHandler;
 
             base.OnDetaching();
