@@ -13,8 +13,8 @@ namespace Welvidex.Opentree.Desktop.Common
     public class LanguageBehaviour
     {
         /// <summary>
-        /// Static registry of one instance per element. Entries are never removed, so each
-        /// registered element stays referenced.
+        /// Static registry of one instance per element. Entries are removed when the element
+        /// is unloaded, so closed elements are no longer referenced.
         /// </summary>
         private static readonly List<LanguageBehaviour> _languageBehaviour =
             new List<LanguageBehaviour>();
@@ -67,6 +67,7 @@ namespace Welvidex.Opentree.Desktop.Common
             // reassigned an id.
             visual.Loaded -= _loaded;
             visual.Unloaded -= _unLoaded;
+            _languageBehaviour.Remove(this);
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
