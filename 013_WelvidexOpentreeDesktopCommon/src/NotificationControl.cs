@@ -147,9 +147,8 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         internal void DisconnectEventHandler()
         {
-            // Unhooks the stored collection, whatever the current Notifications value is, as long
-            // as that value is still observable.
-            if (_notifyCollection != null && Notifications is INotifyCollectionChanged notifyCollection)
+            // Unhooks the stored collection, whatever the current Notifications value is.
+            if (_notifyCollection != null)
             {
                 _notifyCollection.CollectionChanged -= _notifyHandler;
                 _notifyCollection                   =  null;
@@ -161,10 +160,12 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         internal void ConnectEventHandler()
         {
+            DisconnectEventHandler();
+
             if (Notifications is INotifyCollectionChanged notifyCollection)
             {
-                // The stored collection is not unhooked before the new one is hooked, so replacing
-                // Notifications keeps the old handler attached.
+                // The stored collection is unhooked before the new one is hooked, so replacing
+                // Notifications moves the handler to the new collection.
                 notifyCollection.CollectionChanged += _notifyHandler;
                 _notifyCollection                  = notifyCollection;
             }
@@ -187,12 +188,16 @@ namespace Welvidex.Opentree.Desktop.Common
             
             else
             {
-                // When Notifications is null, nothing is filtered or hooked.
+                // When Notifications is null, nothing is filtered and the previous collection is unhooked.
                 if (control.Notifications != null)
                 {
                     control.ApplyFilter();
        
                     control.ConnectEventHandler();
+                }
+                else
+                {
+                    control.DisconnectEventHandler();
                 }
             }
         }
@@ -204,9 +209,10 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (View == null) return;
 
-            // The subset is a lazy query, so it is re-evaluated against the live list on each use,
-            // both in the worker and in the completion handler.
-            var subset = Notifications.Take(NumberOfRows);
+            // The subset and the current View items are copied here, on the calling thread, and
+            // those copies are used in the worker and in the completion handler.
+            var subset = Notifications.Take(NumberOfRows).ToList();
+            var current = View.ToList();
 
             var dispatcher = Dispatcher;
 
@@ -216,7 +222,7 @@ namespace Welvidex.Opentree.Desktop.Common
                          {
                              // This works from a snapshot of View, so removals made during the
                              // loop do not disturb the enumeration.
-                             foreach (var child in View.ToList())
+                             foreach (var child in current)
                              {
                                  if (!subset.Contains(child))
                                  {
@@ -247,7 +253,13 @@ namespace Welvidex.Opentree.Desktop.Common
                                                                                               //Remove the animated control from the list
                                                                                               dispatcher.Invoke(() => View.Remove(child));
 
-                                                                                              resetEvent.Set();
+                                                                                              try
+                                                                                              {
+                                                                                                  resetEvent.Set();
+                                                                                              }
+                                                                                              catch (ObjectDisposedException)
+                                                                                              {
+                                                                                              }
                                                                                           };
                                                                    control.BeginAnimation(OpacityProperty, animation);
 
