@@ -49,17 +49,16 @@ namespace Welvidex.Opentree.Desktop.Common
             else
             {
                 // This branch only separates EqualTo from the rest: NotEqualTo inverts Equals and
-                // every other type uses plain Equals. Two nulls return true whatever the compare
-                // type.
+                // every other type uses plain Equals. Two nulls are treated as equal.
                 if (values[0] == null && values[1] == null)
                 {
-                    return true;
+                    return compareType != ObjectEqualityCompareType.NotEqualTo;
                 }
 
-                // A null first value with a non-null second returns false for every compare type.
+                // A null first value with a non-null second is treated as not equal.
                 if (values[0] == null)
                 {
-                    return false;
+                    return compareType == ObjectEqualityCompareType.NotEqualTo;
                 }
 
                 return compareType == ObjectEqualityCompareType.NotEqualTo
