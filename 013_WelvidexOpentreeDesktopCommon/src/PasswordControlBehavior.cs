@@ -85,7 +85,7 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
-            if (sender is PasswordBox control)
+            if (sender is PasswordBox control && Placeholder)
             {
                 control.Password = string.Empty;
                 control.RemoveHandler(UIElement.KeyDownEvent, _onKeyDown);
