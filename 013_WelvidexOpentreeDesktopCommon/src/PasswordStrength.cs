@@ -83,7 +83,7 @@ namespace Welvidex.Opentree.Desktop.Common
             switch (propertyName)
             {
                 case nameof(PasswordText):
-                    CalculateStrength(PasswordText);
+                    CalculateStrength(PasswordText ?? string.Empty);
                     break;
             }
         }
@@ -125,7 +125,7 @@ namespace Welvidex.Opentree.Desktop.Common
                     _strengthIndicator.Width = ActualWidth;
                     return;
                 }
-                if (counter.Equals(0) && counter.Equals(0))
+                if (counter.Equals(0) || letters.Equals(0))
                 {
                     StrengthText = "Weak";
                     _strengthIndicator.Fill = (SolidColorBrush)new BrushConverter().ConvertFrom("#FF0000");
