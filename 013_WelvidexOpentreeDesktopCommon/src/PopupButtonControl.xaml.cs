@@ -160,6 +160,11 @@ namespace Welvidex.Opentree.Desktop.Common
       { 
         while(currentElem != null)
         {
+          if(currentElem.Parent == _popup)
+          {
+            return;
+          }
+
           // The cast throws if a visual ancestor is not a FrameworkElement.
           currentElem = (FrameworkElement)VisualTreeHelper.GetParent(currentElem);
 
