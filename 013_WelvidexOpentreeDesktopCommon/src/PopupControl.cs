@@ -73,6 +73,10 @@ namespace Welvidex.Opentree.Desktop.Common
                     {
                         var parent = (PopupControl)o;
                         var newValue = (bool)e.NewValue;
+                        if (parent.InnerPopup == null)
+                        {
+                            return;
+                        }
                         // Opens when either flag is still closed; closes when either is open and
                         // the new value is false, so the two flags converge.
                         if (((!parent.IsOpen || !parent.InnerPopup.IsOpen) && newValue))
