@@ -117,12 +117,16 @@ namespace Welvidex.Opentree.Desktop.Common
 
             Clear(ribbonTabItem);
 
-            // A source that does not raise change notifications gets no groups at all, not even
-            // its current items.
+            // A source that does not raise change notifications gets groups for its current items
+            // only.
             if (newItems is INotifyCollectionChanged notifyCollection)
             {
                 _notifyCollectioChanged = notifyCollection;
                 _notifyCollectioChanged.CollectionChanged += _collectionChangedEventHandler;
+            }
+
+            if (newItems != null)
+            {
                 AddGroups(ribbonTabItem, newItems);
             }
         }
