@@ -103,9 +103,9 @@ namespace Welvidex.Opentree.Desktop.Common
 
         private static void ItemsSourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            if (sender is RibbonTabsBehavior bhv)
+            if (sender is RibbonTabsBehavior bhv && bhv.AssociatedObject != null)
             {
-                // Can run before the ribbon is attached or loaded; the tabs are rebuilt again in
+                // Can run before the ribbon is loaded; the tabs are rebuilt again in
                 // OnLoaded.
                 bhv.SettemsSource(e.NewValue as IEnumerable);
             }
