@@ -40,30 +40,37 @@ namespace Welvidex.Opentree.Desktop.Common
                 // window.
                 var ourScreen = Screen.FromHandle(handle);
 
-                bool leftInBounds = (window.Left >= ourScreen.WorkingArea.Left);
-                bool topInBounds = (window.Top >= ourScreen.WorkingArea.Top);
-                bool topInBounds2 = ((window.Top + window.Height) <= ourScreen.WorkingArea.Bottom);
-                bool rightInBounds = ((window.Left + window.Width) <= ourScreen.WorkingArea.Right);
+                // The working area is in device pixels; convert it to the window's device-independent units.
+                var source = PresentationSource.FromVisual(window);
+                var fromDevice = source?.CompositionTarget?.TransformFromDevice ?? System.Windows.Media.Matrix.Identity;
+                var workingArea = new Rect(
+                    fromDevice.Transform(new Point(ourScreen.WorkingArea.Left, ourScreen.WorkingArea.Top)),
+                    fromDevice.Transform(new Point(ourScreen.WorkingArea.Right, ourScreen.WorkingArea.Bottom)));
+
+                bool leftInBounds = (window.Left >= workingArea.Left);
+                bool topInBounds = (window.Top >= workingArea.Top);
+                bool topInBounds2 = ((window.Top + window.Height) <= workingArea.Bottom);
+                bool rightInBounds = ((window.Left + window.Width) <= workingArea.Right);
 
                 if (leftInBounds && topInBounds && topInBounds2 && rightInBounds)
                     return; // all window positions are in bound, we're all good.
 
                 //fix issues
                 if (!leftInBounds)
-                    window.Left -= (window.Left - ourScreen.WorkingArea.Left); //calc movement
+                    window.Left -= (window.Left - workingArea.Left); //calc movement
 
                 if (!topInBounds)
-                    window.Top -= (window.Top - ourScreen.WorkingArea.Top); //calc movement
+                    window.Top -= (window.Top - workingArea.Top); //calc movement
 
                 // When a window is taller than the working area, this bottom correction runs after
                 // the top one and decides the final Top.
                 if (!topInBounds2)
-                    window.Top -= (window.Top + window.Height - ourScreen.WorkingArea.Bottom); //calc movement
+                    window.Top -= (window.Top + window.Height - workingArea.Bottom); //calc movement
 
                 // When a window is wider than the working area, this right correction runs last
                 // and decides the final Left.
                 if (!rightInBounds)
-                    window.Left -= (window.Left + window.Width - ourScreen.WorkingArea.Right); //calc movement
+                    window.Left -= (window.Left + window.Width - workingArea.Right); //calc movement
             }
         }
     }
