@@ -39,8 +39,8 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
-        /// One corrector per ScrollViewer; an entry stays in this static list for the life of the
-        /// process.
+        /// One corrector per ScrollViewer; an entry stays in this static list while its viewer is
+        /// loaded.
         /// </summary>
         private static readonly List<ScrollViewerCorrector> _scrollViewers = new List<ScrollViewerCorrector>();
 
@@ -79,10 +79,8 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is ScrollViewer view)
             {
-                // After the first unload the Loaded handler is gone, so a viewer loaded again gets
-                // no wheel handling.
-                SelectedScrollViewer.Loaded -= _loaded;
-                SelectedScrollViewer.Unloaded -= _unLoaded;
+                // The Loaded handler stays so a viewer loaded again gets wheel handling back.
+                _scrollViewers.Remove(this);
                 view.RemoveHandler(UIElement.PreviewMouseWheelEvent, _wheelHandler);
             }
         }
@@ -91,6 +89,11 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is ScrollViewer view)
             {
+                if (!_scrollViewers.Contains(this))
+                {
+                    _scrollViewers.Add(this);
+                }
+
                 // handledEventsToo is true, but the handler itself skips events already handled.
                 view.AddHandler(UIElement.PreviewMouseWheelEvent,
                     _wheelHandler = HandlePreviewMouseWheel, true);
