@@ -94,6 +94,7 @@ namespace Welvidex.Opentree.Desktop.Common
                 // focused a second time by this instance.
                 element.Loaded -= _loaded;
                 element.Unloaded -= _unLoaded;
+                _selectedElements.Remove(this);
 
                 if (_onTextChanged != null)
                 {
@@ -183,9 +184,9 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         private static void OnEnableChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            // Only one behavior is created per element, however often the property changes;
-            // entries are never removed from the static list, so the list keeps every element it
-            // has seen.
+            // Only one behavior is created per element until it is unloaded, however often the
+            // property changes; entries are removed from the static list when their element is
+            // unloaded.
             if (!_selectedElements.Any(v => v.SelectedObject.Equals(sender)))
             {
                 // Elements that are not FrameworkElement have no Loaded event and are ignored.
