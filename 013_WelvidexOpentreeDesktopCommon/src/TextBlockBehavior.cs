@@ -205,10 +205,9 @@ namespace Welvidex.Opentree.Desktop.Common
                 var contentControl = FindParent<ContentControl>(textBlock);
                 if (contentControl != null)
                 {
-                    var content = contentControl.Content as FrameworkElement;
-                    // The content's own width is preferred over the control's, so the change is
-                    // added to what is actually displayed.
-                    var width = (content?.ActualWidth ?? contentControl.ActualWidth) + sizeChange;
+                    // The control's own width is used, so margin or padding around the content is
+                    // kept when the change is added.
+                    var width = contentControl.ActualWidth + sizeChange;
                     if (width > 0)
                     {
                         contentControl.Width = width;
@@ -218,7 +217,11 @@ namespace Welvidex.Opentree.Desktop.Common
 
             // Clearing the text first stops the old, longer text from holding the measured size
             // while the new trim is computed.
-            textBlock.Text = string.Empty;
+            if ((!string.IsNullOrEmpty(LeftTrimmingText) && textBlock.Parent is FrameworkElement)
+                || (string.IsNullOrEmpty(LeftTrimmingText) && !string.IsNullOrEmpty(RightTrimmingText) && _parent != null))
+            {
+                textBlock.Text = string.Empty;
+            }
             // Left trimming takes priority; right trimming is applied only when no left text is
             // set.
             if (!string.IsNullOrEmpty(LeftTrimmingText))
