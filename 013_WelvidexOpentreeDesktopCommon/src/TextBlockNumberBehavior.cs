@@ -80,7 +80,10 @@ namespace Welvidex.Opentree.Desktop.Common
             {
                 // The text is captured once on load as the template; later text changes are
                 // replaced by the filled-in value.
-                _referenceText = textBlock.Text;
+                if (_referenceText == null)
+                {
+                    _referenceText = textBlock.Text;
+                }
                 UpdateText();
             }
         }
