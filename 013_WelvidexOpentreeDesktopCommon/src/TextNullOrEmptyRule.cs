@@ -12,8 +12,8 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            // A null value throws here, because ToString is called on it.
-            if (string.IsNullOrWhiteSpace(value.ToString()))
+            // A null value is treated as empty text.
+            if (string.IsNullOrWhiteSpace(value?.ToString()))
             {
                 return new ValidationResult(false, ErrorMessage);
             }
