@@ -49,16 +49,47 @@ namespace Welvidex.Opentree.Desktop.Common
         /// <param name="e">Changed event argument</param>
         private static void OnSelectedItemChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            // A TreeViewItem value is marked as selected in the tree; any other value is assigned
-            // back to SelectedItem unchanged.
+            // A TreeViewItem value is marked as selected in the tree; for any other value the
+            // container generated for it in the tree is marked as selected.
             if (e.NewValue is TreeViewItem item)
             {
                 item.SetValue(TreeViewItem.IsSelectedProperty, true);
             }
             else if (sender is TreeSelectionBehaviour behavior)
             {
-                behavior.SelectedItem = e.NewValue;
+                var container = FindContainer(behavior.AssociatedObject, e.NewValue);
+                if (container != null)
+                {
+                    container.SetCurrentValue(TreeViewItem.IsSelectedProperty, true);
+                }
             }
+        }
+
+        private static TreeViewItem FindContainer(ItemsControl parent, object item)
+        {
+            if (parent == null)
+            {
+                return null;
+            }
+
+            if (parent.ItemContainerGenerator.ContainerFromItem(item) is TreeViewItem found)
+            {
+                return found;
+            }
+
+            foreach (var child in parent.Items)
+            {
+                if (parent.ItemContainerGenerator.ContainerFromItem(child) is TreeViewItem childItem)
+                {
+                    var nested = FindContainer(childItem, item);
+                    if (nested != null)
+                    {
+                        return nested;
+                    }
+                }
+            }
+
+            return null;
         }
 
         /// <summary>
