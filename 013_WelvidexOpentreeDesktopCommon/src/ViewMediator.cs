@@ -176,8 +176,6 @@ namespace Welvidex.Opentree.Desktop.Common
 
             // Get the first available window and set as the owner.
             var element = _openWindows.FirstOrDefault();
-            // Every stored view is a Window because each show path rejects other IView types.
-            window.Owner = (Window)element.Value;
 
             // Create + prepare the new view model.
             var newViewModel = SetupViewAndViewModel(element.Key, newView);
@@ -204,11 +202,19 @@ namespace Welvidex.Opentree.Desktop.Common
             if (startupLocation == StartupLocation.CenterScreen || startupLocation == StartupLocation.CenterScreenTopmost)
             {
                 // Unset Left and Top are NaN in WPF and are treated as 0 inside GetCenterLocation.
-                var location = GetCenterLocation(window.Left, window.Top, window.Width, window.Height);
-                window.Left = location.Left;
-                window.Top = location.Top;
-                window.Width = location.Width;
-                window.Height = location.Height;
+                // An unset Width or Height leaves the centring to WPF.
+                if (double.IsNaN(window.Width) || double.IsNaN(window.Height))
+                {
+                    window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                }
+                else
+                {
+                    var location = GetCenterLocation(window.Left, window.Top, window.Width, window.Height);
+                    window.Left = location.Left;
+                    window.Top = location.Top;
+                    window.Width = location.Width;
+                    window.Height = location.Height;
+                }
                 // CenterScreen clears Topmost explicitly; only CenterScreenTopmost sets it.
                 window.Topmost = startupLocation == StartupLocation.CenterScreenTopmost;
             }
@@ -636,8 +642,8 @@ namespace Welvidex.Opentree.Desktop.Common
                 screenTop = (screenHeight - height) / 2;
 
                 // At 96 dpi, a 1920x1080 screen and an 800x600 window give (560, 240, 800, 600).
-                result = new Rectangle((int)(screenLeft * 96 / dpiX), (int)(screenTop * 96 / dpiY), (int)(width * 96 / dpiX),
-                    (int)(height * 96 / dpiY));
+                result = new Rectangle((int)screenLeft, (int)screenTop, (int)width,
+                    (int)height);
             }
 
             return result;
