@@ -20,12 +20,12 @@ namespace Welvidex.Opentree.Desktop.Common
         /// <returns>Converted value.</returns>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Visible is the result for any value no branch handles. value must not be null, since
-            // GetType is called on it.
+            // Visible is the result for any value no branch handles. A null value is treated like
+            // blank text.
             Visibility converted = Visibility.Visible;
 
             // Enums
-            if (value.GetType().IsEnum)
+            if (value != null && value.GetType().IsEnum)
             {
                 // The parameter must be the same enum value. A string parameter never equals an
                 // enum, so it gives Collapsed.
@@ -45,7 +45,7 @@ namespace Welvidex.Opentree.Desktop.Common
                 // Any parameter that parses as a bool is checked before the value's own type. A
                 // non-bool value therefore gives Collapsed, and parameter "False" shows the
                 // element for a false value.
-                converted = value.Equals(check) ? Visibility.Visible : Visibility.Collapsed;
+                converted = Equals(value, check) ? Visibility.Visible : Visibility.Collapsed;
             }
             else if (value is bool)
             {
