@@ -321,11 +321,11 @@ namespace Welvidex.Opentree.Desktop.Common
                   return comboBox.Text == string.Empty;
               }
 
-              // This cast yields null for a RichTextBox, which derives from TextBoxBase but is not
-              // a TextBox, and then throws.
-              if (control is TextBoxBase)
+              // A RichTextBox derives from TextBoxBase but is not a TextBox, so it has no Text
+              // property and falls through to the checks below.
+              if (control is TextBox textBox)
               {
-                  return (control as TextBox).Text == string.Empty;
+                  return textBox.Text == string.Empty;
               }
 
               if (control is ItemsControl itemsControl)
