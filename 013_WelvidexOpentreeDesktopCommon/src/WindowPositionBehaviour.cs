@@ -271,6 +271,7 @@ namespace Welvidex.Opentree.Desktop.Common
             {
                 associatedObject.RemoveHandler(FrameworkElement.LoadedEvent, _windowLoadedEventHandler);
                 associatedObject.RemoveHandler(FrameworkElement.UnloadedEvent, _windowUnLoadedEventHandler);
+                _windowUnLoadedEventHandler(associatedObject, null);
             }
 
             base.OnDetaching();
