@@ -126,7 +126,7 @@ namespace Welvidex.Opentree.Desktop.Common
             // The removal starts one past the given page. When that page is last, the start equals
             // Count and there is nothing to remove.
             int indexOfPage = wizard.Pages.IndexOf(page) + 1;
-            if (indexOfPage >= wizard.Pages.Count)
+            if (indexOfPage == 0 || indexOfPage >= wizard.Pages.Count)
             {
                 return;
             }
