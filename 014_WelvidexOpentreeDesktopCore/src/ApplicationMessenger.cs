@@ -25,12 +25,12 @@ namespace Welvidex.Opentree.Desktop.Core
 
 		public void SetResult(object result)
 		{
-			_source.SetResult(result);
+			_source.TrySetResult(result);
 		}
 
 		public void SetException(Exception ex)
 		{
-			_source.SetException(ex);
+			_source.TrySetException(ex);
 		}
 	}
 
