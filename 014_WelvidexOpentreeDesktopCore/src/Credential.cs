@@ -57,7 +57,7 @@ namespace Welvidex.Opentree.Desktop.Core
 		/// <returns>A string that represents the current object.</returns>
 		public override string ToString()
 		{
-			return $"CredentialType: {CredentialType}, ApplicationName: {ApplicationName}, UserName: {UserName}, Password: {Password}";
+			return $"CredentialType: {CredentialType}, ApplicationName: {ApplicationName}, UserName: {UserName}";
 		}
 	}
 
