@@ -30,7 +30,7 @@ namespace Welvidex.Opentree.Desktop.Core
                 if (numeralValue == 0)
                 {
                     numeralValue = Convert.ToInt64(Math.Pow(26, depth));
-                    baseConversion.Append("Z");
+                    baseConversion.Insert(0, "Z");
                 }
                 else
                 {
