@@ -32,7 +32,7 @@ namespace Welvidex.Opentree.Desktop.Core
 		}
 
 		/// <inheritdoc />
-		public Task<(string AccessToken, string RefreshToken)> Execute()
+		public async Task<(string AccessToken, string RefreshToken)> Execute()
 		{
 			using (var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(
 				_ioc.ApplicationInfo.CoreCancellationToken, _input.CancellationToken))
@@ -41,7 +41,7 @@ namespace Welvidex.Opentree.Desktop.Core
 					_input.UserToken, _input.AllowUntrustedSSL, _input.ClientId,
 					_input.Secret, linkedTokenSource.Token));
 
-				var refreshToken = command.Execute();
+				var refreshToken = await command.Execute();
 				if (!string.IsNullOrWhiteSpace(_input.UserToken.Identity.Username)
 					&& _input.UserToken is IClusterIdentityElement identity)
 				{
@@ -51,7 +51,7 @@ namespace Welvidex.Opentree.Desktop.Core
 					if (credential != null && credential.Persistence == CredentialPersistence.LocalMachine)
 					{
 						CredentialManager.WriteCredential(_input.UserToken.Identity.Username,
-							_input.UserToken.Token,
+							refreshToken.AccessToken ?? _input.UserToken.Token,
 							credential?.Persistence ?? CredentialPersistence.Session,
 							CredentialType.Generic);
 					}
