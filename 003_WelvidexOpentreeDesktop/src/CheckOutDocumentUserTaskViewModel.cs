@@ -236,12 +236,14 @@ namespace Welvidex.Opentree.Desktop
                 {
                     Content = _overview;
                     Header.Subtitle = Content;
+                    Next = null;
                     return;   
                 }
 
                 // CreateAction may return null, leaving both Content and the subtitle null.
                 Content = await CreateAction(reportIssue.Action.ActionInformation, reportIssue.Action.ActionTaskItem);
                 Header.Subtitle = Content;
+                Next = (Content as IActionViewModel)?.Next;
             }
         }
 
