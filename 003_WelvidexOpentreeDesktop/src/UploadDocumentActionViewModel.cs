@@ -257,7 +257,8 @@ namespace Welvidex.Opentree.Desktop
 
 		/// <summary>
 		/// The cancelled summary is dispatched before the linked source is cancelled. Done in the
-		/// other order, that dispatch would itself be cancelled.
+		/// other order, that dispatch would itself be cancelled. After a cancel by the caller it is
+		/// dispatched without a token, so the summary is still shown.
 		/// </summary>
 		private async Task CancelImpl()
 		{
@@ -265,19 +266,19 @@ namespace Welvidex.Opentree.Desktop
 					_ioc.CreateFileTransferCancelledSummaryViewModel.Invoke(
 						new FileTransferCancelledSummaryViewModelInput()),
 				DispatcherPriority.Normal,
-				_combinedTokenSource.Token);
+				_input.CancellationToken.IsCancellationRequested ? CancellationToken.None : _combinedTokenSource.Token);
 
 			// Stops any transfer still running on the linked token. Cancelling a source that is
 			// already cancelled has no further effect.
 			_combinedTokenSource.Cancel();
 
-			// Reported with the caller's token, so the server still learns of the cancellation
-			// after the local cancel above.
+			// Reported without a token, so the server still learns of the cancellation after the
+			// local cancel above, or after a cancel by the caller.
 			await _ioc.PostUploadDocumentActionUow.Invoke(
 				new PostUploadDocumentActionUowInput(
 					ActionInformation,
 					ActionTaskItem,
-					false, _input.Connection, _input.CancellationToken)).Run();
+					false, _input.Connection, CancellationToken.None)).Run();
 		}
 	}
 }
