@@ -232,6 +232,11 @@ namespace Welvidex.Opentree.Desktop
                 // ReSharper disable once UseAwaitUsing
                 using (await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        return;
+                    }
+
                     // First throws if the snapshot lacks the added child. The catch below logs
                     // that and no row is added.
                     var childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
@@ -251,8 +256,6 @@ namespace Welvidex.Opentree.Desktop
 
                     var action = await CreateOverviewAction(actionInformation, actionTaskItem);
 
-                    // If the same child is announced twice, a duplicate row is added; nothing here
-                    // checks for an existing one.
                     await _dispatcherProvider.InvokeAsync(() =>
                         {
                             ChildTasks.Add(_ioc.CreateChildTaskViewModel(new ChildTaskViewModelInput(childTask, action)));
@@ -260,8 +263,8 @@ namespace Welvidex.Opentree.Desktop
                         DispatcherPriority.Normal,
                         _input.CancellationToken);
 
-                    // This is looked up after the add, so it finds the first row with that id,
-                    // which may be an earlier duplicate.
+                    // This is looked up after the add; a child already present is skipped above,
+                    // so it finds the row just added.
                     var childTaskAdded = ChildTasks.FirstOrDefault(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId);
                     Log.Debug($"{this}: {nameof(UserTaskChildAdded)} {nameof(ChildTaskAddedMessage)} {notification.AddedChildTaskId}");
                     _ioc.ApplicationMessenger.Send(new ChildTaskAddedMessage(childTaskAdded), (_input.ViewId, notification.UserTask.UserTaskId));
