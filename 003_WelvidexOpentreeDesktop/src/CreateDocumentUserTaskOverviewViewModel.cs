@@ -148,6 +148,11 @@ namespace Welvidex.Opentree.Desktop
 
                 using (await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        return;
+                    }
+
                     // First throws if the notification's user task does not contain the added
                     // child id. The catch below logs that case.
                     ChildTaskDto childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
