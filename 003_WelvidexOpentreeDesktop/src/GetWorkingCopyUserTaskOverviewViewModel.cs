@@ -206,6 +206,11 @@ namespace Welvidex.Opentree.Desktop
 
                 using (await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        return;
+                    }
+
                     // This uses First, not FirstOrDefault. If the added id is not in the
                     // notification's child list, it throws, and the catch below logs it.
                     var childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
@@ -220,8 +225,7 @@ namespace Welvidex.Opentree.Desktop
                         System.Windows.Threading.DispatcherPriority.ApplicationIdle, _input.CancellationToken);
 
                     // The child is looked up again after the add, so the message carries the view
-                    // model actually in the collection. If an earlier child already has the same
-                    // ChildTaskId, FirstOrDefault returns that older one instead.
+                    // model actually in the collection.
                     IChildTaskViewModel addedChildTask = ChildTasks.FirstOrDefault(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId);
                     Log.Debug($"{this}: {nameof(UserTaskChildAdded)} {nameof(ChildTaskAddedMessage)} {notification.AddedChildTaskId}");
                     _ioc.ApplicationMessenger.Send(new ChildTaskAddedMessage(addedChildTask), (_input.ViewId, notification.UserTask.UserTaskId));
