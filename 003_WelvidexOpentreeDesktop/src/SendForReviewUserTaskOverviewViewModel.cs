@@ -178,6 +178,11 @@ namespace Welvidex.Opentree.Desktop
 
                 using (await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        return;
+                    }
+
                     // First throws if the notification's task has no child with the added id; the
                     // catch below logs that and the child is not added.
                     ChildTaskDto childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
