@@ -300,6 +300,11 @@ namespace Welvidex.Opentree.Desktop
 
                 using (var readerLockUsed = await _taskLock.WriterLockAsync(_input.CancellationToken))
                 {
+                    if (ChildTasks.Any(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId))
+                    {
+                        return;
+                    }
+
                     // First throws if the added child is absent from the notification; the catch
                     // below logs and drops it.
                     var childTask = notification.UserTask.ChildTasks.First(task => task.ChildTaskId.Equals(notification.AddedChildTaskId));
@@ -323,8 +328,7 @@ namespace Welvidex.Opentree.Desktop
                     await _dispatcherProvider.InvokeAsync(() => ChildTasks.Add(_ioc.CreateChildTaskViewModel(new ChildTaskViewModelInput(childTask, action))),
                        cancellationToken: _input.CancellationToken);
 
-                    // The added child is looked up again by id after the UI add; if the id appears
-                    // twice the first match is sent.
+                    // The added child is looked up again by id after the UI add.
                     var addedTask = ChildTasks.FirstOrDefault(task => task.Action.ActionTaskItem.ChildTaskId == notification.AddedChildTaskId);
 
                     Log.Debug($"{this}: {nameof(UserTaskChildAdded)} {nameof(ChildTaskAddedMessage)} {notification.AddedChildTaskId}");
