@@ -26,7 +26,7 @@ namespace Welvidex.Opentree.Desktop
 		/// </summary>
 		public async Task<CreateUserTaskResponse> Run()
 		{
-			using UserApi userApi = new UserApi(await _input.Connection.Directory().GetServiceAddress(FolderApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+			using UserApi userApi = new UserApi(await _input.Connection.Directory().GetServiceAddress(UserApi.WellKnownServiceName, _input.CancellationToken), _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
 
 			// Every list is always non-null, and empty when nothing of that type is selected.
 			// Instances are sent with their child id here, unlike the available-tasks request. A
