@@ -78,6 +78,7 @@ namespace Welvidex.Opentree.Desktop.Core.Service.Identity
                     if (response.IsError)
                     {
                         Log.Warning($"{this}: {response.Error} - {response.ErrorDescription}");
+                        if (response.ErrorType == ResponseErrorType.Exception) throw response.Exception;
                         throw new AuthenticationFailedException();
                     }
 
