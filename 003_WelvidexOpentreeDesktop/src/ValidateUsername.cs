@@ -110,7 +110,16 @@ namespace Welvidex.Opentree.Desktop
             this.IsNotNullOrWhiteSpace = string.IsNullOrWhiteSpace(base.Value) == false;
             // The server is asked only for a non-blank value. A blank value clears the in-use flag
             // without a request.
-            this.UsernameInUse = this.IsNotNullOrWhiteSpace && await this.IsUsernameInUse();
+            try
+            {
+                this.UsernameInUse = this.IsNotNullOrWhiteSpace && await this.IsUsernameInUse();
+            }
+            catch (Exception)
+            {
+                // This is async void, so a failed server check is caught here and leaves the
+                // validation as it was.
+                return;
+            }
 
             // An untouched field is always valid, so the initial value is never rejected.
             this.Validate(base.IsDirty ? this.IsNotNullOrWhiteSpace && this.UsernameInUse == false : true);
