@@ -17,7 +17,7 @@ namespace Welvidex.Opentree.Desktop
         public TaskIdentityDto TaskIdentity { get; set; }
 
         /// <inheritdoc />
-        public override bool Equals(object obj) => obj is ClipboardItem i && i.GetHashCode() == GetHashCode();
+        public override bool Equals(object obj) => obj is ClipboardItem i && Equals(i.TaskItem, TaskItem) && Equals(i.TaskIdentity, TaskIdentity);
 
         /// <inheritdoc />
         public override int GetHashCode() => Tuple.Create(TaskItem, TaskIdentity).GetHashCode();
