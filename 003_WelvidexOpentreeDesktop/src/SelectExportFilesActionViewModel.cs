@@ -106,15 +106,18 @@ namespace Welvidex.Opentree.Desktop
             {
                 // The whole map is passed whatever the choices are; the post step decides whether
                 // it is used.
-                await _ioc.SelectExportFilesActionPostUow(new SelectExportFilesActionPostUowInput(ActionInformation,
-                                                                                                  _input.Items.First(),
-                                                                                                  ExportNative,
-                                                                                                  ExportAttached,
-                                                                                                  ExportCurrentView,
-                                                                                                  _columnDefinitionDisplayNames,
-                                                                                                  _input.Connection, 
-                                                                                                  _input.CancellationToken))
-                                                            .Run();
+                foreach (var item in _input.Items)
+                {
+                    await _ioc.SelectExportFilesActionPostUow(new SelectExportFilesActionPostUowInput(ActionInformation,
+                                                                                                      item,
+                                                                                                      ExportNative,
+                                                                                                      ExportAttached,
+                                                                                                      ExportCurrentView,
+                                                                                                      _columnDefinitionDisplayNames,
+                                                                                                      _input.Connection, 
+                                                                                                      _input.CancellationToken))
+                                                                .Run();
+                }
             }
             finally
             {
