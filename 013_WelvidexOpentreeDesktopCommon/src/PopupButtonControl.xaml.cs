@@ -39,11 +39,11 @@ namespace Welvidex.Opentree.Desktop.Common
     }
 
     /// <summary>
-    /// Registered as object with a null default, but the getter casts to int, so reading it before
-    /// a value is set throws.
+    /// Registered as object with a default of -1, so the getter's cast to int also works before a
+    /// value is set.
     /// </summary>
     public static readonly DependencyProperty PopupIndexProperty =
-      DependencyProperty.RegisterAttached("PopupIndex", typeof(object), typeof(PopupButtonControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Journal));
+      DependencyProperty.RegisterAttached("PopupIndex", typeof(object), typeof(PopupButtonControl), new FrameworkPropertyMetadata(-1, FrameworkPropertyMetadataOptions.Journal));
 
     public int PopupIndex
     {
