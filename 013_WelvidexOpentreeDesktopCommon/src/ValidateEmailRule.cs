@@ -28,7 +28,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {           
-            if (HasFocus || ValidEmailRegex.IsMatch(value.ToString()))
+            if (HasFocus || ValidEmailRegex.IsMatch(value?.ToString() ?? string.Empty))
             {
                 return ValidationResult.ValidResult;
             }
