@@ -19,8 +19,8 @@ namespace Welvidex.Opentree.Desktop.Common
           #region -- Fields --
 
           /// <summary>
-          /// Static lists keep every instance, and so every control, alive for the life of the
-          /// process; entries are never removed.
+          /// Static lists hold an instance, and so its control, until the control is unloaded; a
+          /// control loaded again is added back.
           /// </summary>
           private static readonly List<WatermarkService> _controls = new List<WatermarkService>();
           private static readonly Dictionary<object, ItemsControl> _itemsControls = new Dictionary<object, ItemsControl>();
@@ -106,6 +106,11 @@ namespace Welvidex.Opentree.Desktop.Common
           {
               if (sender is Control control)
               {
+                  if (!_controls.Contains(this))
+                  {
+                      _controls.Add(this);
+                  }
+
                   if (CanShowWatermark(control))
                   {
                       ShowWatermark(control);
@@ -136,14 +141,13 @@ namespace Welvidex.Opentree.Desktop.Common
                       // for ItemsControl, we watch the ItemContainerGenerator
                       // for when the items change
                       itemsControl.ItemContainerGenerator.ItemsChanged += _onItemsChanged;
-                      // Add throws if the same generator is already a key, which happens when an
-                      // ItemsControl loads a second time.
+                      // Add throws if the same generator is already a key; unload removes it.
                       _itemsControls.Add(itemsControl.ItemContainerGenerator, itemsControl);
 
                       // when the ItemsSource is set/changed, we need to watch for collection changed event.
                       var dependencyPropertyDescriptor = DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, itemsControl.GetType());
                       // Registered through a property descriptor, which keeps a strong reference
-                      // to the control and is never removed.
+                      // to the control until unload removes it.
                       dependencyPropertyDescriptor.AddValueChanged(itemsControl, ItemsSourceChanged);
                   }
               }
@@ -153,10 +157,8 @@ namespace Welvidex.Opentree.Desktop.Common
           {
               if (sender is Control control)
               {
-                  // Loaded is removed too, so after the first unload the control gets no further
-                  // hint updates from this instance.
-                  control.RemoveHandler(FrameworkElement.LoadedEvent, _loaded);
-                  control.RemoveHandler(FrameworkElement.UnloadedEvent, _unLoaded);
+                  // Loaded stays, so a control loaded again gets hint updates back.
+                  _controls.Remove(this);
 
                   if (control is ComboBox comboBox)
                   {
@@ -166,6 +168,8 @@ namespace Welvidex.Opentree.Desktop.Common
                   else if (control is ItemsControl itemsControl)
                   {
                       itemsControl.ItemContainerGenerator.ItemsChanged -= _onItemsChanged;
+                      _itemsControls.Remove(itemsControl.ItemContainerGenerator);
+                      DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, itemsControl.GetType()).RemoveValueChanged(itemsControl, ItemsSourceChanged);
                   }
                   else if (control is TextBoxBase textBoxBase)
                   {
