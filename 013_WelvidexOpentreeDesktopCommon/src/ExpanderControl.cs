@@ -114,10 +114,8 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is ToggleButton lb)
             {
-                // Unloading also removes the Loaded handler, so the Checked handlers come back
-                // only when the template is applied again.
-                lb.RemoveHandler(LoadedEvent, _loaded);
-                lb.RemoveHandler(UnloadedEvent, _unLoaded);
+                // The Loaded handler stays, so the Checked handlers come back when the button is
+                // loaded again.
                 lb.RemoveHandler(ToggleButton.CheckedEvent, _onChecked);
                 lb.RemoveHandler(ToggleButton.UncheckedEvent, _onUnChecked);
             }
