@@ -144,10 +144,8 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is ListBox lb)
             {
-                // Unloading removes the Loaded and Unloaded handlers as well, so after an unload
-                // these handlers are restored only when the template is applied again.
-                lb.RemoveHandler(LoadedEvent, _loaded);
-                lb.RemoveHandler(UnloadedEvent, _unLoaded);
+                // The Loaded handler stays, so these handlers come back when the list is loaded
+                // again.
                 lb.RemoveHandler(PreviewMouseUpEvent, _onPreviewMouseUp);
                 lb.RemoveHandler(Selector.SelectionChangedEvent, _onSelectionChanged);
             }
