@@ -97,6 +97,7 @@ namespace Welvidex.Opentree.Desktop.Common
             {
                 ribbon.RemoveHandler(FrameworkElement.LoadedEvent, _loaded);
                 ribbon.RemoveHandler(FrameworkElement.UnloadedEvent, _unLoaded);
+                _unLoaded(ribbon, null);
             }
         }
 
