@@ -671,8 +671,8 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         /// <summary>
-        /// Only Width and Height are scaled; X and Y stay in physical pixels. For example,
-        /// 2560x1400 at 120 dpi becomes 2048x1120.
+        /// Scales pixels to device-independent units. For example, 2560x1400 at 120 dpi becomes
+        /// 2048x1120.
         /// </summary>
         private Rectangle ScaleToScreen(Rectangle screenResolution)
         {
@@ -681,6 +681,8 @@ namespace Welvidex.Opentree.Desktop.Common
                 var dpiX = graph.DpiX;
                 var dpiY = graph.DpiY;
 
+                screenResolution.X = (int)(screenResolution.X * 96 / dpiX);
+                screenResolution.Y = (int)(screenResolution.Y * 96 / dpiY);
                 screenResolution.Width = (int)(screenResolution.Width * 96 / dpiX);
                 screenResolution.Height = (int)(screenResolution.Height * 96 / dpiY);
 
