@@ -77,10 +77,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 throw new InvalidCastException("NumberingSystemCriteriaItemDto not found");
             }
 
-            // A null value only resets the display to the placeholder; Value keeps whatever it
-            // held before, so ToDto can still return it.
+            // A null value clears Value and resets the display to the placeholder.
             if (caDto.Value is null)
             {
+                this.Value = null;
                 this.DisplayValue = new EnterCriteriaDisplayValueViewModel();
                 return;
             }
