@@ -55,10 +55,11 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 throw new InvalidCastException("KeywordValueCriteriaItemDto not found");
             }
 
-            // A value with a blank name is treated as no value: the item keeps its previous Value
-            // and only shows the "enter criteria" placeholder.
+            // A value with a blank name is treated as no value: the item clears its Value and
+            // shows the "enter criteria" placeholder.
             if (caDto.Value is null || String.IsNullOrWhiteSpace(caDto.Value.Name))
             {
+                this.Value = null;
                 this.DisplayValue = new EnterCriteriaDisplayValueViewModel();
                 return;
             }
