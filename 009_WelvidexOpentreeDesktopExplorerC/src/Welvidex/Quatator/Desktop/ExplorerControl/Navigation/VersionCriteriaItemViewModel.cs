@@ -65,10 +65,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             if (item == null) throw new ArgumentNullException(nameof(item));
             Welvidex.Opentree.Application.VersionCriteriaItemDto dto = item as Welvidex.Opentree.Application.VersionCriteriaItemDto;
             if (dto == null) throw new InvalidCastException($"{nameof(Welvidex.Opentree.Application.VersionCriteriaItemDto)} not found");
-            // A DTO without a value resets the display to the placeholder. Value keeps whatever it
-            // held before.
+            // A DTO without a value clears Value and resets the display to the placeholder.
             if (dto.Value == null)
             {
+                Value = null;
                 DisplayValue = new EnterCriteriaDisplayValueViewModel();
                 return;
             }
