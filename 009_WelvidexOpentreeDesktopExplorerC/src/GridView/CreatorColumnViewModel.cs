@@ -23,13 +23,13 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 		#region IColumnViewModel members
 		/// <summary>
 		/// Casts value directly, so anything other than a DataWrapper&lt;IRowItemViewModel&gt;
-		/// throws InvalidCastException. The first text cell whose Column equals this definition
+		/// throws InvalidCastException. The first text cell whose Column is this column
 		/// wins.
 		/// </summary>
 		public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
 		{
             var item = (DataWrapper<IRowItemViewModel>)value;
-            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, item));
