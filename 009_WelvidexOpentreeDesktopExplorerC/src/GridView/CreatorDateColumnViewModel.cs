@@ -29,7 +29,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var item = (DataWrapper<IRowItemViewModel>)value;
             // Only date cells are searched, so a text cell for the same column is never returned
             // here. FirstOrDefault gives null when none matches.
-            var excistingItem =  item.Data.CellValue.OfType<IDateCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<IDateCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new DateCellValueInput(this, item));
