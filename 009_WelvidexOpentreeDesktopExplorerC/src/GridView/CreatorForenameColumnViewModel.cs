@@ -22,13 +22,13 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 		}
 		#region IColumnViewModel members
 		/// <summary>
-		/// The cast needs a DataWrapper&lt;IRowItemViewModel&gt;. The match uses == on
-		/// ColumnDefinition, so it depends on how the definition type defines equality.
+		/// The cast needs a DataWrapper&lt;IRowItemViewModel&gt;. The match compares Column
+		/// with this column by reference.
 		/// </summary>
 		public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
 		{
             var item = (DataWrapper<IRowItemViewModel>)value;
-            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, item));
