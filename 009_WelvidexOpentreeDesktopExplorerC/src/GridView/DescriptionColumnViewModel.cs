@@ -21,13 +21,13 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 		}
 		#region IColumnViewModel members
 		/// <summary>
-		/// Looks up the existing text cell by ColumnDefinition equality. On a miss it creates one
+		/// Looks up the existing text cell whose Column is this column. On a miss it creates one
 		/// through the aggregate service and stores it.
 		/// </summary>
 		public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
 		{
             var item = (DataWrapper<IRowItemViewModel>)value;
-            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, item));
