@@ -22,12 +22,12 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 		#region IColumnViewModel members
 		/// <summary>
 		/// The value must be a DataWrapper&lt;IRowItemViewModel&gt;, otherwise the cast throws. The
-		/// match compares Column with this definition.
+		/// match compares Column with this column.
 		/// </summary>
 		public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
 		{
             var item = (DataWrapper<IRowItemViewModel>)value;
-            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, item));
