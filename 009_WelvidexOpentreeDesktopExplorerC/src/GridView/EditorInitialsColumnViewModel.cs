@@ -28,7 +28,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 		public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
 		{
             var item = (DataWrapper<IRowItemViewModel>)value;
-            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == ColumnDefinition).FirstOrDefault();
+            var excistingItem =  item.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (excistingItem == null)
             {
                 excistingItem = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, item));
