@@ -66,7 +66,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
             var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>()
-                .Where(i => i.Column == ColumnDefinition)
+                .Where(i => i.Column == this)
                 .FirstOrDefault();
 
             // First request for this row and column: the new cell value is added to the row so
