@@ -69,14 +69,14 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         #region Methods
 
         /// <summary>
-        /// Cell values are matched by reference to this column's definition, so two columns with
-        /// separate definitions never share a cell value.
+        /// Cell values are matched by reference to this column, so two columns never share a cell
+        /// value.
         /// </summary>
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
             var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>()
-                .Where(i => i.Column == ColumnDefinition)
+                .Where(i => i.Column == this)
                 .FirstOrDefault();
 
             // Without this add, each conversion would create a fresh cell value and any state kept
