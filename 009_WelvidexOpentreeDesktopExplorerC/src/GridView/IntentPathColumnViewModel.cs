@@ -76,7 +76,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
             var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>()
-                .Where(i => i.Column == ColumnDefinition)
+                .Where(i => i.Column == this)
                 .FirstOrDefault();
 
             // The created value is stored on the row, so each row holds at most one cell value
