@@ -78,7 +78,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         {
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
             var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>()
-                .Where(i => i.Column == ColumnDefinition)
+                .Where(i => i.Column == this)
                 .FirstOrDefault();
 
             if (cellValue == null)
