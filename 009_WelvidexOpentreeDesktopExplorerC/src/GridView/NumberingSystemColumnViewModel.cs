@@ -68,14 +68,14 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         #region Methods
 
         /// <summary>
-        /// Cell values are matched by this column's definition reference; when none is found, one
+        /// Cell values are matched by this column's reference; when none is found, one
         /// is created and added, so each row keeps a single value per column.
         /// </summary>
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
             var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>()
-                .Where(i => i.Column == ColumnDefinition)
+                .Where(i => i.Column == this)
                 .FirstOrDefault();
 
             // Without the add below, every refresh would create a new cell value for the row.
