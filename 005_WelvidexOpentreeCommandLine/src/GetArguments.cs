@@ -161,9 +161,13 @@ namespace Welvidex.Opentree.CommandLine
                     }
                     else
                     {
-                        // A value passed as empty falls back to DefaultValue, which can itself be
-                        // null.
+                        // A value passed as empty falls back to DefaultValue; with neither, a
+                        // required argument is missing.
                         expectedArgument.ActualValue = !string.IsNullOrEmpty(argumentValue) ? argumentValue : expectedArgument.DefaultValue;
+                        if (!expectedArgument.Optional && string.IsNullOrEmpty(expectedArgument.ActualValue))
+                        {
+                            throw new InvalidOperationException(string.Format(MissingArgumentText, expectedArgument.ArgumentName));
+                        }
                     }
                 }
 
