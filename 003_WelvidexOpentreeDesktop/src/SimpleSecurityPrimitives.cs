@@ -56,12 +56,12 @@ public class RightIdentity
     public string? AppliesTo { get; set; }
 
     /// <summary>
-    /// Equality compares hashes of Uri alone, so two rights with the same Uri but a different
-    /// AppliesTo count as equal.
+    /// Equality compares Uri alone, so two rights with the same Uri but a different AppliesTo
+    /// count as equal.
     /// </summary>
     public override bool Equals(object? obj)
     {
-        return obj is RightIdentity other && other.GetHashCode() == GetHashCode();
+        return obj is RightIdentity other && Uri.Equals(other.Uri);
     }
 
     public override int GetHashCode()
