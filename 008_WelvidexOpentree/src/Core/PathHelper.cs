@@ -69,7 +69,7 @@ namespace Welvidex.Opentree.Core
 
         /// <summary>
         /// Returns the last segment after moving up the given number of levels. A path with no
-        /// separator gives an empty string rather than the path itself.
+        /// separator gives the path itself.
         /// </summary>
         public static string GetFolderName(string path, int levels)
         {
@@ -80,7 +80,7 @@ namespace Welvidex.Opentree.Core
             // When the parent walk runs out of segments, the original path is returned unchanged.
             if (string.IsNullOrWhiteSpace(strPath)) return path;
 
-            var directories = new string[] { };
+            var directories = new string[] { strPath };
             // Splits on backslash when one is present, even if forward slashes also occur.
             if (strPath.Contains("\\"))
             {
