@@ -97,7 +97,7 @@ namespace Welvidex.Opentree.Desktop.Core
                 return path;
             }
 
-            var dirs = new string[] { };
+            var dirs = new string[] { dir };
             if (dir.Contains("\\"))
             {
                 dirs = dir.Split(new char[] { '\\' });
@@ -223,7 +223,7 @@ namespace Welvidex.Opentree.Desktop.Core
                 var rootPathType = rootPathInfo.DriveType;
                 if (rootPathType == DriveType.Network)
                 {
-                    documentLocalPath = PathHelper.LocalToUnc(documentLocalPath);
+                    documentLocalPath = PathHelper.LocalToUnc(documentLocalPath) ?? documentLocalPath;
                 }
             }
 
