@@ -57,6 +57,11 @@ namespace Welvidex.Opentree
                         ExecuteHandleAsyncWithResultUsingReflection(invocation);
                         break;
                     }
+                default:
+                    {
+                        invocation.Proceed();
+                        break;
+                    }
             }
         }
 
