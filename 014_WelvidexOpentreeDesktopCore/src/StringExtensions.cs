@@ -49,12 +49,11 @@ namespace Welvidex.Opentree.Desktop.Core
         /// <param name="inputString">String source value to evaluate based on fixed valid evaulations for <c>true</c> or <c>false</c>.</param>
         /// <param name="defaultValue">The default value to return when all other evaulations fail.</param>
         /// <returns>Boolean value of string; if the string does not conform to a valid structure, a default value is returned.</returns>
-        /// <exception cref="System.ArgumentNullException"><paramref name="inputString"/> is null.</exception>
         public static bool ToBoolean(this string inputString, bool defaultValue)
         {
             if (string.IsNullOrWhiteSpace(inputString))
             {
-                throw new ArgumentNullException(nameof(inputString));
+                return defaultValue;
             }
 
             if (trueValues.Contains(inputString.ToLower()))
