@@ -1,4 +1,5 @@
 using System.IO;
+using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -31,6 +32,9 @@ namespace Program.Tests.WebApi
 
         public Task<Item> Get(string path, CancellationToken cancellationToken) =>
             _client.GetAsync<Item>(path, DefaultPolicy(cancellationToken), cancellationToken);
+
+        public Task<HttpResponseMessage> Send(string path, CancellationToken cancellationToken) =>
+            _client.SendAsync(path, DefaultPolicy(cancellationToken), HttpMethod.Get, cancellationToken);
 
         public async Task<Item> Post(string path, Item item, string mediaType, CancellationToken cancellationToken)
         {
@@ -95,6 +99,20 @@ namespace Program.Tests.WebApi
                 () => api.Get("/items/missing", CancellationToken.None));
 
             Assert.Equal("itemId", fault.Fault.ParamName);
+        }
+
+        [Fact]
+        public async Task UnauthorizedAnswerIsRetried()
+        {
+            int calls = 0;
+            using var server = new LoopbackServer((request, body) => ++calls == 1 ? (401, null, null) : Answer(request, body));
+            using var api = new ItemsApi(server.BaseAddress);
+            using var cancel = new CancellationTokenSource(5000);
+
+            using (HttpResponseMessage response = await api.Send("/items/json", cancel.Token))
+            {
+                Assert.Equal(2, calls);
+            }
         }
 
         [Fact]

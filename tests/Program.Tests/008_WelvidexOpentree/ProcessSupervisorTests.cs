@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Threading.Tasks;
 using Welvidex.Opentree;
 using Xunit;
@@ -29,6 +30,19 @@ namespace Program.Tests.WelvidexOpentree
             Assert.False(process.HasExited);
 
             await supervisor.Stop();
+
+            Assert.Equal(ProcessState.Stopped, supervisor.State);
+            Assert.Null(supervisor.GetProcess());
+        }
+
+        [Fact]
+        public async Task CancellingTheStartToken_EndsTheProcess()
+        {
+            using var cancel = new CancellationTokenSource();
+            using var supervisor = new ProcessSupervisor(Sleep(), ProcessSupervisorPolicy.None());
+
+            await supervisor.Start(cancel.Token);
+            cancel.Cancel();
 
             Assert.Equal(ProcessState.Stopped, supervisor.State);
             Assert.Null(supervisor.GetProcess());
