@@ -225,8 +225,8 @@ namespace Welvidex.Opentree.Desktop.Core.Service.Application
         #region Role Members
 
         /// <summary>
-        /// The user id is cast to int for the request body. A value outside the int range wraps
-        /// instead of failing, for example 2147483648 becomes -2147483648.
+        /// The user id is cast to int for the request body. A value outside the int range throws
+        /// an OverflowException instead of wrapping.
         /// </summary>
         public async Task AddRoleMember(Guid teamId, Guid roleId, long userId, CancellationToken cancellationToken)
         {
@@ -241,7 +241,7 @@ namespace Welvidex.Opentree.Desktop.Core.Service.Application
             }
 
             // AddRoleMemberRequest carries an int UserId, so the long userId is narrowed here.
-            using var content = JsonSerializerConstants.Communication.WithAutoName.GetContent(new AddRoleMemberRequest { UserId = (int)userId });
+            using var content = JsonSerializerConstants.Communication.WithAutoName.GetContent(new AddRoleMemberRequest { UserId = checked((int)userId) });
 
             await _client.PutAsync($"opentreeAccount/teams/{teamId}/roles/{roleId}/members",
                                    content,
@@ -325,9 +325,9 @@ namespace Welvidex.Opentree.Desktop.Core.Service.Application
 
             // The right URI is Base64-encoded from its UTF-8 bytes so that it fits in one route
             // segment. For example, "a/b" becomes "YS9i". Standard Base64 can still contain '/'
-            // and '+'.
+            // and '+', so the result is escaped.
             var bytes = System.Text.Encoding.UTF8.GetBytes(rightUri);
-            string rightUriB64 = Convert.ToBase64String(bytes);
+            string rightUriB64 = Uri.EscapeDataString(Convert.ToBase64String(bytes));
             await _client.DeleteAsync($"opentreeAccount/teams/{teamId}/roles/{roleId}/rights/{rightUriB64}",
                                       DefaultPolicy(cancellationToken),
                                       cancellationToken);
