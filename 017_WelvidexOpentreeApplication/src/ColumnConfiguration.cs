@@ -30,7 +30,7 @@ public class ColumnConfiguration
     /// </summary>
     public ColumnConfiguration(string name, ContainerConfigurationSourceDto source, ColumnDefinition sortColumn, SortColumnOrder sortOrder, params ColumnDefinition[] containerDefinitions)
     {
-        Id   = new Guid("893645F5-5AC3-44A1-9D9C-BA3544589525");
+        Id   = Guid.NewGuid();
         Name = name;
         Source = source;
         SortColumn = sortColumn;
