@@ -23,12 +23,12 @@ namespace Welvidex.Opentree.Application
         /// The named group KeywordId captures the digits, so "&lt;K12&gt;" yields 12.
         /// </summary>
         public const string KeywordPrefixRegex = @"\<K(?'KeywordId'\d+)\>";
-        public const string KeywordNamedGroup = @"\<K(?'KeywordId'\d+)\>";
+        public const string KeywordNamedGroup = "KeywordId";
         public const string FreetypePrefix = "<L";
         /// <summary>
         /// The named group Length captures the digits, so "&lt;L8&gt;" yields 8.
         /// </summary>
         public const string FreetypePrefixRegex = @"\<L(?'Length'\d+)\>";
-        public const string FreetypeNamedGroup = @"\<L(?'Length'\d+)\>";
+        public const string FreetypeNamedGroup = "Length";
     }
 }
