@@ -22,6 +22,6 @@ public class TaskIdentityDto
     {
         TaskIdentityDto other = obj as TaskIdentityDto;
 
-        return other != null && other.GetHashCode() == this.GetHashCode();
+        return other != null && other.TaskDefinitionId == this.TaskDefinitionId;
     }
 }
