@@ -41,6 +41,8 @@ namespace Program.Tests.DesktopCore
             {
                 await accounts.AddRoleMember(team, role, 9, default);
                 await accounts.RemoveRoleRight(team, role, "a/b", default);
+                // Its Base64 form, "ZG9jdW1lbnRzL2VkaXQ/", ends with a slash.
+                await accounts.RemoveRoleRight(team, role, "documents/edit?", default);
             }
             using (var users = new UserAccountApi(identity, connection.Identity(), false))
             {
@@ -61,13 +63,14 @@ namespace Program.Tests.DesktopCore
                 {
                     ("PUT", $"/Identity/Secured/opentreeAccount/teams/{team}/roles/{role}/members"),
                     ("DELETE", $"/Identity/Secured/opentreeAccount/teams/{team}/roles/{role}/rights/YS9i"),
+                    ("DELETE", $"/Identity/Secured/opentreeAccount/teams/{team}/roles/{role}/rights/ZG9jdW1lbnRzL2VkaXQ%2F"),
                     ("POST", "/Identity/Secured/useraccounts/changepassword"),
                     ("GET", "/application/secured/contexts/1/stages"),
                     ("GET", "/application/secured/contexts/1/workflows")
                 },
                 calls.Select(c => (c.Method, c.Path)));
             Assert.Contains("\"UserId\":9", calls[0].Body);
-            Assert.Contains("\"NewPassword\":\"new\"", calls[2].Body);
+            Assert.Contains("\"NewPassword\":\"new\"", calls[3].Body);
         }
     }
 }
