@@ -98,7 +98,7 @@ public class Role
     /// </summary>
     public override bool Equals(object? obj)
     {
-        return obj is Role other && other.GetHashCode() == GetHashCode();
+        return obj is Role other && other.Id == Id;
     }
 
     public override int GetHashCode()
@@ -130,7 +130,7 @@ public class Team
     /// </summary>
     public override bool Equals(object? obj)
     {
-        return obj is Team other && other.GetHashCode() == GetHashCode();
+        return obj is Team other && other.Id == Id;
     }
 
     public override int GetHashCode()
