@@ -157,9 +157,7 @@ namespace Welvidex.Opentree.Application
                 return false;
             }
 
-            // Comparing hashes here is the same as comparing Id, because GetHashCode returns the
-            // hash of Id.
-            return this.GetHashCode() == other.GetHashCode();
+            return this.Id == other.Id;
         }
 
         public override int GetHashCode()
