@@ -79,9 +79,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
         public override bool Equals(object obj)
         {
-            // Compares the ModeEnum hash codes, not the values. Enum values of different types
-            // with the same underlying number can hash alike and so compare equal.
-            return obj is SearchComparisionTypeViewModel searchCriteriaTypeViewModel && searchCriteriaTypeViewModel.GetHashCode() == this.GetHashCode();
+            return obj is SearchComparisionTypeViewModel searchCriteriaTypeViewModel && Equals(searchCriteriaTypeViewModel.ModeEnum, this.ModeEnum);
         }
 
         public override int GetHashCode()
