@@ -11,7 +11,7 @@ namespace Welvidex.Opentree.Desktop
 {
     using ICommand = System.Windows.Input.ICommand;
 
-    [IocType((InstanceScope) 2)]
+    [IocType(InstanceScope.SingleInstance)]
     internal class BackgroundOperationManagerViewModel : AbstractViewModel, IBackgroundOperationManagerViewModel, IViewModel, System.ComponentModel.INotifyPropertyChanged, System.IDisposable
     {
         private readonly IBackgroundOperationManagerViewModelAggregateService _ioc;
