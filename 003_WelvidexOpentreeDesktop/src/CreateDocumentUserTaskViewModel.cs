@@ -182,7 +182,7 @@ namespace Welvidex.Opentree.Desktop
           }
           else
           {
-            var action = (IActionViewModel)await CreateAction(_overview.ChildTasks.First().Action.ActionInformation, _overview.ChildTasks.First().Action.ActionTaskItem);
+            var action = await CreateAction(_overview.ChildTasks.First().Action.ActionInformation, _overview.ChildTasks.First().Action.ActionTaskItem);
             if (action != null)
             {
               Content = action;
@@ -292,7 +292,7 @@ namespace Welvidex.Opentree.Desktop
 
     private async Task<IActionViewModel> CreateAction(ActionInformation actionInformation, params ActionTaskItem[] actionTaskItems)
     {
-      var action = (IActionViewModel)await CreateAction(actionInformation, actionTaskItems.ToList());
+      var action = await CreateAction(actionInformation, actionTaskItems.ToList());
       return action;
     }
 

@@ -43,7 +43,7 @@ namespace Welvidex.Opentree.Desktop
             // The service address is looked up again on every run, so nothing is cached between
             // runs.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed after the call returns, and also if the call throws.
                 await api.DeletrUser(this._input.UserId, this._input.CancellationToken);

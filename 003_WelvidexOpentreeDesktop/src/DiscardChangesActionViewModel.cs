@@ -99,7 +99,7 @@ namespace Welvidex.Opentree.Desktop
             var uri = await _input.Connection.Directory().GetServiceAddress(Core.Service.Application.DocumentsApi.WellKnownServiceName, _input.CancellationToken);
             // The api client is disposed when the call returns or throws, so its connection does
             // not outlive the uow.
-            using (var documentApi = new Core.Service.Application.DocumentsApi(uri, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation))
+            using (var documentApi = new Core.Service.Application.DocumentsApi(uri, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The child task is identified on the server by instance, child and child task ids
                 // together.
@@ -200,7 +200,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // The address is looked up on each run, in the same way as the get uow.
             var uri = await _input.Connection.Directory().GetServiceAddress(Core.Service.Application.DocumentsApi.WellKnownServiceName, _input.CancellationToken);
-            using (var documentApi = new Core.Service.Application.DocumentsApi(uri, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation))
+            using (var documentApi = new Core.Service.Application.DocumentsApi(uri, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // Tells the server the local discard is done; the view model calls it only after
                 // any local file has been removed.

@@ -58,7 +58,7 @@ namespace Welvidex.Opentree.Desktop
         {
             // Cancelling the token stops the address lookup as well as the existence check.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed before the result reaches the caller.
                 bool emailExists = await api.EmailExists(this._input.Email, this._input.CancellationToken);

@@ -90,7 +90,7 @@ namespace Welvidex.Opentree.Desktop
         public void Dispose()
         {
             this.Dispose(true);
-            global::System.GC.SuppressFinalize((object)this);
+            global::System.GC.SuppressFinalize(this);
         }
 
         /// <summary>

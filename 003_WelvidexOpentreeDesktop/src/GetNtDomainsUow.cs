@@ -56,7 +56,7 @@ namespace Welvidex.Opentree.Desktop
             // This uses the domain service name, so changing it to the user account name would
             // reach the wrong endpoint.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(NtDomainApi.WellKnownServiceName, this._input.CancellationToken);
-            using (NtDomainApi api = new NtDomainApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (NtDomainApi api = new NtDomainApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The response goes back as received, with no filtering, and can be null if the
                 // API returns null.

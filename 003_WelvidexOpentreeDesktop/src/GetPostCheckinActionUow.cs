@@ -87,7 +87,7 @@ namespace Welvidex.Opentree.Desktop
             // Run the update on the service
             using var documentApi = new DocumentsApi(
                  baseUri,
-                 (IUserToken)_input.Connection.Identity(),
+                 _input.Connection.Identity(),
                   _ioc.CoreModel.Service().DisableSSLValidation);
 
             // The result is returned as received; callers read IsDirectStore and LocalPath from

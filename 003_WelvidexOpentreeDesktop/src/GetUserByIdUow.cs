@@ -60,7 +60,7 @@ namespace Welvidex.Opentree.Desktop
             // The address is resolved for each run, using the same cancellation token as the
             // request.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // Any failure from the server propagates to the caller, and the client is still
                 // disposed.

@@ -55,7 +55,7 @@ namespace Welvidex.Opentree.Desktop
             // The service address is resolved on each run, so the user list is never served from a
             // cache here.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed as soon as the list has been received.
                 GetUsersResponse response = await api.GetUsers(this._input.CancellationToken);

@@ -106,23 +106,23 @@ namespace Welvidex.Opentree.Desktop
                 await _dispatcherProvider.InvokeAsync(
                     () =>
                     {
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateOrganiseGroupViewModel(new OrganiseRibbonGroupViewModelInput(
+                        Groups.Add(_ioc.CreateOrganiseGroupViewModel(new OrganiseRibbonGroupViewModelInput(
                             viewId,
                             _input.Connection,
                             _input.CancellationToken)));
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateClipboardViewModel(new ClipboardRibbonGroupViewModelInput(
+                        Groups.Add(_ioc.CreateClipboardViewModel(new ClipboardRibbonGroupViewModelInput(
                             viewId,
                             _input.Connection,
                             _input.CancellationToken)));
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateFavouriteGroupViewModel(new FavouriteRibbonGroupViewModelInput(
+                        Groups.Add(_ioc.CreateFavouriteGroupViewModel(new FavouriteRibbonGroupViewModelInput(
                             viewId,
                             _input.Connection,
                             _input.CancellationToken)));
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateSearchViewModel(new SearchRibbonGroupViewModelInput(
+                        Groups.Add(_ioc.CreateSearchViewModel(new SearchRibbonGroupViewModelInput(
                             viewId,
                             _input.Connection,
                             _input.CancellationToken)));
-                        Groups.Add((IRibbonGroupViewModel)_ioc.CreateOpenGroupViewModel(new DocumentRibbonGroupViewModelInput(
+                        Groups.Add(_ioc.CreateOpenGroupViewModel(new DocumentRibbonGroupViewModelInput(
                             viewId,
                             _input.Connection,
                             _input.CancellationToken)));

@@ -29,9 +29,8 @@ namespace Welvidex.Opentree.Desktop.Security.SecuritySettings.Users.Uow
             // The address is looked up on each run, not cached, so it follows whatever the
             // directory returns at the time.
             var address = await _input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, _input.CancellationToken);
-            // The connection's identity is cast to IUserToken, so an identity of any other type
-            // throws InvalidCastException here. The API client is disposed when Run returns.
-            using var api = new UserAccountApi(address, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            // The API client is disposed when Run returns.
+            using var api = new UserAccountApi(address, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             return await api.GetUserProfile(_input.CancellationToken);
         }
     }
