@@ -292,8 +292,7 @@ namespace Welvidex.Opentree.Desktop
 
     private async Task<IActionViewModel> CreateAction(ActionInformation actionInformation, params ActionTaskItem[] actionTaskItems)
     {
-      var action = await CreateAction(actionInformation, actionTaskItems.ToList());
-      return action;
+      return await CreateAction(actionInformation, actionTaskItems.ToList());
     }
 
     private async Task<IActionViewModel> CreateAction(ActionInformation actionInformation, IEnumerable<ActionTaskItem> actionTaskItems)

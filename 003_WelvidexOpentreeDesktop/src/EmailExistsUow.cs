@@ -61,8 +61,7 @@ namespace Welvidex.Opentree.Desktop
             using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed before the result reaches the caller.
-                bool emailExists = await api.EmailExists(this._input.Email, this._input.CancellationToken);
-                return emailExists;
+                return await api.EmailExists(this._input.Email, this._input.CancellationToken);
             }
         }
     }

@@ -52,8 +52,7 @@ namespace Welvidex.Opentree.Desktop
             using (var api = new DocumentsApi(serviceUri, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // Returned as received; no mapping happens here.
-                var accountModel = await api.GetHistory(this._input.InstanceId, this._input.DocumentId, this._input.CancellationToken);
-                return accountModel;
+                return await api.GetHistory(this._input.InstanceId, this._input.DocumentId, this._input.CancellationToken);
             }
         }
     }

@@ -60,8 +60,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 // The response goes back as received, with no filtering, and can be null if the
                 // API returns null.
-                GetNtDomainResponse response = await api.GetNtDomains(this._input.CancellationToken);
-                return response;
+                return await api.GetNtDomains(this._input.CancellationToken);
             }
         }
     }

@@ -48,8 +48,7 @@ namespace Welvidex.Opentree.Desktop
             // The client lives only for this one call and is disposed when the response returns.
             using (var api = new StageApi(uri, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation))
             {
-                var response = await api.GetStage(_input.ContextId, _input.StageId, _input.CancellationToken);
-                return response;
+                return await api.GetStage(_input.ContextId, _input.StageId, _input.CancellationToken);
             }
         }
     }

@@ -64,8 +64,7 @@ namespace Welvidex.Opentree.Desktop
             {
                 // Any failure from the server propagates to the caller, and the client is still
                 // disposed.
-                GetUserResponse response = await api.GetUserById(this._input.UserId, this._input.CancellationToken);
-                return response;
+                return await api.GetUserById(this._input.UserId, this._input.CancellationToken);
             }
         }
     }

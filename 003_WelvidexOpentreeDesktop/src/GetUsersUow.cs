@@ -58,8 +58,7 @@ namespace Welvidex.Opentree.Desktop
             using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed as soon as the list has been received.
-                GetUsersResponse response = await api.GetUsers(this._input.CancellationToken);
-                return response;
+                return await api.GetUsers(this._input.CancellationToken);
             }
         }
     }

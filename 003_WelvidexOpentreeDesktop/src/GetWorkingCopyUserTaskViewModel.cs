@@ -256,8 +256,7 @@ namespace Welvidex.Opentree.Desktop
 
         private async Task<IViewModel> CreateAction(ActionInformation actionInformation, params ActionTaskItem[] actionTaskItems)
         {
-            var viewModel = await CreateAction(actionInformation, actionTaskItems.ToList());
-            return viewModel;
+            return await CreateAction(actionInformation, actionTaskItems.ToList());
         }
 
         private async Task<IViewModel> CreateAction(ActionInformation actionInformation, IEnumerable<ActionTaskItem> actionTaskItems)

@@ -126,8 +126,7 @@ namespace Welvidex.Opentree.Desktop
                             if (o.KeywordValueId == -1 && o.ParentKeywordValueId == -1 && !_input.Keyword.Keyword.AllowFreeText)
                             {
                                 // Add
-                                var res = await (_input.Callback.ValueAdded?.Invoke((this.Id, o.Value, o.ParentKeywordValueId)) ?? Task.FromResult(-1L));
-                                addedValueId = res;
+                                addedValueId = await (_input.Callback.ValueAdded?.Invoke((this.Id, o.Value, o.ParentKeywordValueId)) ?? Task.FromResult(-1L));
                             }
                             else
                             {
