@@ -97,20 +97,20 @@ namespace Welvidex.Opentree.Desktop
             // list it is walking.
             Clear = new RelayCommand(delegate
             {
-                foreach (var item in _completedTasks.ToList())
+                foreach (var completedTask in _completedTasks.ToList())
                 {
-                    Operations.Remove(item);
-                    _completedTasks.Remove(item);
+                    Operations.Remove(completedTask);
+                    _completedTasks.Remove(completedTask);
                 }
-                foreach (var item2 in _failedTasks.ToList())
+                foreach (var failedTask in _failedTasks.ToList())
                 {
-                    Operations.Remove(item2);
-                    _failedTasks.Remove(item2);
+                    Operations.Remove(failedTask);
+                    _failedTasks.Remove(failedTask);
                 }
-                foreach (var item3 in _cancelledTasks.ToList())
+                foreach (var cancelledTask in _cancelledTasks.ToList())
                 {
-                    Operations.Remove(item3);
-                    _cancelledTasks.Remove(item3);
+                    Operations.Remove(cancelledTask);
+                    _cancelledTasks.Remove(cancelledTask);
                 }
                 _progressSummaryViewModel.CompletedCount = _completedTasks.Count;
                 _progressSummaryViewModel.ErrorCount = _failedTasks.Count;
