@@ -24,12 +24,12 @@ namespace Welvidex.Opentree.Desktop
 
             // For example, an identifier of type Foo looks up "Foo_TaskIdentifierHeaderTemplate".
             var templateName = $"{taskItem.TaskIdentifier.GetType().Name}_TaskIdentifierHeaderTemplate";
-            var obj = ((FrameworkElement)container).TryFindResource(templateName) ?? ((FrameworkElement)container).TryFindResource(_defaultTemplateName);
+            var resource = ((FrameworkElement)container).TryFindResource(templateName) ?? ((FrameworkElement)container).TryFindResource(_defaultTemplateName);
 
-            if (obj != null)
+            if (resource != null)
             {
-                var t = obj as DataTemplate;
-                if (t != null) return t;
+                var template = resource as DataTemplate;
+                if (template != null) return template;
             }
 
             return null;
