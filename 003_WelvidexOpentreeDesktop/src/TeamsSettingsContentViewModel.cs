@@ -47,24 +47,24 @@ namespace Welvidex.Opentree.Desktop
                 {
                     // The suffix starts at 0, so the first candidate is "<name> 0", then "<name>
                     // 1", and so on.
-                    int num = 0;
-                    string text = $"{newTeamDefaultName} {num++}";
+                    int count = 0;
+                    string name = $"{newTeamDefaultName} {count++}";
                     // The check uses Contains, not equality, against trimmed names. A team called
                     // "New Team 10" therefore also blocks "New Team 1" (taking the default text as
                     // an example), and the loop moves on to the next number.
-                    while (Teams.Any((ITeamViewModel i) => i.TeamName.Trim().Contains(text)))
+                    while (Teams.Any((ITeamViewModel i) => i.TeamName.Trim().Contains(name)))
                     {
-                        text = $"{newTeamDefaultName} {num++}";
+                        name = $"{newTeamDefaultName} {count++}";
                     }
 
                     // The team is created on the server before any view model exists, and the
                     // local DTO is built from the returned id and the chosen name.
-                    var result = await _ioc.CreateTeamUow.Invoke(new CreateTeamUowInput(text, _input.Connection, _input.CancellationToken)).Run();
+                    var result = await _ioc.CreateTeamUow.Invoke(new CreateTeamUowInput(name, _input.Connection, _input.CancellationToken)).Run();
                     CreateTeamResponse createTeamResponse = result;
                     TeamDto teamDto = new TeamDto
                     {
                         Id = createTeamResponse.TeamId,
-                        Name = text
+                        Name = name
                     };
                     // The view model is created and added to Teams on the dispatcher because Teams
                     // is bound to the UI.
