@@ -68,7 +68,7 @@ namespace Welvidex.Opentree.Desktop
                     };
                     // The view model is created and added to Teams on the dispatcher because Teams
                     // is bound to the UI.
-                    ITeamViewModel settingsViewModel = await _dispatcherProvider.InvokeAsync(delegate
+                    ITeamViewModel newTeamViewModel = await _dispatcherProvider.InvokeAsync(delegate
                     {
                         ITeamViewModel teamViewModel = _ioc.CreateTeamViewModel.Invoke(new TeamViewModelInput(_input.ViewId, _input.RootModel, teamDto, DeleteTeamCommand, _input.Connection, _input.CancellationToken));
                         Teams.Add(teamViewModel);
@@ -76,10 +76,10 @@ namespace Welvidex.Opentree.Desktop
                     }, cancellationToken: _input.CancellationToken);
                     // The new team's roles are loaded before its management page is created and
                     // shown.
-                    await settingsViewModel.NavigateTo();
-                    IManageTeamViewModel messageViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateManageTeamViewModel.Invoke(new ManageTeamViewModelInput(_input.ViewId, settingsViewModel, _input.Connection, _input.CancellationToken)), cancellationToken: _input.CancellationToken);
-                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(messageViewModel, _input.RootModel), _input.ViewId);
-                    await messageViewModel.NavigateTo();
+                    await newTeamViewModel.NavigateTo();
+                    IManageTeamViewModel manageTeamViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateManageTeamViewModel.Invoke(new ManageTeamViewModelInput(_input.ViewId, newTeamViewModel, _input.Connection, _input.CancellationToken)), cancellationToken: _input.CancellationToken);
+                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(manageTeamViewModel, _input.RootModel), _input.ViewId);
+                    await manageTeamViewModel.NavigateTo();
                 }
                 finally
                 {
@@ -133,8 +133,8 @@ namespace Welvidex.Opentree.Desktop
                     Teams.Clear();
                     foreach (TeamDto team in getTeamsResponse.Teams)
                     {
-                        ITeamViewModel cachedSettingsContentViewModel = _ioc.CreateTeamViewModel.Invoke(new TeamViewModelInput(_input.ViewId, _input.RootModel, team, DeleteTeamCommand, _input.Connection, _input.CancellationToken));
-                        Teams.Add(cachedSettingsContentViewModel);
+                        ITeamViewModel teamViewModel = _ioc.CreateTeamViewModel.Invoke(new TeamViewModelInput(_input.ViewId, _input.RootModel, team, DeleteTeamCommand, _input.Connection, _input.CancellationToken));
+                        Teams.Add(teamViewModel);
                     }
                 }, cancellationToken: _input.CancellationToken);
                 // All teams load their roles in parallel, and this call completes only when every
