@@ -127,9 +127,8 @@ namespace Welvidex.Opentree.Desktop
                     // The management page is built on the dispatcher before the messenger switches
                     // the view to it, and it loads only after that switch.
                     IManageTeamViewModel manageTeamViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateManageTeamViewModel.Invoke(new ManageTeamViewModelInput(_input.ViewId, this, _input.Connection, _input.CancellationToken)), cancellationToken: _input.CancellationToken);
-                    IManageTeamViewModel item = manageTeamViewModel;
-                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(item, _input.RootModel), _input.ViewId);
-                    await item.NavigateTo();
+                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(manageTeamViewModel, _input.RootModel), _input.ViewId);
+                    await manageTeamViewModel.NavigateTo();
                 }
                 finally
                 {

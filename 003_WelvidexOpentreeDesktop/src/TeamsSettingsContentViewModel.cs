@@ -59,8 +59,7 @@ namespace Welvidex.Opentree.Desktop
 
                     // The team is created on the server before any view model exists, and the
                     // local DTO is built from the returned id and the chosen name.
-                    var result = await _ioc.CreateTeamUow.Invoke(new CreateTeamUowInput(name, _input.Connection, _input.CancellationToken)).Run();
-                    CreateTeamResponse createTeamResponse = result;
+                    CreateTeamResponse createTeamResponse = await _ioc.CreateTeamUow.Invoke(new CreateTeamUowInput(name, _input.Connection, _input.CancellationToken)).Run();
                     TeamDto teamDto = new TeamDto
                     {
                         Id = createTeamResponse.TeamId,
