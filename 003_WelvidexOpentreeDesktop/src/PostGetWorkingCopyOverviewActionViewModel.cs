@@ -44,11 +44,11 @@ namespace Welvidex.Opentree.Desktop
                         {
                             // The destination file exists on the clients file system
                             // Move the destination file to another location on the clients file system
-                            var certainlyDirectory = System.IO.Path.GetDirectoryName(response.Destination);
-                            var timeStampedFilename = System.IO.Path.GetFileNameWithoutExtension(response.Destination);
+                            var directory = System.IO.Path.GetDirectoryName(response.Destination);
+                            var fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(response.Destination);
 
-                            var timeStampedFilePath = System.IO.Path.GetExtension(response.Destination);
-                            var newBackup = System.IO.Path.Combine(certainlyDirectory, timeStampedFilename + " - " + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss", CultureInfo.InvariantCulture) + timeStampedFilePath);
+                            var extension = System.IO.Path.GetExtension(response.Destination);
+                            var newBackup = System.IO.Path.Combine(directory, fileNameWithoutExtension + " - " + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss", CultureInfo.InvariantCulture) + extension);
 
                             Serilog.Log.Debug($"{this}: Move {response.Destination} to {newBackup}");
 
