@@ -112,13 +112,13 @@ namespace Welvidex.Opentree.Desktop
 
                 Log.Debug($"{this}: Starting '{match}' with args \"{_input.LocalPath}\"");
 
-                using var process2 = new System.Diagnostics.Process();
-                process2.StartInfo.FileName  = match.Value;
+                using var applicationProcess = new System.Diagnostics.Process();
+                applicationProcess.StartInfo.FileName  = match.Value;
                 // The path is wrapped in quotes so that spaces in it reach the program as one
                 // argument.
-                process2.StartInfo.Arguments = "\"" + _input.LocalPath + "\"";
+                applicationProcess.StartInfo.Arguments = "\"" + _input.LocalPath + "\"";
 
-                if (!process2.Start())
+                if (!applicationProcess.Start())
                 {
                     Log.Warning($"{this}: Failed to start process");
                 }
