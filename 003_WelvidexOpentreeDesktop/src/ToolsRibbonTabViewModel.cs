@@ -85,21 +85,21 @@ namespace Welvidex.Opentree.Desktop
             await _dispatcherProvider.InvokeAsync(() =>
             {
                 // Adding PDF Edit Group view model to the Tools tab
-                Groups.Add((IRibbonGroupViewModel)_ioc.CreatePDFEditGroupViewModel(
+                Groups.Add(_ioc.CreatePDFEditGroupViewModel(
                     new Welvidex.Opentree.Desktop.PdfEditRibbonGroupViewModelInput(
                         viewId,
                         _input.Connection,
                         _input.CancellationToken)));
 
                 // Adding PDF Illustrations Group view model to the Tools tab
-                Groups.Add((IRibbonGroupViewModel)_ioc.CreatePDFIllustrationsGroupViewModel(
+                Groups.Add(_ioc.CreatePDFIllustrationsGroupViewModel(
                     new PdfIllustrationsRibbonGroupViewModelInput(
                         viewId, 
                         _input.Connection,
                         _input.CancellationToken)));
 
                 // Adding PDF Text Group view model to the Tools tab
-                Groups.Add((IRibbonGroupViewModel)_ioc.CreatePDFTextGroupViewModel(
+                Groups.Add(_ioc.CreatePDFTextGroupViewModel(
                     new PdfTextRibbonGroupViewModelInput(
                         viewId,
                         _input.Connection,
@@ -153,7 +153,7 @@ namespace Welvidex.Opentree.Desktop
                     _dispatcherProvider.Invoke(() =>
                     {
                         if (!Groups.OfType<IReviewWorkflowRibbonGroupViewModel>().Any())
-                            Groups.Add((IRibbonGroupViewModel)_ioc.CreateReviewWorkflowGroupViewModel(
+                            Groups.Add(_ioc.CreateReviewWorkflowGroupViewModel(
                                 new Welvidex.Opentree.Desktop.ReviewWorkflowRibbonGroupViewModelInput(
                                     viewId,
                                     _input.Connection,

@@ -204,7 +204,7 @@ namespace Welvidex.Opentree.Desktop
                         // before the manage view has loaded its data.
                         _ioc.ApplicationMessenger.Send(new GotoSettingMessage(manage, _input.RootModel), _input.ViewId);
 
-                        await ((ISettingsContainerViewModel)manage).NavigateTo();
+                        await manage.NavigateTo();
                     }
                     finally
                     {
