@@ -1,3 +1,0 @@
-namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
-{
-}

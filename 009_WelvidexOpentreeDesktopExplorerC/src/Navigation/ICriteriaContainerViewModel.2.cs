@@ -1,8 +1,0 @@
-using Autofac.Extras.Bootstrap;
-using Welvidex.Opentree.Application;
-using Welvidex.Opentree.Desktop.Common;
-using Welvidex.Opentree.Desktop.Core;
-
-namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
-{
-}
