@@ -67,7 +67,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         /// </summary>
         public override void ValueHasChanged()
         {
-            var currentMode = (DateTimeMode)(object)CurrentMode.ModeEnum;
+            var currentMode = (DateTimeMode)CurrentMode.ModeEnum;
 
             CriteriaItem = _cachedCriteriaItems.ContainsKey(currentMode) ? _cachedCriteriaItems[currentMode] : CreateCriteriaItem(currentMode);
 
@@ -121,7 +121,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             {
                 VisibleByDefault = VisibleByDefault,
                 CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto(),
-                CurrentMode = (Opentree.Application.DateTimeMode)(object)CurrentMode.ModeEnum
+                CurrentMode = (Opentree.Application.DateTimeMode)CurrentMode.ModeEnum
             };
 
             return dto;

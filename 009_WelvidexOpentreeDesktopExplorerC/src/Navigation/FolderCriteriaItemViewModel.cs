@@ -154,7 +154,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 }
                 else if (treeNode is IFolderNode node)
                 {
-                    _folderId = ((ITreeNodeViewModel)node).Id;
+                    _folderId = node.Id;
                 }
 
                 // A search runs only when the caller asks for one and the path text actually

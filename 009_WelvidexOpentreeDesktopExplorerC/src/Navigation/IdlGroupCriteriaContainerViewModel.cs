@@ -95,7 +95,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         {
             var dto = new Opentree.Application.IDLGroupCriteriaContainerDto
             {
-                CurrentMode = (IDLGroupMode)(object)CurrentMode.ModeEnum,
+                CurrentMode = (IDLGroupMode)CurrentMode.ModeEnum,
                 CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto()
             };
 

@@ -118,7 +118,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         {
             var dto = new Opentree.Application.IntentCriteriaContainerDto
             {
-                CurrentMode = (Opentree.Application.IntentMode)(object)CurrentMode.ModeEnum,
+                CurrentMode = (Opentree.Application.IntentMode)CurrentMode.ModeEnum,
                 CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto()
             };
 

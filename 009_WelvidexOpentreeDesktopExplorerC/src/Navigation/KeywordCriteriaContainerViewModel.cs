@@ -104,7 +104,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // the cast goes through object, so the conversion is not checked at compile time.
             var dto = new Opentree.Application.KeywordValueCriteriaContainerDto
             {
-                CurrentMode = (Opentree.Application.KeywordMode)(object)CurrentMode.ModeEnum,
+                CurrentMode = (Opentree.Application.KeywordMode)CurrentMode.ModeEnum,
                 CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto()
             };
 

@@ -88,7 +88,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         {
             var dto = new Opentree.Application.NumberingSystemCriteriaContainerDto
             {
-                CurrentMode = (NumberingSystemMode)(object)CurrentMode.ModeEnum,
+                CurrentMode = (NumberingSystemMode)CurrentMode.ModeEnum,
                 CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto()
             };
 
