@@ -31,15 +31,15 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var ww = (DataWrapper<IRowItemViewModel>) value;
+            var wrapper = (DataWrapper<IRowItemViewModel>) value;
             // Looks up an existing text cell whose column is this exact definition instance.
-            var cell = ww.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
             if (cell == null)
             {
                 // Only created when absent, then stored on the row so each row holds at most one
                 // cell for this column.
-                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, ww));
-                ww.Data.CellValue.Add(cell);
+                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
+                wrapper.Data.CellValue.Add(cell);
             }
             return cell;
         }

@@ -40,15 +40,15 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var ww = (DataWrapper<IRowItemViewModel>) value;
+            var wrapper = (DataWrapper<IRowItemViewModel>) value;
             // Reference equality on the column definition keeps cells of different columns apart
             // even when their types match.
-            var cell = ww.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
             if (cell == null)
             {
                 // Created once per row and cached on the row's CellValue list.
-                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, ww));
-                ww.Data.CellValue.Add(cell);
+                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
+                wrapper.Data.CellValue.Add(cell);
             }
             return cell;
         }

@@ -40,13 +40,13 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         /// </summary>
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var ww = (DataWrapper<IRowItemViewModel>) value;
+            var wrapper = (DataWrapper<IRowItemViewModel>) value;
             // Matched by reference to this column's definition instance.
-            var cell = ww.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
             if (cell == null)
             {
-                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, ww));
-                ww.Data.CellValue.Add(cell);
+                cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
+                wrapper.Data.CellValue.Add(cell);
             }
             return cell;
         }
