@@ -134,7 +134,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
                 string path = treeNode.GetPath();
                 // run search if folderpath changed
-                var runSearch1 = !path.Equals(FolderPath, StringComparison.Ordinal);
+                var pathChanged = !path.Equals(FolderPath, StringComparison.Ordinal);
                 FolderPath = path;
 
                 // For the favourites root only the path is updated; the ids keep their previous
@@ -159,7 +159,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
 
                 // A search runs only when the caller asks for one and the path text actually
                 // changed (ordinal comparison).
-                if (runSearch1 && runSearch)
+                if (pathChanged && runSearch)
                 {
                     _ioc.ApplicationMessenger.Send(new RunSearchMessage(true), _input.ViewId);
                 }

@@ -621,7 +621,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                     // task and can show progress while it runs.
                     _ioc.ApplicationMessenger.Send(new NodeNavigatedMessage(_mode, selectedNode, navigationResult), _input.ViewId);
 
-                    var navigationResult1 = await navigationResult;
+                    var navigateToResponse = await navigationResult;
 
                     if (selectedNode is ITreeNodeWithChildrenViewModel nodeWithChildren && nodeWithChildren.Children.OfType<IPlaceholderNode>().Any())
                     {
@@ -631,7 +631,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                                     nodeWithChildren.Children.Clear();
                                     // The last node of the returned tree is assumed to be the
                                     // selected node, and its children fill the expanded list.
-                                    foreach (var childNode in navigationResult1.Tree.Last().Children)
+                                    foreach (var childNode in navigateToResponse.Tree.Last().Children)
                                     {
                                         AddChildNode(nodeWithChildren, childNode);
                                     }
