@@ -56,8 +56,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         }
         #endregion Protected Methods
         /// <summary>
-        /// Returns the current criteria with the folder path container's CurrentMode set to 0. The
-        /// change is made on the DTO returned by GetCriteriaDto, not on the view model.
+        /// Returns the current criteria with the folder path container's CurrentMode set to
+        /// FolderMode.In. The change is made on the DTO returned by GetCriteriaDto, not on the view
+        /// model.
         /// </summary>
         public CriteriaDto Reset()
         {
@@ -65,7 +66,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             ConjunctionDto conjunction = currentCriteria.Conjunctions.FirstOrDefault(c => c.CriteriaContainers.Any(e => e is PathCriteriaContainerDto));
             // First throws InvalidOperationException if no matching container is found.
             PathCriteriaContainerDto foldPath = conjunction.CriteriaContainers.OfType<PathCriteriaContainerDto>().First();
-            foldPath.CurrentMode = 0;
+            foldPath.CurrentMode = FolderMode.In;
             return currentCriteria;
         }
     }
