@@ -17,7 +17,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public static object GetDataContext(DependencyObject obj)
         {
-            return (object)obj.GetValue(DataContextProperty);
+            return obj.GetValue(DataContextProperty);
         }
 
         public static void SetDataContext(DependencyObject obj, object value)

@@ -67,7 +67,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public static object GetWidth(FrameworkElement obj)
         {
-            return (object)obj.GetValue(WidthProperty);
+            return obj.GetValue(WidthProperty);
         }
 
         public static void SetWidth(DependencyObject obj, object value)
@@ -99,7 +99,7 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         public static object GetMaxWidth(FrameworkElement obj) =>
-            (object)obj.GetValue(MaxWidthProperty);
+            obj.GetValue(MaxWidthProperty);
 
         public static void SetMaxWidth(DependencyObject obj, object value)
         {
@@ -123,7 +123,7 @@ namespace Welvidex.Opentree.Desktop.Common
         }
 
         public static object GetMinWidth(FrameworkElement obj) =>
-            (object)obj.GetValue(MinWidthProperty);
+            obj.GetValue(MinWidthProperty);
 
         public static void SetMinWidth(DependencyObject obj, object value)
         {

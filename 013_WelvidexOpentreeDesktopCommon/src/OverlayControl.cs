@@ -20,7 +20,7 @@ namespace Welvidex.Opentree.Desktop.Common
         /// <value>The content of the overlay.</value>
         public object OverlayContent
         {
-            get { return (object)GetValue(OverlayContentProperty); }
+            get { return GetValue(OverlayContentProperty); }
             set { SetValue(OverlayContentProperty, value); }
         }
 
@@ -30,7 +30,7 @@ namespace Welvidex.Opentree.Desktop.Common
         /// <value>The content of the main.</value>
         public object MainContent
         {
-            get { return (object)GetValue(MainContentProperty); }
+            get { return GetValue(MainContentProperty); }
             set { SetValue(MainContentProperty, value); }
         }
 

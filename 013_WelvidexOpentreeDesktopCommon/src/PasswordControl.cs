@@ -51,7 +51,7 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         public object WatermarkContent
         {
-            get { return (object)GetValue(WatermarkContentProperty); }
+            get { return GetValue(WatermarkContentProperty); }
             set { SetValue(WatermarkContentProperty, value); }
         }
         public static readonly DependencyProperty WatermarkContentProperty =
