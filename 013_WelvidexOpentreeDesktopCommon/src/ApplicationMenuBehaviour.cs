@@ -136,16 +136,16 @@ namespace Welvidex.Opentree.Desktop.Common
         /// </summary>
         private object GetDataContext(object source)
         {
-            var imp = source as FrameworkElement;
-            if (imp != null)
+            var frameworkElement = source as FrameworkElement;
+            if (frameworkElement != null)
             {
-                return imp.DataContext;
+                return frameworkElement.DataContext;
             }
 
-            var ibj = source as FrameworkContentElement;
-            if (ibj != null)
+            var frameworkContentElement = source as FrameworkContentElement;
+            if (frameworkContentElement != null)
             {
-                return ibj.DataContext;
+                return frameworkContentElement.DataContext;
             }
 
             return null;

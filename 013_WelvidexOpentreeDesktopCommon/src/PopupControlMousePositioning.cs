@@ -36,14 +36,14 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             _id = Guid.NewGuid();
 
-            _rightClickHandler = (o, s2) =>
+            _rightClickHandler = (o, e) =>
             {
                 lock (_syncLock)
                 {
-                    var source = s2.OriginalSource;
+                    var source = e.OriginalSource;
 
-                    var leftButton = s2.LeftButton;
-                    var rightButton = s2.RightButton;
+                    var leftButton = e.LeftButton;
+                    var rightButton = e.RightButton;
 
                     Log.Verbose($"{this}: Mouse down {_parent.Name} {_id}");
                     // A left click outside an open popup closes it and consumes the click.
@@ -51,7 +51,7 @@ namespace Welvidex.Opentree.Desktop.Common
                         (!WasElementClicked(source, _parent.InnerPopup.Child)))
                     {
                         Log.Verbose($"{this}: Closing {_parent.Name} popup, left click outside of area");
-                        s2.Handled = true;
+                        e.Handled = true;
                         _parent.ClosePopup();
                         _dataContext = null;
                         return;
@@ -70,7 +70,7 @@ namespace Welvidex.Opentree.Desktop.Common
                         if (_parent.IsOpen)
                         {
                             Log.Verbose($"{this}: Closing {_parent.Name} popup, click outside of area");
-                            s2.Handled = true;
+                            e.Handled = true;
                             _parent.ClosePopup();
                             _dataContext = null;
                         }
@@ -80,7 +80,7 @@ namespace Welvidex.Opentree.Desktop.Common
                     }
 
                     Log.Verbose($"{this}: Right click.. open {_parent.Name} popup");
-                    s2.Handled = true;
+                    e.Handled = true;
                     var now = DateTime.Now;
                     var sinceLastElement = now.Subtract(_lastOpened);
                     Log.Verbose($"{this}: {now.Ticks} {_lastOpened.Ticks} {sinceLastElement.TotalMilliseconds}");
@@ -90,7 +90,7 @@ namespace Welvidex.Opentree.Desktop.Common
                         return;
                     }
                     _lastOpened = now;
-                    var position = s2.GetPosition(AssociatedControl);
+                    var position = e.GetPosition(AssociatedControl);
                     UpdateDataContext(source);
                     _parent.InnerPopup.VerticalOffset = position.Y;
                     _parent.InnerPopup.HorizontalOffset = position.X;

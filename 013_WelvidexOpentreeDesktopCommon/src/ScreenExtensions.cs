@@ -49,10 +49,10 @@ namespace Welvidex.Opentree.Desktop.Common
 
                 bool leftInBounds = (window.Left >= workingArea.Left);
                 bool topInBounds = (window.Top >= workingArea.Top);
-                bool topInBounds2 = ((window.Top + window.Height) <= workingArea.Bottom);
+                bool bottomInBounds = ((window.Top + window.Height) <= workingArea.Bottom);
                 bool rightInBounds = ((window.Left + window.Width) <= workingArea.Right);
 
-                if (leftInBounds && topInBounds && topInBounds2 && rightInBounds)
+                if (leftInBounds && topInBounds && bottomInBounds && rightInBounds)
                     return; // all window positions are in bound, we're all good.
 
                 //fix issues
@@ -64,7 +64,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
                 // When a window is taller than the working area, this bottom correction runs after
                 // the top one and decides the final Top.
-                if (!topInBounds2)
+                if (!bottomInBounds)
                     window.Top -= (window.Top + window.Height - workingArea.Bottom); //calc movement
 
                 // When a window is wider than the working area, this right correction runs last

@@ -21,8 +21,8 @@ namespace Welvidex.Opentree.Desktop.Common
             {
                 // Reads WPF's private window field and calls its private creation method, so this
                 // depends on WPF internals and fails if their names change.
-                Window osef = (Window)typeof(WindowInteropHelper).InvokeMember("_window", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField, null, helper, null);
-                typeof(Window).InvokeMember("SafeCreateWindow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.InvokeMethod, null, osef, null);
+                Window window = (Window)typeof(WindowInteropHelper).InvokeMember("_window", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField, null, helper, null);
+                typeof(Window).InvokeMember("SafeCreateWindow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.InvokeMethod, null, window, null);
             }
 
             return helper.Handle;
