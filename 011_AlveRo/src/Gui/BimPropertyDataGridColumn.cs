@@ -126,9 +126,9 @@ namespace AlveRo.Gui
 
             var bind = Binding as Binding;
             var path = bind?.Path;
-            var pro = path?.Path;
+            var propertyName = path?.Path;
 
-            var property = pro != null ? (sourceItem.GetType().GetProperty(pro)) : null;
+            var property = propertyName != null ? (sourceItem.GetType().GetProperty(propertyName)) : null;
             var value = property != null ? property.GetValue(sourceItem, null) : null;
             return value != null ? value.GetType() : null;
         }

@@ -418,7 +418,7 @@ namespace AlveRo.Gui
                     String itemText = null;
                     VisualUnitCs visualUnit = UnitManager.GetVisualUnit(Type);
                     double value = 0;
-                    VisualUnitCs uvar = UnitManager.GetVisualUnit(VisualUnitTypeCs.kVisualUnitTypeNone);
+                    VisualUnitCs noneVisualUnit = UnitManager.GetVisualUnit(VisualUnitTypeCs.kVisualUnitTypeNone);
                     if ((obj as ComboBoxItem).Tag == null)
                     {
                         itemText = (obj as ComboBoxItem).Content as string;
@@ -428,7 +428,7 @@ namespace AlveRo.Gui
                         }
                         else if (!visualUnit.GetSIFromString(itemText, ref value) && itemText != "")
                         {
-                            if (uvar.GetSIFromString(itemText, ref value))
+                            if (noneVisualUnit.GetSIFromString(itemText, ref value))
                                 (obj as ComboBoxItem).Content = visualUnit.GetStringFromSI(value);
                             else
                             {

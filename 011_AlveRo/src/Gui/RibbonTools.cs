@@ -55,9 +55,9 @@ namespace AlveRo.Gui
 
             for(int jj = 0; jj < auxTab.Items.Count; jj++)
             {
-                var jtem = auxTab.Items[jj];
+                var item = auxTab.Items[jj];
                 auxTab.Items.RemoveAt(jj); jj--;
-                AddItemInRibbonTab(mainTab, jtem);
+                AddItemInRibbonTab(mainTab, item);
             }
 
             return true;
@@ -69,10 +69,10 @@ namespace AlveRo.Gui
 
             for(int k = 0; k < auxGroup.Items.Count; k++)
             {
-                var ktem = auxGroup.Items[k];
+                var item = auxGroup.Items[k];
                 auxGroup.Items.RemoveAt(k); k--;
 
-                mainGroup.Items.Add(ktem);
+                mainGroup.Items.Add(item);
             }
 
             return true;

@@ -106,8 +106,8 @@ namespace AlveRo.Gui
             try
             {
                 EndpointAddress address = new EndpointAddress(uriSVC);
-                BasicHttpBinding httpBinding2 = new BasicHttpBinding();
-                proxy = new PolyglotServiceClient(httpBinding2, address);
+                BasicHttpBinding httpBinding = new BasicHttpBinding();
+                proxy = new PolyglotServiceClient(httpBinding, address);
 
                 proxy.InnerChannel.OperationTimeout = new TimeSpan(0, 5, 0);
                 return !(proxy.State != CommunicationState.Opening &&
@@ -249,8 +249,8 @@ namespace AlveRo.Gui
                 return;
 
             string message = "There are " + pendingCount.ToString() + " unsent translated strings. Send those translation requests?";
-            MessageBoxResult result2 = MessageBox.Show(message, "Welvidex Translation Assist", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (result2 != MessageBoxResult.Yes)
+            MessageBoxResult answer = MessageBox.Show(message, "Welvidex Translation Assist", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (answer != MessageBoxResult.Yes)
                 return;
 
             if (!isConnected)
