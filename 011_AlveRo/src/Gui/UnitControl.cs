@@ -341,7 +341,7 @@ namespace AlveRo.Gui
             string scaleName = "";
             // The non-zero start value is kept because the call is said to misbehave without one;
             // the result is not used further here.
-            double MetricsFactor = 11;/*2060418- Unkown issue when trying to call without default value*/
+            double MetricsFactor = 11;/*Unkown issue when trying to call without default value*/
             visualUnitCs.GetScaleName(ref scaleName);
             visualUnitCs.GetPrecision(ref precision);
             visualUnitCs.GetMetricsFactor(ref MetricsFactor);
