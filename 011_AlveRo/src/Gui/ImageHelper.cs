@@ -33,7 +33,7 @@ namespace AlveRo.Gui
             mainBitmap.Dispose();
             stampBitmap.Dispose();
             var bitmap = result.GetHbitmap();
-            var test = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+            var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
                  bitmap,
                  IntPtr.Zero,
                  Int32Rect.Empty,
@@ -46,7 +46,7 @@ namespace AlveRo.Gui
 
             BitmapImage bimg = new BitmapImage();
             //encode the image as jpeg
-            jpgEncoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(test));
+            jpgEncoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmapSource));
             jpgEncoder.Save(stream);
             //read the image and convert it to bitmapImage
             bimg.BeginInit();
