@@ -1,6 +1,6 @@
 // Stand-in for the C++/CLI runtime support that the C++ compiler links into this module (the
-// implementation-details namespace b, the CRT start-up state and exit lists that Module1 reads),
-// and for the native parts of Module1 that were not compiled to IL. This module holds no native
+// implementation-details namespace b, the CRT start-up state and exit lists that ModuleGlobals reads),
+// and for the native parts of ModuleGlobals that were not compiled to IL. This module holds no native
 // code, so there is nothing to start or tear down: the start-up checks answer that none is needed.
 // What the unit helpers call (bej, bcg) is the interop layer's own and does the real work.
 using System;
@@ -49,7 +49,7 @@ namespace b
 
 public struct _EXCEPTION_POINTERS { }
 
-internal unsafe partial class Module1
+internal unsafe partial class ModuleGlobals
 {
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;

@@ -1,5 +1,5 @@
 // Stand-in for the native unit and translation library: the native types that the interop layer
-// (002, Module1) points at. They are declared only as the pointer types it needs; the library's own
+// (002, ModuleGlobals) points at. They are declared only as the pointer types it needs; the library's own
 // layouts can't be had. StdString alone holds something: a managed string, so the managed helpers
 // can read and write the text they pass through it.
 using System;

@@ -1,7 +1,7 @@
 // Stand-in for the native unit manager (UnitManager, VisualUnit) of the native unit and translation
 // library, which can't be had. It loads no unit settings: every visual unit shows its values in
 // the SI unit, as decimals, with a metrics factor of 1. The formatting and parsing themselves are
-// the interop layer's own (Module1's managed helpers).
+// the interop layer's own (ModuleGlobals' managed helpers).
 using System.Collections.Generic;
 
 namespace Welvidex.Bim.Tools.Native

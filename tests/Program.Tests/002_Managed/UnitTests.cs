@@ -12,10 +12,10 @@ namespace Program.Tests.Managed
         {
             double factor = 123454321.0, value = Math.PI / 4;
 
-            Module1.ApplyUnitScale(null, &value, &factor);
+            ModuleGlobals.ApplyUnitScale(null, &value, &factor);
             Assert.Equal(100.0, value, 9);
 
-            Module1.RemoveUnitScale(null, &value, &factor);
+            ModuleGlobals.RemoveUnitScale(null, &value, &factor);
             Assert.Equal(Math.PI / 4, value, 9);
         }
 
@@ -24,10 +24,10 @@ namespace Program.Tests.Managed
         {
             double factor = 1000.0, value = 2.5;
 
-            Module1.ApplyUnitScale(null, &value, &factor);
+            ModuleGlobals.ApplyUnitScale(null, &value, &factor);
             Assert.Equal(2500.0, value);
 
-            Module1.RemoveUnitScale(null, &value, &factor);
+            ModuleGlobals.RemoveUnitScale(null, &value, &factor);
             Assert.Equal(2.5, value);
         }
 

@@ -7,7 +7,7 @@ namespace Welvidex.Bim.Tools.Managed
     /// <summary>
     /// Managed view of one native visual unit: how values of one kind are shown (scale, precision,
     /// format) and read back. Values are handed in and out in SI; the formatting and parsing are
-    /// the unit helpers of Module1.
+    /// the unit helpers of ModuleGlobals.
     /// </summary>
     public unsafe class VisualUnitCs
     {
@@ -55,7 +55,7 @@ namespace Welvidex.Bim.Tools.Managed
 
         public void SI2Decimal(double valueSI, int precision, ref string text)
         {
-            text = Format(s => { double value = valueSI, factor = unit.MetricsFactor; Module1.FormatValueWithPrecision(null, &value, precision, &factor, s, unit.RemoveTrailingZeros); });
+            text = Format(s => { double value = valueSI, factor = unit.MetricsFactor; ModuleGlobals.FormatValueWithPrecision(null, &value, precision, &factor, s, unit.RemoveTrailingZeros); });
         }
 
         public string SI2Decimal(double valueSI, int precision)
@@ -67,17 +67,17 @@ namespace Welvidex.Bim.Tools.Managed
 
         public void SI2ImperialEngineering(double valueSI, int precision, ref string text)
         {
-            text = Format(s => { double value = valueSI; Module1.FormatFeetInchesDecimal(null, &value, precision, s, unit.RemoveTrailingZeros); });
+            text = Format(s => { double value = valueSI; ModuleGlobals.FormatFeetInchesDecimal(null, &value, precision, s, unit.RemoveTrailingZeros); });
         }
 
         public void SI2ImperialArchitectural(double valueSI, int precision, ref string text)
         {
-            text = Format(s => { double value = valueSI; Module1.FormatFeetInchesFraction(null, &value, precision, s); });
+            text = Format(s => { double value = valueSI; ModuleGlobals.FormatFeetInchesFraction(null, &value, precision, s); });
         }
 
         public void SI2FractionalInches(double valueSI, int precision, ref string text)
         {
-            text = Format(s => { double value = valueSI; Module1.FormatInchesFraction(null, &value, precision, s); });
+            text = Format(s => { double value = valueSI; ModuleGlobals.FormatInchesFraction(null, &value, precision, s); });
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Welvidex.Bim.Tools.Managed
                 double value = valueSI, factor = unit.MetricsFactor;
                 StdString scaleName = default;
                 scaleName.Value = unit.ScaleName;
-                Module1.FormatScaledValue(null, &value, unit.Precision, &scaleName, &factor, s, unit.RemoveTrailingZeros);
+                ModuleGlobals.FormatScaledValue(null, &value, unit.Precision, &scaleName, &factor, s, unit.RemoveTrailingZeros);
                 scaleName.Destroy();
             });
         }
@@ -139,7 +139,7 @@ namespace Welvidex.Bim.Tools.Managed
 
             valueVisualisation = value;
             double factor = unit.MetricsFactor;
-            Module1.RemoveUnitScale(null, &value, &factor);
+            ModuleGlobals.RemoveUnitScale(null, &value, &factor);
             valueSI = value;
             return true;
         }
@@ -162,14 +162,14 @@ namespace Welvidex.Bim.Tools.Managed
                 double value = 0.0, factor = unit.MetricsFactor;
                 bool feet = text != null && text.Contains("'");
                 stdText.Value = text ?? string.Empty;
-                if (!(feet ? Module1.TryFormatImperial(null, &stdText, precision, &value, &visualisation)
-                           : Module1.TryFormatFractionalInches(null, &stdText, precision, &value, &visualisation)))
+                if (!(feet ? ModuleGlobals.TryFormatImperial(null, &stdText, precision, &value, &visualisation)
+                           : ModuleGlobals.TryFormatFractionalInches(null, &stdText, precision, &value, &visualisation)))
                     return false;
 
                 inputFormat = !feet ? UnitFormatCs.eFractionalInches
                     : text.Contains("/") ? UnitFormatCs.eImperialArchitectural : UnitFormatCs.eImperialEngineering;
                 valueSI = value;
-                Module1.ApplyUnitScale(null, &value, &factor);
+                ModuleGlobals.ApplyUnitScale(null, &value, &factor);
                 valueVisualisation = value;
                 textImperial = visualisation.Value;
                 return true;
@@ -184,7 +184,7 @@ namespace Welvidex.Bim.Tools.Managed
         private delegate void Formatter(StdString* text);
 
         /// <summary>
-        /// Runs a Module1 formatter into a native string and returns its text.
+        /// Runs a ModuleGlobals formatter into a native string and returns its text.
         /// </summary>
         private static string Format(Formatter formatter)
         {

@@ -9,7 +9,7 @@ using b;
 using Welvidex.Bim.Tools.Native;
 using std;
 
-internal unsafe partial class Module1
+internal unsafe partial class ModuleGlobals
     {
         /// <summary>
         /// FixedAddressValueType keeps each of these statics at one address, so native code may
