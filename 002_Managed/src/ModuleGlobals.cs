@@ -829,12 +829,10 @@ internal unsafe partial class ModuleGlobals
 
             if (dfInches > 0.0)
             {
-                int num = nPrecision;
-                double num2 = dfInches;
                 // Example: 1.0 m at precision 2 gives 3 ft and 3.3701 in, printed as 3' 3.37". "F"
                 // formatting uses the current culture, which is why the trimming below reads the
                 // culture's decimal separator.
-                strConvertedText = strConvertedText + ((nFeet > 0) ? " " : "") + num2.ToString("F" + num) + "\"";
+                strConvertedText = strConvertedText + ((nFeet > 0) ? " " : "") + dfInches.ToString("F" + nPrecision) + "\"";
             }
 
             if (strConvertedText.CompareTo("") == 0)
@@ -995,9 +993,7 @@ internal unsafe partial class ModuleGlobals
             strConvertedText = "";
             strScale = "";
             Welvidex.Bim.Tools.Managed.MarshalHelperCs.ConvertStdStringToSysString(strScaleName, ref strScale);
-            int num = nPrecision;
-            double num2 = dTemp;
-            text = num2.ToString("F" + num);
+            text = dTemp.ToString("F" + nPrecision);
             // Trimming applies only with decimals. Under "F0", "2500" would otherwise be cut to
             // "25". With decimals, the separator stops the zero trim: "2500.00" becomes "2500".
             if (bRemoveTrailingZeros && nPrecision > 0)
@@ -1020,9 +1016,7 @@ internal unsafe partial class ModuleGlobals
             string strConvertedText = null;
             char[] zeroChar;
             double dfTemp = *dfValueSI * *dfMetricsFactor;
-            int num = nPrecision;
-            double num2 = dfTemp;
-            strConvertedText = num2.ToString("F" + num);
+            strConvertedText = dfTemp.ToString("F" + nPrecision);
             // Same trimming rule as FormatScaledValue. Example: 2.5 with factor 1000 at precision
             // 2 gives "2500.00", then "2500".
             if (bRemoveTrailingZeros && nPrecision > 0)
