@@ -1352,8 +1352,7 @@ internal unsafe partial class ModuleGlobals
         {
             // The result is true only for DllMain reasons above 1, that is thread attach and
             // detach. Process detach (0) and process attach (1) report false.
-            int result = (__scrt_native_dllmain_reason > 1u) ? 1 : 0;
-            return (byte)result != 0;
+            return __scrt_native_dllmain_reason > 1u;
         }
         [SecuritySafeCritical]
         internal static unsafe int KeepCookieAlive(void* cookie)
@@ -1365,8 +1364,7 @@ internal unsafe partial class ModuleGlobals
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool ShouldRunNativeStartup()
         {
-            int result = ((bfv() && !aya) || (bfw() && !ayg && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)) ? 1 : 0;
-            return (byte)result != 0;
+            return (bfv() && !aya) || (bfw() && !ayg && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1623,8 +1621,7 @@ internal unsafe partial class ModuleGlobals
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool HasLockObject()
         {
-            int result = (bhd() != null) ? 1 : 0;
-            return (byte)result != 0;
+            return bhd() != null;
         }
 
         [SecurityCritical]
@@ -1715,9 +1712,8 @@ internal unsafe partial class ModuleGlobals
         [SecurityCritical]
         internal static unsafe int _initatexit_m()
         {
-            bool result = true;
             int status = 0;
-            if (EnsureLockObject() == result)
+            if (EnsureLockObject())
             {
                 IntPtr intPtr = Marshal.AllocHGlobal(256);
                 // 256 bytes hold 32 eight-byte entries, which is the count stored in bae. Begin
@@ -1735,8 +1731,7 @@ internal unsafe partial class ModuleGlobals
         [SecurityCritical]
         internal static unsafe int _initatexit_app_domain()
         {
-            bool plus = true;
-            if (EnsureLockObject() == plus)
+            if (EnsureLockObject())
             {
                 IntPtr intPtr = Marshal.AllocHGlobal(256);
                 // Same layout as _initatexit_m: 32 encoded slots, empty while begin equals end.
