@@ -801,14 +801,14 @@ internal unsafe partial class ModuleGlobals
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool TryFormatImperial(Unit* r, StdString* strText, int nPrecision, double* dfValueSI, StdString* strTextVisualisation)
         {
-            // Differs from TryFormatFractionalInches only in the UnitFormat handed to bcg.
-            return bcg(r, strText, nPrecision, dfValueSI, strTextVisualisation, UnitFormat.UF_Imperial);
+            // Differs from TryFormatFractionalInches only in the UnitFormat handed to TryParseImperial.
+            return TryParseImperial(r, strText, nPrecision, dfValueSI, strTextVisualisation, UnitFormat.UF_Imperial);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool TryFormatFractionalInches(Unit* r, StdString* strText, int nPrecision, double* dfValueSI, StdString* strTextVisualisation)
         {
-            return bcg(r, strText, nPrecision, dfValueSI, strTextVisualisation, UnitFormat.UF_Imperial_Trailing_0);
+            return TryParseImperial(r, strText, nPrecision, dfValueSI, strTextVisualisation, UnitFormat.UF_Imperial_Trailing_0);
         }
 
         internal static void FormatFeetInchesDecimal(Unit* r, double* dfValueSI, int nPrecision, StdString* strTextImperial, [MarshalAs(UnmanagedType.U1)] bool bRemoveTrailingZeros)
@@ -859,7 +859,7 @@ internal unsafe partial class ModuleGlobals
                     .TrimEnd(decimalSeparator) + "\"";
             }
 
-            bej(strConvertedText, strTextImperial);
+            ConvertSysStringToStdString(strConvertedText, strTextImperial);
         }
 
         internal static void FormatFeetInchesFraction(Unit* r, double* dfValueSI, int nPrecision, StdString* strTextImperial)
@@ -924,7 +924,7 @@ internal unsafe partial class ModuleGlobals
                 strConvertedText = "0'";
             }
 
-            bej(strConvertedText, strTextImperial);
+            ConvertSysStringToStdString(strConvertedText, strTextImperial);
         }
 
         internal static void FormatInchesFraction(Unit* r, double* dfValueSI, int nPrecision, StdString* strTextImperial)
@@ -972,7 +972,7 @@ internal unsafe partial class ModuleGlobals
                 strConvertedText = "0\"";
             }
 
-            bej(strConvertedText, strTextImperial);
+            ConvertSysStringToStdString(strConvertedText, strTextImperial);
         }
 
         internal static void FormatScaledValue(Unit* r, double* dfValueSI, int nPrecision, StdString* strScaleName, double* dfMetricsFactor, StdString* strText, [MarshalAs(UnmanagedType.U1)] bool bRemoveTrailingZeros)
@@ -1008,7 +1008,7 @@ internal unsafe partial class ModuleGlobals
             // The scale name follows after one space only when non-empty. Example: "1.5 m²"
             // against plain "1.5".
             strConvertedText = ((!string.IsNullOrEmpty(strScale)) ? (text + " " + strScale) : text);
-            bej(strConvertedText, strText);
+            ConvertSysStringToStdString(strConvertedText, strText);
         }
 
         internal static void FormatValueWithPrecision(Unit* r, double* dfValueSI, int nPrecision, double* dfMetricsFactor, StdString* strText, [MarshalAs(UnmanagedType.U1)] bool bRemoveTrailingZeros)
@@ -1028,7 +1028,7 @@ internal unsafe partial class ModuleGlobals
                 strConvertedText = strConvertedText.TrimEnd(whitespaceChars).TrimEnd(zeroChar).TrimEnd(decimalSeparator);
             }
 
-            bej(strConvertedText, strText);
+            ConvertSysStringToStdString(strConvertedText, strText);
         }
 
         internal static int ComputeGcd(Unit* r, int numerator, int denominator)
@@ -1133,7 +1133,7 @@ internal unsafe partial class ModuleGlobals
                     }
                     else
                     {
-                        bej(strStdText, strText);
+                        ConvertSysStringToStdString(strStdText, strText);
                         result = true;
                     }
                 }
@@ -1210,7 +1210,7 @@ internal unsafe partial class ModuleGlobals
 
         internal static void* DestroyAndFree(LargeRecordC* r, uint A_0)
         {
-            bcp(r);
+            DestroyLargeRecordC(r);
             // Bit 0 of A_0 asks for the storage itself to be released as well. Without it only the
             // contents are torn down, for objects that do not own their memory. The size passed to
             // delete must match the object's size, 40 bytes here.
@@ -1370,7 +1370,7 @@ internal unsafe partial class ModuleGlobals
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsNativeStartupComplete()
         {
-            return axy;
+            return nativeStartupComplete;
         }
 
         internal static void ResetLoadCount()
@@ -1410,10 +1410,10 @@ internal unsafe partial class ModuleGlobals
         [SecuritySafeCritical]
         internal static unsafe void OnDefaultAppDomainInitFailed(LanguageSupport* r)
         {
-            // The message is set before bfz runs so that a failure inside it is reported with this
+            // The message is set before InitializeDefaultAppDomain runs so that a failure inside it is reported with this
             // text.
             SetErrorMessage((NativePointer8*)r, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-            bfz();
+            InitializeDefaultAppDomain();
         }
 
         [SecurityCritical]
@@ -1535,7 +1535,7 @@ internal unsafe partial class ModuleGlobals
                     plus = true;
                 }
 
-                bgn(r);
+                LoadModule(r);
             }
             catch (Exception innerException)
             {
@@ -1613,7 +1613,7 @@ internal unsafe partial class ModuleGlobals
         internal static unsafe void SetAppDomainCookie(object value)
         {
             appDomainCookie = null;
-            bhc(value);
+            SetLockObject(value);
         }
 
         [DebuggerStepThrough]
@@ -1621,7 +1621,7 @@ internal unsafe partial class ModuleGlobals
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool HasLockObject()
         {
-            return bhd() != null;
+            return GetLockObject() != null;
         }
 
         [SecurityCritical]
@@ -1644,24 +1644,24 @@ internal unsafe partial class ModuleGlobals
         internal static void DecrementLockCount()
         {
             referenceCount--;
-            // bhe runs only when the last holder releases; an extra release drives the count below
+            // ClearLockObject runs only when the last holder releases; an extra release drives the count below
             // zero and skips it.
             if (referenceCount == 0)
             {
-                bhe();
+                ClearLockObject();
             }
         }
         [SecurityCritical]
         [DebuggerStepThrough]
         internal static void EnterLock()
         {
-            Monitor.Enter(bhd());
+            Monitor.Enter(GetLockObject());
         }
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static void ExitLock()
         {
-            Monitor.Exit(bhd());
+            Monitor.Exit(GetLockObject());
         }
         [SecurityCritical]
         [DebuggerStepThrough]

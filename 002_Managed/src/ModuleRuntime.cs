@@ -2,7 +2,8 @@
 // implementation-details namespace b, the CRT start-up state and exit lists that ModuleGlobals reads),
 // and for the native parts of ModuleGlobals that were not compiled to IL. This module holds no native
 // code, so there is nothing to start or tear down: the start-up checks answer that none is needed.
-// What the unit helpers call (bej, bcg) is the interop layer's own and does the real work.
+// What the unit helpers call (ConvertSysStringToStdString, TryParseImperial) is the interop layer's
+// own and does the real work.
 using System;
 using System.Globalization;
 using b;
@@ -53,7 +54,7 @@ internal unsafe partial class ModuleGlobals
 {
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static bool aya, ayd, ayg, axy;
+    internal static bool aya, ayd, ayg, nativeStartupComplete;
     internal static int ayb;
     internal static delegate*<void>* bad, bah;
     internal static ulong bae;
@@ -61,15 +62,15 @@ internal unsafe partial class ModuleGlobals
 
     internal static bool bfv() => false;
     internal static bool bfw() => false;
-    internal static void bfz() { }
-    internal static void bgn(LanguageSupport* r) => moduleLoaded = 1;
+    internal static void InitializeDefaultAppDomain() { }
+    internal static void LoadModule(LanguageSupport* r) => moduleLoaded = 1;
     internal static void bgq() { }
     internal static void _exit_callback() { }
     internal static void _app_exit_callback() { }
-    internal static void bhc(object value) => lockObject = value;
-    internal static object bhd() => lockObject;
-    internal static void bhe() => lockObject = null;
-    internal static void bcp(LargeRecordC* r) { }
+    internal static void SetLockObject(object value) => lockObject = value;
+    internal static object GetLockObject() => lockObject;
+    internal static void ClearLockObject() => lockObject = null;
+    internal static void DestroyLargeRecordC(LargeRecordC* r) { }
 
     /// <summary>Destroys an array's elements, the last one first.</summary>
     internal static void __ehvec_dtor(void* ptr, ulong size, ulong count, delegate*<void*, void> destructor)
@@ -79,7 +80,7 @@ internal unsafe partial class ModuleGlobals
     }
 
     /// <summary>Writes a managed string into a native string.</summary>
-    internal static void bej(string text, StdString* stdText)
+    internal static void ConvertSysStringToStdString(string text, StdString* stdText)
     {
         stdText->Value = text;
     }
@@ -89,7 +90,7 @@ internal unsafe partial class ModuleGlobals
     /// (UF_Imperial_Trailing_0: 6 1/2", 3/8") as metres, and writes the value back as feet and
     /// fractional inches, or as fractional inches, at the given precision.
     /// </summary>
-    internal static bool bcg(Unit* r, StdString* strText, int nPrecision, double* dfValueSI, StdString* strTextVisualisation, UnitFormat format)
+    internal static bool TryParseImperial(Unit* r, StdString* strText, int nPrecision, double* dfValueSI, StdString* strTextVisualisation, UnitFormat format)
     {
         bool containsFeet = false;
         if (!CheckAndRemoveFeetAndInchesChars(strText, &containsFeet) || (containsFeet && format == UnitFormat.UF_Imperial_Trailing_0))
