@@ -1208,13 +1208,13 @@ internal unsafe partial class ModuleGlobals
             return result;
         }
 
-        internal static void* DestroyAndFree(LargeRecordC* r, uint A_0)
+        internal static void* DestroyAndFree(LargeRecordC* r, uint flags)
         {
             DestroyLargeRecordC(r);
-            // Bit 0 of A_0 asks for the storage itself to be released as well. Without it only the
+            // Bit 0 of flags asks for the storage itself to be released as well. Without it only the
             // contents are torn down, for objects that do not own their memory. The size passed to
             // delete must match the object's size, 40 bytes here.
-            if ((A_0 & 1u) != 0)
+            if ((flags & 1u) != 0)
             {
                 delete(r, 40uL);
             }
@@ -1280,11 +1280,11 @@ internal unsafe partial class ModuleGlobals
         {
             IntPtr value = new IntPtr(*(long*)r);
             GCHandle gCHandle = (GCHandle)value;
-            IntPtr value2;
+            IntPtr newHandle;
             // A fresh handle to the same target is allocated rather than the value copied. Each
             // slot then owns its handle and can free it without affecting the other.
-            value2 = (IntPtr)GCHandle.Alloc(gCHandle.Target);
-            *(long*)t = value2.ToInt64();
+            newHandle = (IntPtr)GCHandle.Alloc(gCHandle.Target);
+            *(long*)t = newHandle.ToInt64();
             return t;
         }
         [DebuggerStepThrough]
@@ -1315,11 +1315,11 @@ internal unsafe partial class ModuleGlobals
             TranslatorMapDestruct((oi*)r);
         }
 
-        internal static void* DestroyStdString(StdString* r, uint A_0)
+        internal static void* DestroyStdString(StdString* r, uint flags)
         {
             DestroyString(r);
             // Same flag rule as DestroyAndFree; a string object takes 32 bytes.
-            if ((A_0 & 1u) != 0)
+            if ((flags & 1u) != 0)
             {
                 delete(r, 32uL);
             }
@@ -1456,7 +1456,7 @@ internal unsafe partial class ModuleGlobals
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [PrePrepareMethod]
-        internal static void OnAppDomainUnload(object A_0, EventArgs A_1)
+        internal static void OnAppDomainUnload(object sender, EventArgs e)
         {
             if (moduleLoaded != 0 && Interlocked.Exchange(ref shutdownFlag, 1) == 0)
             {
