@@ -16,7 +16,7 @@ namespace Welvidex.Opentree.Desktop
             this.Loaded += (o, s) =>
             {
                 // The numeric argument matches the one used for the translated workflow name.
-                ControlManager.UpdateVisual(this, 9000);
+                ControlManager.UpdateVisual(this, (long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine);
             };
         }
     }

@@ -69,7 +69,7 @@ namespace Welvidex.Opentree.Desktop
             string newRoleDefaultName = null;
             // The localized default role name is looked up once here and reused as the prefix for
             // every role this view adds.
-            StringTranslatorCs.StaticTranslateStringFromMdb("New Role", "S1548", 9000, ref newRoleDefaultName);
+            StringTranslatorCs.StaticTranslateStringFromMdb("New Role", "S1548", (long)TranslatorId.CommandLine, ref newRoleDefaultName);
             DeleteRoleCommand = new RelayCommand(async o =>
             {
                 if (!(o is IManageRoleItemViewModel model))

@@ -300,7 +300,7 @@ namespace Welvidex.Opentree.Desktop
                 var multipleFile = string.Empty;
                 // Every free-text tag gets the same translated "Multiple Files" text, so each file
                 // keeps its own value for it.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Multiple Files", "S1587", 9000L, ref multipleFile);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Multiple Files", "S1587", (long)TranslatorId.CommandLine, ref multipleFile);
                 foreach (var requiredFreetype in _input.RequiredFreetypes)
                 {
                     name = name.Replace(requiredFreetype.FormatTag, multipleFile);

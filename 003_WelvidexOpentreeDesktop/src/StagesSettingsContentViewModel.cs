@@ -108,7 +108,7 @@ namespace Welvidex.Opentree.Desktop
         private async Task Add(object o)
         {
             var translatedName = string.Empty;
-            Welvidex.Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Stage", "", 9000, ref translatedName);
+            Welvidex.Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Stage", "", (long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine, ref translatedName);
             var name = translatedName;
             var index = 0;
             // The index == 0 check forces at least one pass, so a suffix is always appended. With

@@ -54,7 +54,7 @@ namespace Welvidex.Opentree.Desktop
             string translatedMenu = null;
             // The translator fills translatedMenu through the ref argument; it starts as null
             // before the call.
-            StringTranslatorCs.StaticTranslateStringFromMdb("Exit Application", "S1380", 9000, ref translatedMenu);
+            StringTranslatorCs.StaticTranslateStringFromMdb("Exit Application", "S1380", (long)TranslatorId.CommandLine, ref translatedMenu);
             _notifyIcon.ContextMenuStrip.Items.Add(translatedMenu,
                 image: null,
                 onClick: (object o, EventArgs s) =>
@@ -90,7 +90,7 @@ namespace Welvidex.Opentree.Desktop
             else if (!_ioc.ViewMediator.IsViewOpen<IMainWindowViewModel>() && !_notifyIcon.ContextMenuStrip.Items.Contains(_openWindow))
             {
                 string translatedMenu = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Open window", "", 9000, ref translatedMenu);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Open window", "", (long)TranslatorId.CommandLine, ref translatedMenu);
                 _openWindow = _notifyIcon.ContextMenuStrip.Items.Add(translatedMenu,
                 image: null,
                 onClick: (object o, EventArgs s) =>

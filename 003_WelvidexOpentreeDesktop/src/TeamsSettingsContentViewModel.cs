@@ -38,7 +38,7 @@ namespace Welvidex.Opentree.Desktop
             _input = input ?? throw new ArgumentNullException(nameof(input));
 
             string newTeamDefaultName = null;
-            StringTranslatorCs.StaticTranslateStringFromMdb("New Team", "S1549", 9000L, ref newTeamDefaultName);
+            StringTranslatorCs.StaticTranslateStringFromMdb("New Team", "S1549", (long)TranslatorId.CommandLine, ref newTeamDefaultName);
 
             AddTeamCommand = new RelayCommand(async o =>
             {

@@ -35,7 +35,7 @@ namespace Welvidex.Opentree.Desktop
                         string name = null;
                         // The translated base name is looked up with the same numeric argument the
                         // authentication page passes to ControlManager.UpdateVisual.
-                        Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Workflow", "", 9000, ref name);
+                        Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("New Workflow", "", (long)Bim.Tools.Managed.TranslatorId.CommandLine, ref name);
                         // The number is one more than the count of existing names containing the
                         // base name. With "New Workflow 1" and "New Workflow 3" present, the new
                         // name is "New Workflow 3" again, so names can repeat.

@@ -32,7 +32,7 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             // Visual ids are reapplied after every render of the window, so content that appears
             // later is covered too.
-            _contentRendered = (o, s) => ControlManager.UpdateVisual(_parentView, 9000);
+            _contentRendered = (o, s) => ControlManager.UpdateVisual(_parentView, (long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine);
             _clickHandler = (o, s) => _assistDialog?.Show();
         }
 
@@ -50,7 +50,7 @@ namespace Welvidex.Opentree.Desktop.Common
 
 
             //get translation helper instances
-            _assistDialog = TranslationAssistDialog.GetInstance(9000, 9000, translatedVisual: _parentView, polyglotAppId: AppId, updateNotification: null);
+            _assistDialog = TranslationAssistDialog.GetInstance((long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine, (long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine, translatedVisual: _parentView, polyglotAppId: AppId, updateNotification: null);
 
             if (_assistDialog is null)
             {

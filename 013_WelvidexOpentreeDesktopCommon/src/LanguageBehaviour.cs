@@ -82,7 +82,7 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             // The id is assigned only if the property is true at load time.
             if (IsEnabled)
-                ControlManager.UpdateVisual(SelectedObject, 9000);
+                ControlManager.UpdateVisual(SelectedObject, (long)Welvidex.Bim.Tools.Managed.TranslatorId.CommandLine);
         }
 
         private Visual SelectedObject { get; }

@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 string availability = null;
                 // The translated header is looked up on every read of DisplayName, not cached. If
                 // the lookup leaves the ref argument untouched, the header is null.
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Availability", "C263", 9000L,
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Availability", "C263", (long)TranslatorId.CommandLine,
                     ref availability);
                 return availability;
             }

@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 string checkedOutBy = null;
                 // The translated header is fetched each time DisplayName is read. The ref argument
                 // starts as null and is returned as the lookup leaves it.
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out By", "C264", 9000L,
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out By", "C264", (long)TranslatorId.CommandLine,
                     ref checkedOutBy);
                 return checkedOutBy;
             }

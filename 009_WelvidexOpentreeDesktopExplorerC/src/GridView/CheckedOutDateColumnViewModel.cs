@@ -45,7 +45,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 string checkedOutDate = null;
                 // The header is translated on every DisplayName read. If the lookup does not
                 // assign it, the result is null.
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out Date", "C265", 9000L,
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out Date", "C265", (long)TranslatorId.CommandLine,
                     ref checkedOutDate);
                 return checkedOutDate;
             }

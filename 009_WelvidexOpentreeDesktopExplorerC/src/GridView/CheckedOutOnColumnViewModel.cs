@@ -45,7 +45,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 string checkedOutOn = null;
                 // The translated header is looked up on each read. It is null if the lookup leaves
                 // the ref argument unset.
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out On", "C266", 9000L,
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Checked Out On", "C266", (long)TranslatorId.CommandLine,
                     ref checkedOutOn);
                 return checkedOutOn;
             }

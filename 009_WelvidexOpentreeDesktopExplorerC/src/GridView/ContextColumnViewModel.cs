@@ -44,7 +44,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string context = null;
                 // The header is translated on every DisplayName read, with no caching.
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Context", "C267", 9000L,
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Context", "C267", (long)TranslatorId.CommandLine,
                     ref context);
                 return context;
             }

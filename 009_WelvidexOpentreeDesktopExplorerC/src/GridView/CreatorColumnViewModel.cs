@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 // The text comes back through the ref parameter, and that is what is returned.
                 string text = null;
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator", "C268", 9000L, ref text);
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator", "C268", (long)Bim.Tools.Managed.TranslatorId.CommandLine, ref text);
                 return text;
             }
         }

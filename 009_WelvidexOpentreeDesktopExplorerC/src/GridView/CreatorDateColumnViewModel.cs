@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 // The header text is translated on every read, because nothing is cached.
                 string text = null;
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator Date", "C269", 9000L, ref text);
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Creator Date", "C269", (long)Bim.Tools.Managed.TranslatorId.CommandLine, ref text);
                 return text;
             }
         }

@@ -44,7 +44,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 // Translated on each read. The text is taken from the ref parameter.
                 string text = null;
-                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Description", "C270", 9000L, ref text);
+                Bim.Tools.Managed.StringTranslatorCs.StaticTranslateStringFromMdb("Description", "C270", (long)Bim.Tools.Managed.TranslatorId.CommandLine, ref text);
                 return text;
             }
         }

@@ -22,7 +22,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 // The literal is the text to translate, looked up under the given key and group.
                 string str = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("File Type", "C271", 9000, ref str);
+                StringTranslatorCs.StaticTranslateStringFromMdb("File Type", "C271", (long)TranslatorId.CommandLine, ref str);
                 return str;
             }
         }

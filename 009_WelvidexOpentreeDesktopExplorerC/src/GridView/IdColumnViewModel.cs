@@ -21,7 +21,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string str = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("ID", "C272", 9000, ref str);
+                StringTranslatorCs.StaticTranslateStringFromMdb("ID", "C272", (long)TranslatorId.CommandLine, ref str);
                 return str;
             }
         }

@@ -21,7 +21,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string str = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("IDL", "C273", 9000, ref str);
+                StringTranslatorCs.StaticTranslateStringFromMdb("IDL", "C273", (long)TranslatorId.CommandLine, ref str);
                 return str;
             }
         }

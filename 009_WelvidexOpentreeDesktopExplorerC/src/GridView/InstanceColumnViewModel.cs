@@ -21,7 +21,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string str = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Instance", "C274", 9000, ref str);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Instance", "C274", (long)TranslatorId.CommandLine, ref str);
                 return str;
             }
         }

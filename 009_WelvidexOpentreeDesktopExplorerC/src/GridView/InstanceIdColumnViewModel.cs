@@ -36,7 +36,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 // The English text is passed along with the key; the translated result comes back
                 // through the ref parameter.
                 string translatedString = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Instance ID", "C275", 9000, ref translatedString);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Instance ID", "C275", (long)TranslatorId.CommandLine, ref translatedString);
                 return translatedString;
             }
         }

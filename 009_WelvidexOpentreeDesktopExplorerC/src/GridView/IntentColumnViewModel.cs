@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string translatedString = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Intent", "C276", 9000, ref translatedString);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Intent", "C276", (long)TranslatorId.CommandLine, ref translatedString);
                 return translatedString;
             }
         }

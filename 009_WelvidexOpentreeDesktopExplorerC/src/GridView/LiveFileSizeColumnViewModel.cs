@@ -49,7 +49,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string translatedString = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("File Size", "C279", 9000, ref translatedString);
+                StringTranslatorCs.StaticTranslateStringFromMdb("File Size", "C279", (long)TranslatorId.CommandLine, ref translatedString);
                 return translatedString;
             }
         }

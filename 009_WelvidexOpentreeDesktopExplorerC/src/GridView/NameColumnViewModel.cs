@@ -46,7 +46,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string translatedString = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Name", "C280", 9000, ref translatedString);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Name", "C280", (long)TranslatorId.CommandLine, ref translatedString);
                 return translatedString;
             }
         }

@@ -45,7 +45,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             get
             {
                 string translatedString = null;
-                StringTranslatorCs.StaticTranslateStringFromMdb("Numbering System", "C281", 9000, ref translatedString);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Numbering System", "C281", (long)TranslatorId.CommandLine, ref translatedString);
                 return translatedString;
             }
         }

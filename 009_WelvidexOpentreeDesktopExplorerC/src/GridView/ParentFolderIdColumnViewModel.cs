@@ -45,7 +45,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 // The out value is left to the translator. If the call does not fill it, the
                 // header is null. The lookup runs on every read of DisplayName, so the text
                 // follows the current language without any caching here.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Parent Folder Id", "C282", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Parent Folder Id", "C282", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -142,7 +142,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
                 string localised = null;
                 // The translator fills the out value. The header is whatever it leaves there, and
                 // null if it sets nothing.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Path", "C283", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Path", "C283", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -226,7 +226,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The translator fills the out value, and the header is whatever it leaves there.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Reference", "C284", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Reference", "C284", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -381,7 +381,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The out value starts null. The header shows whatever the translator puts there.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Source Name", "C285", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Source Name", "C285", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -461,7 +461,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The out value starts null, and the translator fills it.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Stage", "C286", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Stage", "C286", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -540,7 +540,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The header is whatever the translator leaves in the out value.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Stage Date", "C287", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Stage Date", "C287", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -692,7 +692,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The header is the translator's output, and null if it sets nothing.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Template", "C288", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Template", "C288", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -770,7 +770,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The out value is filled by the translator.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Version", "C289", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Version", "C289", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
@@ -849,7 +849,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             {
                 string localised = null;
                 // The translator fills the out value for the header.
-                StringTranslatorCs.StaticTranslateStringFromMdb("Version Date", "C290", 9000, ref localised);
+                StringTranslatorCs.StaticTranslateStringFromMdb("Version Date", "C290", (long)TranslatorId.CommandLine, ref localised);
                 return localised;
             }
         }
