@@ -86,7 +86,7 @@ namespace Welvidex.Opentree.Desktop
             // Run the update on the service
             using var documentApi = new DocumentsApi(
                  baseUri,
-                 (IUserToken)_input.Connection.Identity(),
+                 _input.Connection.Identity(),
                   _ioc.CoreModel.Service().DisableSSLValidation);
 
             // Identified by the same three ids used to fetch the post-checkin action.

@@ -64,7 +64,7 @@ namespace Welvidex.Opentree.Desktop
             // The address is resolved before the request is built, so a lookup failure means
             // nothing is sent.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // Every editable field is copied from the DTO, so a field left null or default in
                 // the DTO is sent as that value. The id comes from the input, not from the DTO.

@@ -59,7 +59,7 @@ namespace Welvidex.Opentree.Desktop
             // The address is resolved for each check, and the token cancels both the lookup and
             // the request.
             Uri serviceAddress = await this._input.Connection.Directory().GetServiceAddress(UserAccountApi.WellKnownServiceName, this._input.CancellationToken);
-            using (UserAccountApi api = new UserAccountApi(serviceAddress, (IUserToken)this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
+            using (UserAccountApi api = new UserAccountApi(serviceAddress, this._input.Connection.Identity(), this._ioc.CoreModel.Service().DisableSSLValidation))
             {
                 // The client is disposed before the answer reaches the caller.
                 bool exists = await api.UsernameExists(this._input.Username, this._input.CancellationToken);

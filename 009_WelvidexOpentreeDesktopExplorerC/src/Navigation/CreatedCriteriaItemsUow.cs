@@ -58,7 +58,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             // Both the address lookup and the request honour the same token, so cancelling stops
             // either step.
             var address = await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken);
-            using var service = new ViewApi(address, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var service = new ViewApi(address, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             return await service.GetCreatedCriteriaItems(_input.ViewId, _input.CancellationToken);
         }
     }

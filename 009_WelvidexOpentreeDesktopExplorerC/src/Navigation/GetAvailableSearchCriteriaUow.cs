@@ -36,7 +36,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
             var address = await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken);
             // The connection identity is cast to IUserToken here, so a connection whose identity
             // is not one throws InvalidCastException.
-            using var service = new ViewApi(address, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var service = new ViewApi(address, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             return await service.GetAvailableSearchCriteria(_input.ViewId, _input.CancellationToken);
         }
     }

@@ -68,7 +68,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         public async Task<GetKeywordCriteriaItemsResponse> Run()
         {
             var address = await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken);
-            using var service = new ViewApi(address, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var service = new ViewApi(address, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             // The keyword id is passed as its own argument alongside the view id, so both must
             // belong to the same view.
             return await service.GetKeywordCriteriaItems(_input.ViewId, _input.KeywordId, _input.CancellationToken);

@@ -60,7 +60,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         public async Task<UpdateSearchCriteriaResponse> Run()
         {
             var address = await _input.Connection.Directory().GetServiceAddress(ViewApi.WellKnownServiceName, _input.CancellationToken);
-            using var service = new ViewApi(address, (IUserToken)_input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
+            using var service = new ViewApi(address, _input.Connection.Identity(), _ioc.CoreModel.Service().DisableSSLValidation);
             // ToList copies the criteria when the request is built, so later changes to the input
             // list do not alter a request already sent.
             return await service.UpdateSearchCriteria(
