@@ -48,6 +48,7 @@ namespace Program.Tests.DesktopCore
             var connection = await Connect(container, services.Address);
 
             Assert.Equal(services.Address.AbsoluteUri, connection.Directory().ClusterRootAddress);
+            Assert.False(container.Resolve<ICoreModel>().Service().DisableSSLValidation);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             var closed = new Uri($"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/");

@@ -13,7 +13,7 @@ namespace Welvidex.Opentree.Desktop
 		/// <summary>
 		/// Allow the self signed certificate test auth window to be shown
 		/// </summary>
-		public bool AllowUntrustedSSL { get; set; } = true;
+		public bool AllowUntrustedSSL { get; set; }
 		
 		/// <summary>
 		/// The maximum amount of time (in seconds) UoWs are allowed to before being cancelled
