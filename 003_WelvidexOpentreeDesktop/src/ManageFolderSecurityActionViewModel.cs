@@ -125,8 +125,8 @@ namespace Welvidex.Opentree.Desktop
             }, o => o is IInheritedTeamViewModel teamVm && !teamVm.IsBusy);
             
             
-            // AddTeam moves the team in the UI before calling the server, while RemoveTeam calls
-            // the server first; if the add call fails, the team stays listed as allowed.
+            // AddTeam and RemoveTeam call the server first and move the team in the UI only
+            // after the call succeeds, so a failed call leaves both lists unchanged.
             AddTeam = new RelayCommand(async o =>
             {
                 OperationStarted();
@@ -138,14 +138,14 @@ namespace Welvidex.Opentree.Desktop
                     // from AvailableTeams is not still shown in an open popup.
                     IsAddTeamOpen = false;
 
+                    await _ioc.ManageFolderSecurityActionPatchUow(new ManageFolderSecurityActionPatchUowInput(Items.First(), availableValue.Id, ManageFolderSecurityActionOperation.Allow, _input.Connection, _input.CancellationToken)).Run();
+
                     // ObservableCollections bound to WPF must be changed on the dispatcher thread.
                     await _dispatcherProvider.InvokeAsync(() =>
                     {
                         AllowedTeams.Add(new AllowedTeamViewModel { Id = availableValue.Id, Name = availableValue.Name });
                         AvailableTeams.Remove(availableValue);
                     }, DispatcherPriority.Normal, _input.CancellationToken);
-
-                    await _ioc.ManageFolderSecurityActionPatchUow(new ManageFolderSecurityActionPatchUowInput(Items.First(), availableValue.Id, ManageFolderSecurityActionOperation.Allow, _input.Connection, _input.CancellationToken)).Run();
                 }
                 catch (Exception e)
                 {
