@@ -43,10 +43,10 @@ namespace Welvidex.Opentree.Desktop
                     // the UI; id -1 marks the entry as a new user.
                     var newViewModel = await _dispatcherProvider.InvokeAsync(() => _ioc.CreateUserDetailsContentViewModel.Invoke(new UserDetailsContentViewModelInput(_input.ViewId, -1, new UserDto { Username = string.Empty, Email = string.Empty }, _ntDomains, _input.RootModel, _input.Connection, _input.CancellationToken)), cancellationToken: _input.CancellationToken);
 
-                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(newViewModel, _input.RootModel), _input.ViewId);
                     // NavigateTo builds the validators and editor; the details model cannot be
                     // used until this call.
                     await newViewModel.NavigateTo();
+                    _ioc.ApplicationMessenger.Send(new GotoSettingMessage(newViewModel, _input.RootModel), _input.ViewId);
                 }
                 finally
                 {
