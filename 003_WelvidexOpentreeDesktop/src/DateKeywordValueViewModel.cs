@@ -81,14 +81,14 @@ namespace Welvidex.Opentree.Desktop
             DefinedValueId = _input.DefinedValueId;
             Value = _input.Value;
 
-            // Sends -1 as the defined id and the date as ticks; Value must be set first or the
-            // null-forgiving access throws.
+            // Sends -1 as the defined id and the date as ticks; it cannot run while Value is
+            // null, as when the date is cleared.
             DateChanged = new RelayCommand(o =>
             {
                 DefinedValueId = -1L;
                 _input.ValueChanged?.Invoke(new ValueTuple<long, string>(-1L, Value!.Value.Ticks.ToString()));
                 CommandManager.InvalidateRequerySuggested();
-            }, o => !IsBusy);
+            }, o => !IsBusy && Value != null);
             SelectedValueChanged = new RelayCommand(o =>
             {
                 var v = (DateKeywordValue) o;
