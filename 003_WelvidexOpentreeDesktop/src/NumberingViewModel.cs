@@ -243,7 +243,7 @@ namespace Welvidex.Opentree.Desktop
                 // Otherwise, we need to do a deeper check to see if we are still free to have it, because all the sub values have to be filled up first
                 var freeValue = true;
                 // A candidate already issued with the same earlier parts stays available only
-                // while some sequence from here on still has free values under it. Example: if the
+                // while some later sequence still has free values under it. Example: if the
                 // next sequence's range is 1 to 3 and only 1 and 2 were issued under this
                 // candidate, it is still offered.
                 if (matchingIssuedSequences.Any())
@@ -253,7 +253,7 @@ namespace Welvidex.Opentree.Desktop
                     // never offered again.
                     if (sequencesViewModel.Index + 1 < _input.RequiredSequences.Count)
                     {
-                        freeValue = _input.RequiredSequences.Skip(sequencesViewModel.Index).Any(nextRequiredSequence =>
+                        freeValue = _input.RequiredSequences.Skip(sequencesViewModel.Index + 1).Any(nextRequiredSequence =>
                         {
                             var requiredSequenceIndex = _input.RequiredSequences.IndexOf(nextRequiredSequence);
                             // Get a list of all the next Sequence's issued sequences (index+1)
