@@ -136,7 +136,7 @@ namespace Welvidex.Opentree.Desktop
                                 {
                                     Id = valueId,
                                     DefinedValueId = currentSelection.Id,
-                                    Value = new DateTime(Convert.ToInt64(currentSelection.Value)).ToUniversalTime()
+                                    Value = new DateTime(Convert.ToInt64(currentSelection.Value), DateTimeKind.Utc)
                                 });
                                 break;
                         }
