@@ -32,8 +32,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>) value;
-            // Looks up an existing text cell whose column is this exact definition instance.
-            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            // Looks up an existing text cell whose column is this exact column instance.
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (cell == null)
             {
                 // Only created when absent, then stored on the row so each row holds at most one

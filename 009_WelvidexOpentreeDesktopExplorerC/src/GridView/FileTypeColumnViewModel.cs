@@ -41,9 +41,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>) value;
-            // Reference equality on the column definition keeps cells of different columns apart
+            // Reference equality on this column keeps cells of different columns apart
             // even when their types match.
-            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (cell == null)
             {
                 // Created once per row and cached on the row's CellValue list.

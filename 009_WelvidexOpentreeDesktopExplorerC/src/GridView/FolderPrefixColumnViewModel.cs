@@ -32,8 +32,8 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>) value;
-            // Matched by reference to this column's definition instance.
-            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            // Matched by reference to this column instance.
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (cell == null)
             {
                 cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));

@@ -32,9 +32,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
         public override object ConvertImpl(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var wrapper = (DataWrapper<IRowItemViewModel>) value;
-            // Matched by reference to this column's definition, so prefix and reference prefix
+            // Matched by reference to this column, so prefix and reference prefix
             // cells stay apart.
-            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cell = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
             if (cell == null)
             {
                 cell = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));

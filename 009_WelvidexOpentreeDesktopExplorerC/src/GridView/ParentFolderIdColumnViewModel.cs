@@ -77,10 +77,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             // The lookup matches only cells of type ISimpleTextCellValue whose Column is this very
-            // definition instance. A definition that is equal but a distinct object does not match
+            // column instance. A column that is equal but a distinct object does not match
             // and gets its own cell. If several match, the first one in the row's list wins.
             if (cellValue == null)
             {
@@ -168,10 +168,10 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             // No cell yet exists for this column in this row. Only text cells tied to this exact
-            // definition instance count.
+            // column instance count.
             if (cellValue == null)
             {
                 cellValue = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
@@ -198,8 +198,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
 
         public ReferenceColumnViewModelInput(ReferenceColumnDefinition columnDefinition)
         {
-            // The definition must not be null. The column reads its Width and uses its identity
-            // for cell lookup.
+            // The definition must not be null. The column reads its Width from it.
             ColumnDefinition = columnDefinition ?? throw new ArgumentNullException(nameof(columnDefinition));
         }
 
@@ -251,7 +250,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             // The cell is created lazily, the first time this row is converted for this column.
             if (cellValue == null)
@@ -325,9 +324,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
-            // Lookup is by reference to this column's definition, so each column keeps its own
+            // Lookup is by reference to this column, so each column keeps its own
             // cell per row.
             if (cellValue == null)
             {
@@ -405,9 +404,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
-            // Only an existing text cell for this exact definition instance is reused.
+            // Only an existing text cell for this exact column instance is reused.
             if (cellValue == null)
             {
                 cellValue = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
@@ -485,7 +484,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             if (cellValue == null)
             {
@@ -564,7 +563,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<IDateCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<IDateCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             if (cellValue == null)
             {
@@ -637,9 +636,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
-            // Only a text cell that references this exact definition counts as existing.
+            // Only a text cell that references this exact column counts as existing.
             if (cellValue == null)
             {
                 cellValue = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
@@ -715,7 +714,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             // A text cell is created the first time this row is shown in this column.
             if (cellValue == null)
@@ -793,9 +792,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<ISimpleTextCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
-            // Lookup is by definition identity, so each column gets its own cell on each row.
+            // Lookup is by column identity, so each column gets its own cell on each row.
             if (cellValue == null)
             {
                 cellValue = _ioc.CreateCellValue(new SimpleTextCellValueInput(this, wrapper));
@@ -873,7 +872,7 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.GridView
             var wrapper = (DataWrapper<IRowItemViewModel>)value;
 
             // get the ICellValue or create one if it doesn't exist already
-            var cellValue = wrapper.Data.CellValue.OfType<IDateCellValue>().Where(i => ReferenceEquals(i.Column, ColumnDefinition)).FirstOrDefault();
+            var cellValue = wrapper.Data.CellValue.OfType<IDateCellValue>().Where(i => i.Column == this).FirstOrDefault();
 
             if (cellValue == null)
             {
