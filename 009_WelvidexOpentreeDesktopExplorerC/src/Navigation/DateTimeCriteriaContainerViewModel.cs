@@ -113,14 +113,14 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         }
 
         /// <summary>
-        /// In OnAnyDate mode the item is null, so the cast gives null and the ToDto call throws.
+        /// In OnAnyDate mode the item is null, so the container is saved without an item.
         /// </summary>
         public Opentree.Application.CriteriaContainerDto ToDto()
         {
             var dto = new Opentree.Application.DateTimeCriteriaContainerDto
             {
                 VisibleByDefault = VisibleByDefault,
-                CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto(),
+                CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider)?.ToDto(),
                 CurrentMode = (Opentree.Application.DateTimeMode)CurrentMode.ModeEnum
             };
 
