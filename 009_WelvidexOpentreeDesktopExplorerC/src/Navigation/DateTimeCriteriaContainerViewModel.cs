@@ -106,8 +106,9 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
                 }
             }
 
-            // Initialize rebuilds the cache around the current item, which may still be the one
-            // from the previous mode, before the saved value is applied to it.
+            // The item for the saved mode is built first, so Initialize rebuilds the cache around
+            // it before the saved value is applied to it.
+            CriteriaItem = CreateCriteriaItem(dateTimeContainer.CurrentMode);
             Initialize(dateTimeContainer.CurrentMode);
             (CriteriaItem as ICriteriaItemDtoProvider)?.SetDto(dateTimeContainer.CriteriaItem);
         }
