@@ -66,14 +66,15 @@ namespace Welvidex.Opentree.Desktop.ExplorerControl.Navigation
         }
 
         /// <summary>
-        /// The mode is not written here, only visibility and the item value.
+        /// Writes visibility, the item value and the mode that SetDto restores.
         /// </summary>
         public Opentree.Application.CriteriaContainerDto ToDto()
         {
             var dto = new Opentree.Application.AvailabilityCriteriaContainerDto
             {
                 VisibleByDefault = VisibleByDefault,
-                CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto()
+                CriteriaItem = (CriteriaItem as ICriteriaItemDtoProvider).ToDto(),
+                CurrentMode = (Opentree.Application.AvailabilityMode)CurrentMode.ModeEnum
             };
 
             return dto;
