@@ -21,13 +21,13 @@ namespace Welvidex.Opentree.Desktop.Common
 
             switch (parameterOrientation)
             {
-                case Orientation.Horizontal when valueResizeDirection == ResizeDirection.Right || valueResizeDirection == ResizeDirection.SouthEast:
+                case Orientation.Horizontal when valueResizeDirection == ResizeDirection.Right || valueResizeDirection == ResizeDirection.NorthEast || valueResizeDirection == ResizeDirection.SouthEast:
                     return HorizontalAlignment.Right;
 
                 case Orientation.Horizontal:
                     return HorizontalAlignment.Left;
 
-                case Orientation.Vertical when valueResizeDirection == ResizeDirection.Right || valueResizeDirection == ResizeDirection.NorthWest:
+                case Orientation.Vertical when valueResizeDirection == ResizeDirection.NorthEast || valueResizeDirection == ResizeDirection.NorthWest:
                     return VerticalAlignment.Top;
 
                 case Orientation.Vertical:
