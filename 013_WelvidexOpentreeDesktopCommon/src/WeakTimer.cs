@@ -25,27 +25,27 @@ namespace Welvidex.Opentree.Desktop.Common
 
         public WeakTimer(TimerCallback callback, object state, int dueTime, int period)
         {
-            _timer = new Timer(OnTimerCallback, state, dueTime, period);
             _weakCallback = new WeakReference<TimerCallback>(callback);
+            _timer = new Timer(OnTimerCallback, state, dueTime, period);
         }
 
         public WeakTimer(TimerCallback callback, object state, TimeSpan dueTime, TimeSpan period)
         {
-            _timer = new Timer(OnTimerCallback, state, dueTime, period);
             _weakCallback = new WeakReference<TimerCallback>(callback);
+            _timer = new Timer(OnTimerCallback, state, dueTime, period);
         }
 
         [CLSCompliant(false)]
         public WeakTimer(TimerCallback callback, object state, uint dueTime, uint period)
         {
-            _timer = new Timer(OnTimerCallback, state, dueTime, period);
             _weakCallback = new WeakReference<TimerCallback>(callback);
+            _timer = new Timer(OnTimerCallback, state, dueTime, period);
         }
 
         public WeakTimer(TimerCallback callback, object state, long dueTime, long period)
         {
-            _timer = new Timer(OnTimerCallback, state, dueTime, period);
             _weakCallback = new WeakReference<TimerCallback>(callback);
+            _timer = new Timer(OnTimerCallback, state, dueTime, period);
         }
 
         /// <summary>
