@@ -231,8 +231,8 @@ namespace Welvidex.Opentree
             //within the defined time tolerance.
             if (!EventIsUnique(e.FullPath, FileSystemEvents.Changed))
             {
-                // Handlers run on FileSystemWatcher's thread-pool threads. The cache dictionary is
-                // accessed without a lock, so concurrent events can corrupt it.
+                // Handlers run on FileSystemWatcher's thread-pool threads, so the cache dictionary is
+                // only read and written under a lock on it.
                 return;
             }
 
@@ -305,22 +305,25 @@ namespace Welvidex.Opentree
         {
             newName = newName.ToLowerInvariant();
 
-            // If the new name already has an entry, the old entry is left behind and is later
-            // removed by the purge.
-            if (_fileSystemEventLogCache.Keys.Contains(newName))
+            lock (_fileSystemEventLogCache)
             {
-                //If the event has already been added to the cache do nothing.
-                return;
-            }
+                // If the new name already has an entry, the old entry is left behind and is later
+                // removed by the purge.
+                if (_fileSystemEventLogCache.Keys.Contains(newName))
+                {
+                    //If the event has already been added to the cache do nothing.
+                    return;
+                }
 
-            oldName = oldName.ToLowerInvariant();
-            if (_fileSystemEventLogCache.Keys.Contains(oldName))
-            {
-                //If the event is found under the old file name, 
-                //Rename it to the new name.
-                var fileSystemEventLog = _fileSystemEventLogCache[oldName];
-                _fileSystemEventLogCache.Remove(oldName);
-                _fileSystemEventLogCache.Add(newName, fileSystemEventLog);
+                oldName = oldName.ToLowerInvariant();
+                if (_fileSystemEventLogCache.Keys.Contains(oldName))
+                {
+                    //If the event is found under the old file name, 
+                    //Rename it to the new name.
+                    var fileSystemEventLog = _fileSystemEventLogCache[oldName];
+                    _fileSystemEventLogCache.Remove(oldName);
+                    _fileSystemEventLogCache.Add(newName, fileSystemEventLog);
+                }
             }
         }
 
@@ -336,48 +339,51 @@ namespace Welvidex.Opentree
             var utcNow = DateTime.UtcNow;
             FileSystemEventLog fileSystemEventLog;
 
-            if (!_fileSystemEventLogCache.Keys.Contains(filename))
+            lock (_fileSystemEventLogCache)
             {
-                fileSystemEventLog = new FileSystemEventLog();
-                _fileSystemEventLogCache.Add(filename, fileSystemEventLog);
+                if (!_fileSystemEventLogCache.Keys.Contains(filename))
+                {
+                    fileSystemEventLog = new FileSystemEventLog();
+                    _fileSystemEventLogCache.Add(filename, fileSystemEventLog);
+                }
+                else
+                {
+                    fileSystemEventLog = _fileSystemEventLogCache[filename];
+                }
+
+                bool isUnique = false;
+                switch (fileSystemEvent)
+                {
+                    case FileSystemEvents.Created:
+                        isUnique = utcNow.Subtract(fileSystemEventLog.CreatedTimeUtc) >= _fileSystemEventTolerance;
+                        // The timestamp is refreshed even for suppressed events, so a steady stream of
+                        // events spaced under 5 seconds apart is reported only once.
+                        fileSystemEventLog.CreatedTimeUtc = utcNow;
+                        break;
+
+                    case FileSystemEvents.Changed:
+                        // A change within the tolerance after a create or delete is also suppressed,
+                        // which hides the change burst that follows file creation.
+                        isUnique = utcNow.Subtract(fileSystemEventLog.ChangedTimeUtc) >= _fileSystemEventTolerance
+                            && utcNow.Subtract(fileSystemEventLog.CreatedTimeUtc) >= _fileSystemEventTolerance
+                            && utcNow.Subtract(fileSystemEventLog.DeletedTimeUtc) >= _fileSystemEventTolerance;
+                        fileSystemEventLog.ChangedTimeUtc = utcNow;
+                        break;
+
+                    case FileSystemEvents.Deleted:
+                        isUnique = utcNow.Subtract(fileSystemEventLog.DeletedTimeUtc) >= _fileSystemEventTolerance;
+                        fileSystemEventLog.DeletedTimeUtc = utcNow;
+                        break;
+
+                    case FileSystemEvents.Renamed:
+                        isUnique = utcNow.Subtract(fileSystemEventLog.RenamedTimeUtc) >= _fileSystemEventTolerance;
+                        fileSystemEventLog.RenamedTimeUtc = utcNow;
+                        break;
+                }
+
+                PurgeFileSystemEventLogCache();
+                return isUnique;
             }
-            else
-            {
-                fileSystemEventLog = _fileSystemEventLogCache[filename];
-            }
-
-            bool isUnique = false;
-            switch (fileSystemEvent)
-            {
-                case FileSystemEvents.Created:
-                    isUnique = utcNow.Subtract(fileSystemEventLog.CreatedTimeUtc) >= _fileSystemEventTolerance;
-                    // The timestamp is refreshed even for suppressed events, so a steady stream of
-                    // events spaced under 5 seconds apart is reported only once.
-                    fileSystemEventLog.CreatedTimeUtc = utcNow;
-                    break;
-
-                case FileSystemEvents.Changed:
-                    // A change within the tolerance after a create or delete is also suppressed,
-                    // which hides the change burst that follows file creation.
-                    isUnique = utcNow.Subtract(fileSystemEventLog.ChangedTimeUtc) >= _fileSystemEventTolerance
-                        && utcNow.Subtract(fileSystemEventLog.CreatedTimeUtc) >= _fileSystemEventTolerance
-                        && utcNow.Subtract(fileSystemEventLog.DeletedTimeUtc) >= _fileSystemEventTolerance;
-                    fileSystemEventLog.ChangedTimeUtc = utcNow;
-                    break;
-
-                case FileSystemEvents.Deleted:
-                    isUnique = utcNow.Subtract(fileSystemEventLog.DeletedTimeUtc) >= _fileSystemEventTolerance;
-                    fileSystemEventLog.DeletedTimeUtc = utcNow;
-                    break;
-
-                case FileSystemEvents.Renamed:
-                    isUnique = utcNow.Subtract(fileSystemEventLog.RenamedTimeUtc) >= _fileSystemEventTolerance;
-                    fileSystemEventLog.RenamedTimeUtc = utcNow;
-                    break;
-            }
-
-            PurgeFileSystemEventLogCache();
-            return isUnique;
         }
 
         private async Task WaitForFileRelease(string filePath)
