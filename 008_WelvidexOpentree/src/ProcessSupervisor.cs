@@ -33,6 +33,7 @@ namespace Welvidex.Opentree
 
         public ProcessState State { get; private set; }
         private readonly ConcurrentExclusiveSchedulerPair _cesp = new ConcurrentExclusiveSchedulerPair();
+        private readonly object _syncLock = new object();
 
         public ProcessSupervisor(ProcessStartInfo startInfo, ProcessSupervisorPolicy managementPolicy)
         {
@@ -52,27 +53,33 @@ namespace Welvidex.Opentree
 
         public Task Start(TimeSpan timeout)
         {
-            // Cancelling this source runs StopImpl, so Stop reaches StopImpl twice. The second
-            // StopProcess returns early because State is already Stopped.
-            _cts = new CancellationTokenSource();
-            _cts.Token.Register(() => StopImpl(timeout));
+            lock (_syncLock)
+            {
+                // Cancelling this source runs StopImpl, so Stop reaches StopImpl twice. The second
+                // StopProcess returns early because State is already Stopped.
+                _cts = new CancellationTokenSource();
+                _cts.Token.Register(() => StopImpl(timeout));
 
-            // StartProcess creates _taskProcessor, so it has to run before the Post.
-            Task task = StartProcess(timeout);
-            _taskProcessor.Post(() => task);
+                // StartProcess creates _taskProcessor, so it has to run before the Post.
+                Task task = StartProcess(timeout);
+                _taskProcessor.Post(() => task);
 
-            return task;
+                return task;
+            }
         }
 
         public Task Start(TimeSpan timeout, CancellationToken cancellationToken)
         {
-            _cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
-            _cts.Token.Register(() => StopImpl(timeout));
+            lock (_syncLock)
+            {
+                _cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+                _cts.Token.Register(() => StopImpl(timeout));
 
-            Task task = StartProcess(timeout);
-            _taskProcessor?.Post(() => task);
+                Task task = StartProcess(timeout);
+                _taskProcessor?.Post(() => task);
 
-            return task;
+                return task;
+            }
         }
 
         public Task Stop()
@@ -88,10 +95,13 @@ namespace Welvidex.Opentree
 
         private Task StopImpl(TimeSpan timeout)
         {
-            Task task = Task.WhenAll(StopHealthCheck(), StopProcess(timeout));
-            _taskProcessor?.Post(() => task);
+            lock (_syncLock)
+            {
+                Task task = Task.WhenAll(StopHealthCheck(), StopProcess(timeout));
+                _taskProcessor?.Post(() => task);
 
-            return task;
+                return task;
+            }
         }
 
         public Task Restart()
@@ -104,10 +114,13 @@ namespace Welvidex.Opentree
             Log.Verbose($"{this}: Restarting process {_startInfo.FileName}");
             // WhenAll's arguments run left to right: the health timer stops, then the process
             // stops, then a new one starts. All three return completed tasks.
-            Task task = Task.WhenAll(StopHealthCheck(), StopProcess(timeout), StartProcess(timeout));
-            _taskProcessor.Post(() => task);
+            lock (_syncLock)
+            {
+                Task task = Task.WhenAll(StopHealthCheck(), StopProcess(timeout), StartProcess(timeout));
+                _taskProcessor.Post(() => task);
 
-            return task;
+                return task;
+            }
         }
 
         private Task StartProcess(TimeSpan timeout)
@@ -261,13 +274,16 @@ namespace Welvidex.Opentree
         /// </summary>
         private void HealthCheck(TimeSpan timeout)
         {
-            if (_cts.IsCancellationRequested)
+            lock (_syncLock)
             {
-                return;
-            }
+                if (_cts.IsCancellationRequested)
+                {
+                    return;
+                }
 
-            Task task = RunHealthCheck(timeout);
-            _taskProcessor.Post(() => task);
+                Task task = RunHealthCheck(timeout);
+                _taskProcessor.Post(() => task);
+            }
         }
 
         public Task StopHealthCheck()

@@ -65,5 +65,39 @@ namespace Program.Tests.WelvidexOpentree
             Assert.NotEqual(first, supervisor.GetProcess()?.Id);
             await supervisor.Stop();
         }
+
+        [Fact]
+        public async Task RestartDuringAnUnhealthyCheck_WaitsForTheCheckAndLeavesTheNewProcessRunning()
+        {
+            using var checking = new ManualResetEventSlim();
+            using var release = new ManualResetEventSlim();
+            var checks = 0;
+            var interval = TimeSpan.FromMilliseconds(50);
+            using var supervisor = new ProcessSupervisor(Sleep(), new ProcessSupervisorPolicy(() =>
+            {
+                if (Interlocked.Increment(ref checks) == 1)
+                {
+                    checking.Set();
+                    release.Wait();
+                    return Task.FromResult(false);
+                }
+
+                return Task.FromResult(true);
+            }, interval, interval, ProcessUnhealthyPolicy.Stop));
+
+            await supervisor.Start();
+            Assert.True(checking.Wait(5000));
+
+            // The first check is held on the timer thread while Restart runs on another thread.
+            var restart = Task.Run(() => supervisor.Restart());
+            await Task.WhenAny(restart, Task.Delay(1000));
+            release.Set();
+            await restart;
+            await WaitFor(() => Volatile.Read(ref checks) >= 3);
+
+            Assert.Equal(ProcessState.Started, supervisor.State);
+            Assert.False(supervisor.GetProcess().HasExited);
+            await supervisor.Stop();
+        }
     }
 }
