@@ -239,8 +239,8 @@ namespace Welvidex.Opentree
             //Wait for file to be released
             WaitForFileRelease(e.FullPath).Wait();
 
-            // The file is only reported after it can be opened exclusively. This call blocks the
-            // watcher thread, and if the file never frees up it blocks forever.
+            // The file is only reported after it can be opened exclusively or is gone. This call
+            // blocks the watcher thread, and if the file never frees up it blocks forever.
             FileChanged?.Invoke(this, e);
         }
 
@@ -393,14 +393,17 @@ namespace Welvidex.Opentree
                 try
                 {
                     // An exclusive ReadWrite open succeeds only once no other handle is held. A
-                    // missing file raises FileNotFoundException, which is an IOException, so the
-                    // loop keeps retrying.
+                    // missing file is never released, so the wait ends there too.
                     using (new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                     {
                         break;
                     }
                 }
                 catch (UnauthorizedAccessException)
+                {
+                    break;
+                }
+                catch (FileNotFoundException)
                 {
                     break;
                 }

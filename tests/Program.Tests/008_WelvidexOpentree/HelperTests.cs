@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Welvidex.Opentree;
@@ -64,6 +65,31 @@ namespace Program.Tests.WelvidexOpentree
 
             await Task.Delay(100);
             Assert.Equal(3, Volatile.Read(ref runs));
+        }
+    }
+
+    public class ExtendedFileSystemWatcherTests
+    {
+        [Fact]
+        public void FileDeletedBeforeItIsReleased_DoesNotStopLaterEvents()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var file = Path.Combine(folder, "a.txt");
+            using var created = new ManualResetEventSlim();
+            using var watcher = new ExtendedFileSystemWatcher { FileCreated = (o, e) => { if (e.Name == "b.txt") created.Set(); } };
+            watcher.Start(folder);
+
+            // The file stays held until it is gone, so it can never be opened exclusively.
+            using (new FileStream(file, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete))
+            {
+                File.Delete(file);
+            }
+
+            File.WriteAllText(Path.Combine(folder, "b.txt"), "b");
+
+            Assert.True(created.Wait(5000));
+            watcher.Stop();
+            Directory.Delete(folder, true);
         }
     }
 
