@@ -15,7 +15,7 @@ namespace Welvidex.Opentree.Application
     /// </summary>
     public class SelectCopyFolderActionGetResponse
     {
-        public PasteSourceDocumentDto SourceDocument { get; set; }
+        public PasteSourceFolderDto SourceFolder { get; set; }
     }
 
     /// <summary>
