@@ -115,23 +115,22 @@ namespace Internal.Build
         public static void CreatePath(string path)
         {
             // Recurses up to an existing ancestor, then creates each level on the way back. The
-            // last path segment is created as a directory too, so "C:\a\file.txt" creates a folder
-            // named file.txt.
+            // last path segment is the file, so "C:\a\file.txt" creates only the folder C:\a.
             if (string.IsNullOrEmpty(path)) throw new ArgumentNullException("path");
             string directory = Path.GetDirectoryName(path);
             if (!Directory.Exists(directory))
             {
                 CreatePath(directory);
-                if (!Directory.Exists(path))
+                if (!Directory.Exists(directory))
                 {
-                    Directory.CreateDirectory(path);
+                    Directory.CreateDirectory(directory);
                 }
             }
             else
             {
-                if (!Directory.Exists(path))
+                if (!Directory.Exists(directory))
                 {
-                    Directory.CreateDirectory(path);
+                    Directory.CreateDirectory(directory);
                 }
             }
         }
