@@ -112,11 +112,10 @@ namespace Welvidex.Opentree.Desktop.Common
             _pageCache.Add(page);
 
             var currentIndex = Owner.Pages.IndexOf(this);
-            // The new page is inserted at this page's own index, so it comes before this page and
-            // this page shifts up by one. For example, with this page at 2, the new page takes 2
-            // and this page moves to 3. Owner must already be set, and this page must be in
-            // Owner.Pages, or IndexOf gives -1 and Insert throws.
-            Owner.Pages.Insert(currentIndex, page);
+            // The new page is inserted right after this page, so moving forwards shows it next. For
+            // example, with this page at 2, the new page takes 3. Owner must already be set, and
+            // this page must be in Owner.Pages, or IndexOf gives -1 and the page goes first.
+            Owner.Pages.Insert(currentIndex + 1, page);
         }
 
         /// <summary>
