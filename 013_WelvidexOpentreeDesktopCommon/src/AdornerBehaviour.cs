@@ -9,6 +9,8 @@ namespace Welvidex.Opentree.Desktop.Common
     /// </summary>
     public class AdornerBehaviour : Behavior<FrameworkElement>
     {
+        private ContentPresenter _presenter;
+
         public static readonly DependencyProperty ElementProperty =
          DependencyProperty.Register("Element", typeof(object), typeof(AdornerBehaviour)
              , new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, OnValueChanged));
@@ -37,10 +39,14 @@ namespace Welvidex.Opentree.Desktop.Common
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            // Runs on every Loaded; a non-FrameworkElement value reaches Create as null.
-            if (Element is FrameworkElement fe && fe.Parent is Panel oldParent)
-                oldParent.Children.Remove(fe);
-            AdornerInterface.Create(AssociatedObject, Element as FrameworkElement);
+            // Runs on every Loaded; a value that is not a FrameworkElement is shown through one
+            // presenter kept for it.
+            var element = Element as FrameworkElement ?? (_presenter ??= new ContentPresenter());
+            if (element == _presenter)
+                _presenter.Content = Element;
+            if (element.Parent is Panel oldParent)
+                oldParent.Children.Remove(element);
+            AdornerInterface.Create(AssociatedObject, element);
         }
 
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
