@@ -62,8 +62,10 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             if (sender is PasswordBox control)
             {
-                // Key and focus handlers are attached only while the box is loaded, and they are
-                // removed again on unload.
+                // The placeholder is put in once the box has loaded. Key and focus handlers are
+                // attached only while the box is loaded, and they are removed again on unload.
+                if (Placeholder)
+                    control.Password = _placeholderValue;
                 control.AddHandler(UIElement.KeyDownEvent, _onKeyDown, true);
                 control.AddHandler(UIElement.GotFocusEvent, _onGotFocus, true);
             }
