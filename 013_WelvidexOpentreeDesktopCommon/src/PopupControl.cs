@@ -239,8 +239,8 @@ namespace Welvidex.Opentree.Desktop.Common
             try
             {
                 Log.Debug($"{this}: Popup opening: {Name}");
-                // Assumes Positioning is set; a null Positioning throws here.
-                var dataContext = Positioning.GetDataContext();
+                // Without Positioning the popup opens with no data context.
+                var dataContext = Positioning?.GetDataContext();
 
                 var popupCommand = OpenCommand;
                 if (popupCommand != null && popupCommand.CanExecute(dataContext))
