@@ -69,13 +69,14 @@ namespace Welvidex.Opentree.Desktop.Common
 
                     _removeNotification = new RelayCommand(o =>
                                                                    {
-                                                                       // Removal goes straight to the source list, so View
-                                                                       // is refiltered by hand here and does not rely on a
-                                                                       // binding.
+                                                                       // Removal goes straight to the source list. A list
+                                                                       // that raises change events refilters View itself;
+                                                                       // any other is refiltered by hand here.
                                                                        Notifications.Remove((IMessageViewModel)o);
 
                                                                        //Not bound
-                                                                       ApplyFilter();
+                                                                       if (!(Notifications is INotifyCollectionChanged))
+                                                                           ApplyFilter();
                                                                    });
                 }
                 return _removeNotification;
@@ -111,13 +112,8 @@ namespace Welvidex.Opentree.Desktop.Common
         {
             DefaultStyleKey = typeof(NotificationControl);
 
-            // Only Add actions trigger a refilter. Removals, replacements and resets in the source
-            // collection do not update View on their own.
-            _notifyHandler  = (o, s) =>
-            {
-                if (s.Action == NotifyCollectionChangedAction.Add) 
-                    ApplyFilter();
-            }; 
+            // Every change to the source collection, removals and resets included, refilters View.
+            _notifyHandler  = (o, s) => ApplyFilter();
 
             // This captures the dispatcher of the thread that constructs the control.
             _dispatcher = Dispatcher.CurrentDispatcher;
