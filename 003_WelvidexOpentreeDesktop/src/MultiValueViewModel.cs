@@ -163,15 +163,12 @@ namespace Welvidex.Opentree.Desktop
                     // value in the list.
                     await (_input.ValueDeleted?.Invoke(SelectedValue.Id) ?? System.Threading.Tasks.Task.CompletedTask);
 
-                    // Only values with no defined value (-1) are taken out of the list; a value
-                    // picked from the defined values stays listed after it is deleted.
-                    if (SelectedValue.DefinedValueId == -1)
+                    // The deleted value is taken out of the list, whether it was typed in or
+                    // picked from the defined values.
+                    var itemToRemove = Values.FirstOrDefault(i => i.Id == SelectedValue.Id);
+                    if (itemToRemove != null)
                     {
-                        var itemToRemove = Values.FirstOrDefault(i => i.Id == SelectedValue.Id);
-                        if (itemToRemove != null)
-                        {
-                            await _dispatcherProvider.InvokeAsync(() => this.Values.Remove(itemToRemove), System.Windows.Threading.DispatcherPriority.Normal, _input.CancellationToken);                            
-                        }
+                        await _dispatcherProvider.InvokeAsync(() => this.Values.Remove(itemToRemove), System.Windows.Threading.DispatcherPriority.Normal, _input.CancellationToken);                            
                     }
 
                     // Clearing the selection disables DeleteItem until another value is selected.
