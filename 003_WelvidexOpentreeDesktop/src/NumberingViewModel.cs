@@ -188,10 +188,11 @@ namespace Welvidex.Opentree.Desktop
             {
                 this.UpdateAvailableSequencesImpl(sequencesViewModel);
 
-                // Specified View Model doesn't perform this
+                // Specified View Model doesn't perform this. A sequence with every value issued gets
+                // no value, so its tag stays in the name and the name is not valid.
                 if (!ReferenceEquals(sequencesViewModel, specifiedSequencesViewModel) || sequencesViewModel.CurrentValue == null) 
                 {
-                    sequencesViewModel.CurrentValue = sequencesViewModel.AvailableValues.First();
+                    sequencesViewModel.CurrentValue = sequencesViewModel.AvailableValues.FirstOrDefault();
                 }
             }
         }
@@ -231,7 +232,7 @@ namespace Welvidex.Opentree.Desktop
                             }
                             continue;
                         }
-                        if (this.Sequences[seqIndex].CurrentValue.Value != issuedSequence.Value)
+                        if (this.Sequences[seqIndex].CurrentValue?.Value != issuedSequence.Value)
                         {
                             return false;
                         }

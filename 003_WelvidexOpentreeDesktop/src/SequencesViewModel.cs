@@ -87,8 +87,9 @@ namespace Welvidex.Opentree.Desktop
         private void IncrementImpl()
         {
             // Steps through AvailableValues by position rather than by numeric value, so issued
-            // values are skipped. First throws if the current value is no longer in the list.
-            var availableValue = this.AvailableValues.First(v => v.Value == this.CurrentValue.Value);
+            // values are skipped. A current value no longer in the list steps to the first one,
+            // and an empty list does nothing.
+            var availableValue = this.AvailableValues.FirstOrDefault(v => v.Value == this.CurrentValue.Value);
             var currentIndex = this.AvailableValues.IndexOf(availableValue); 
             var nextIndex = currentIndex + 1;
             Log.Verbose($"{this}: Increment to ${this.AvailableValues.Count} > ${nextIndex}");
@@ -103,7 +104,7 @@ namespace Welvidex.Opentree.Desktop
         }
         private void DecrementImpl()
         {
-            var availableValue = this.AvailableValues.First(v => v.Value == this.CurrentValue.Value);
+            var availableValue = this.AvailableValues.FirstOrDefault(v => v.Value == this.CurrentValue.Value);
             var currentIndex = this.AvailableValues.IndexOf(availableValue);
             var prevIndex = currentIndex - 1;
             Log.Verbose($"{this}: Decrement to prevIndex >= 0");
