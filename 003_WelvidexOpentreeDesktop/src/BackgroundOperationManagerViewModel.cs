@@ -26,6 +26,8 @@ namespace Welvidex.Opentree.Desktop
 
         private IList<IBackgroundOperationViewModel> _cancelledTasks = new List<IBackgroundOperationViewModel>();
 
+        private IDictionary<IBackgroundOperationViewModel, int> _reportedProgress = new Dictionary<IBackgroundOperationViewModel, int>();
+
         private DispatcherTimer _dispatcherTimer;
 
         private bool _isOpen;
@@ -219,19 +221,14 @@ namespace Welvidex.Opentree.Desktop
             }
             else if ((backgroundOperationState as BackgroundOperationProgressState) != null)
             {
-                // The reported progress is divided by the number of processing operations, with a
-                // minimum of 1 so the divisor is never zero. For example, 80 with 4 processing
-                // operations gives 20. The value comes from one operation, not a sum over all of
-                // them.
-                _progressSummaryViewModel.Progress = Convert.ToInt32(((BackgroundOperationProgressState)backgroundOperationState).Progress / Math.Max(_processingTasks.Count, 1));
+                // Each operation's last reported progress is kept for the summary below.
+                _reportedProgress[operation] = ((BackgroundOperationProgressState)backgroundOperationState).Progress;
             }
-            if (!(backgroundOperationState is BackgroundOperationProgressState))
-            {
-                // On any other state change, the current progress is divided again by the
-                // processing count, or reset to 0 when nothing is processing. For example, 40 with
-                // 2 processing operations becomes 20.
-                _progressSummaryViewModel.Progress = (_processingTasks.Any() ? Convert.ToInt32(_progressSummaryViewModel.Progress / Math.Max(_processingTasks.Count, 1)) : 0);
-            }
+            // On every state change, the progress reported by the processing operations is summed
+            // and divided by their count, with a minimum of 1 so the divisor is never zero; it is 0
+            // when nothing is processing. For example, 80 and 40 from 2 processing operations give
+            // 60.
+            _progressSummaryViewModel.Progress = Convert.ToInt32(_processingTasks.Sum(t => _reportedProgress.TryGetValue(t, out var progress) ? progress : 0) / Math.Max(_processingTasks.Count, 1));
             IBackgroundOperationManagerProgressSummaryViewModel progressSummaryViewModel = _progressSummaryViewModel;
             int queuedCount = Operations.Except(_processingTasks.Union(_completedTasks).Union(_failedTasks).Union(_cancelledTasks).ToList()).Count();
             progressSummaryViewModel.QueuedCount = queuedCount;
