@@ -50,10 +50,10 @@ namespace Welvidex.Opentree.Desktop
                     // failed patch keeps the typed text for a retry.
                     Comment = string.Empty;
                 } catch (Exception e) {
+                    // The command has no caller to rethrow to, so the failure is logged and the
+                    // typed comment stays for a retry.
                     Log.Warning($"{this}: Add Comment Failed");
                     Log.Error(e.ToString());
-                    // Rethrows after logging so the caller of the command still sees the failure.
-                    throw;
                 } finally {
                     OperationEnded();
                 }
